@@ -1,0 +1,107 @@
+using System;
+using System.IO;
+using SyncHelper.Utilities;
+
+namespace SyncHelper.Objects
+{
+    public class ProjectSerializer
+    {
+        public delegate void SerializerDelegate();
+        public event SerializerDelegate SerializationComplete;
+        private string str_File;
+        private SyncProject obj_Project;
+
+        public SyncProject Project
+        {
+            get { return obj_Project; }
+            set { obj_Project = value; }
+        }
+        public string FileName
+        {
+            get { return str_File; }
+            set { str_File = value; }
+        }
+
+        public ProjectSerializer(string FilePath, SyncProject Project)
+        {
+            str_File = FilePath;
+            obj_Project = Project;
+        }
+        public void Serialize()
+        {
+            // The file checked and deleted here is Globals.ProjectLocation, but the write goes to
+            // str_File. The two are the same only when the caller passes that path.
+            if (File.Exists(Globals.ProjectLocation))
+            {
+                File.Delete(Globals.ProjectLocation);
+            }
+            Serializer.SerializeObjectToFile(str_File, obj_Project);
+        }
+        public void Deserialize()
+        {
+
+            obj_Project = new SyncProject();
+            // When no project file exists, an empty project is kept and the completion event still
+            // fires.
+            if (File.Exists(Globals.ProjectLocation))
+            {
+                try
+                {
+
+                    obj_Project = Serializer.DeSerializeProjectFromFile(str_File);
+                    
+                }
+                catch
+                {
+
+                    // If the main file will not load, the backup is tried. If both fail, an empty
+                    // project is used and only the backup error is logged.
+                    try
+                    {
+                        obj_Project = Serializer.DeSerializeProjectFromFile(Globals.ProjectBackupLocation);
+                        
+
+                    }
+                    catch (Exception ex)
+                    {
+                        
+                        obj_Project = new SyncProject();
+                        SyncLogging.Log("Error loading sync project: " + ex.Message, "ERROR");
+                    }
+                    
+                }
+                // For each plan with files in ProjectDirectory\ID, the last file in GetFiles order
+                // is loaded as its snapshot, and the plan is analysed again.
+                for (int i = 0; i < obj_Project.Plans.Count; i++)
+                {
+                    try
+                    {   
+                        SyncPlan obj_plan = obj_Project.Plans[i];
+                        if (Directory.Exists(Globals.ProjectDirectory + @"\" + obj_plan.ID))
+                        {
+                            DirectoryInfo dirInfo = new DirectoryInfo(Globals.ProjectDirectory + @"\" + obj_plan.ID);
+                            if (dirInfo.GetFiles().Length > 0)
+                            {
+                                SnapshotSerializer serializer = new SnapshotSerializer(dirInfo.GetFiles()[dirInfo.GetFiles().Length - 1].FullName, obj_plan);
+                                serializer.Deserialize();
+                                obj_plan = serializer.Plan;
+                                obj_plan.Analyze();
+                                // Removing and reinserting at the same index keeps the plan's
+                                // position. The loop counter stays valid because the count does
+                                // not change.
+                                obj_Project.Plans.RemoveAt(i);
+                                obj_Project.Plans.Insert(i, obj_plan);
+                            }
+                        }
+                    }
+                    catch { }
+                }
+            }
+            // Raised only if someone has subscribed, on whichever thread called Deserialize.
+            if (SerializationComplete != null)
+            {
+                SerializationComplete();
+            }
+        }
+    }
+}

@@ -1,0 +1,106 @@
+using System;
+using System.Collections.Generic;
+using System.Drawing;
+using System.IO;
+using Newtonsoft.Json;
+using SyncHelper;
+
+namespace WizardSync_v2.Utilities
+{
+  /// <summary>
+  /// Moves queued sync log entries to the on-screen log view and to hourly files, retrying anything
+  /// that fails on a later call.
+  /// </summary>
+  public static class Logging
+  {
+    public static List<LogItem> arr_CurrentLog = new List<LogItem>();
+    public static List<LogItem> arr_PendingFileLogs = new List<LogItem>();
+    public static List<LogItem> arr_PendingConsoleLogs = new List<LogItem>();
+    public static string str_LogFolder = SyncHelper.Utilities.Globals.LocalUserAppDataPath() + @"\WizardSyncLogs\";
+
+    public static void WriteToFile(string str_Text)
+    {
+      if (!Directory.Exists(str_LogFolder))
+      {
+        Directory.CreateDirectory(str_LogFolder);
+      }
+
+      // The "yyyy-MM-dd_HH" name gives one file per local hour; FileMode.Append creates it if it
+      // is missing.
+      FileStream fs = new FileStream(str_LogFolder + DateTime.Now.ToString("yyyy-MM-dd_HH") + ".log", FileMode.Append);
+      StreamWriter sw = new StreamWriter(fs);
+      sw.WriteLine(str_Text);
+      sw.Close();
+      fs.Close();
+
+    }
+
+    public static void ProcessLog()
+    {
+      LogItem logItem;
+      try
+      {
+        // Each entry goes to both the screen and file queues before it leaves the shared queue.
+        // Any exception stops draining, and the rest wait for the next call.
+        while (SyncLogging.PendingLogs.Count > 0)
+        {
+          logItem = SyncLogging.PendingLogs[0];
+          arr_PendingConsoleLogs.Add(logItem);
+          arr_PendingFileLogs.Add(logItem);
+          SyncLogging.PendingLogs.RemoveAt(0);
+        }
+      }
+      catch
+      {
+
+      }
+
+      while (arr_PendingConsoleLogs.Count > 0)
+      {
+        try
+        {
+          logItem = arr_PendingConsoleLogs[0];
+          // A null Level throws, which ends this pass with the entry still queued.
+          if (logItem.Level.ToUpper() == "DEBUG")
+          { Globals.frm_Main.obj_Navigator.obj_Log.txt_Log.SelectionColor = Color.Green; }
+          else if (logItem.Level.ToUpper() == "ERROR")
+          { Globals.frm_Main.obj_Navigator.obj_Log.txt_Log.SelectionColor = Color.Red; }
+          else
+          { Globals.frm_Main.obj_Navigator.obj_Log.txt_Log.SelectionColor = Color.Blue; }
+          Globals.frm_Main.obj_Navigator.obj_Log.txt_Log.SelectionStart = Globals.frm_Main.obj_Navigator.obj_Log.txt_Log.Text.Length;
+          Globals.frm_Main.obj_Navigator.obj_Log.txt_Log.SelectedText = logItem.LogText + "\r\n";
+          Globals.frm_Main.obj_Navigator.obj_Log.txt_Log.ScrollToCaret();
+          arr_PendingConsoleLogs.Remove(logItem);
+          logItem = null;
+        }
+        catch
+        {
+          // Break, not continue: the failed entry stays first, so retrying now would loop forever.
+          break;
+        }
+      }
+
+      while (arr_PendingFileLogs.Count > 0)
+      {
+        try
+        {
+          logItem = arr_PendingFileLogs[0];
+          WriteToFile(logItem.LogText);
+          arr_PendingFileLogs.Remove(logItem);
+          logItem = null;
+        }
+        catch
+        {
+          break;
+        }
+      }
+
+      GC.Collect() ;
+      GC.WaitForPendingFinalizers() ;
+      GC.Collect() ;
+
+    }
+
+  }
+
+}
