@@ -274,7 +274,7 @@ namespace CloudCopy
             lvAccounts.Clear();
             foreach (AmazonS3Account account in _accts.AmazonS3accounts)
             {
-                if (account.AccountType == EAccountType.Amazon)
+                if (account.AccountType == EAccountType.eAmazonS3)
                 {
                     lvAccounts.Items.Add(account.DisplayName, 0);
                 }
@@ -286,7 +286,7 @@ namespace CloudCopy
             lstAzures.Clear();
             foreach (AzureAccount account in _accts.AzureAccounts)
             {
-                if (account.AccountType == EAccountType.Azure)
+                if (account.AccountType == EAccountType.eWindowsAzure)
                 {
                     lstAzures.Items.Add(account.DisplayName, 0);
                 }

@@ -7,6 +7,7 @@ using SyncHelper.Utilities;
 using WizardSync_v2.Utilities;
 
 using ZedGraph;
+using Label = System.Windows.Forms.Label;
 
 namespace WizardSync_v2.Forms
 {

@@ -257,7 +257,7 @@ namespace WizardSync_v2.Forms
                 {
                     // Only "eLocal" leads to a drive lookup. Buttons pass their own caption as the
                     // type (e.g. "My Documents"), and the cloud browser passes the account type
-                    // name (e.g. "local", "s3"). Those are all returned unchanged as
+                    // name (e.g. "eAmazonS3"; its "eLocal" takes the drive lookup). The others are returned unchanged as
                     // SelectedFolderType.
                     switch (this.pathBox.AccType)
                     {
@@ -504,15 +504,15 @@ namespace WizardSync_v2.Forms
         /// </summary>
         private void CreateObject(IFileInfo fi)
         {
-            if (fi.Account.AccountType == EAccountType.local)
+            if (fi.Account.AccountType == EAccountType.eLocal)
             {
                 CreateLocal(fi);
             }
 
-            if (fi.Account.AccountType == EAccountType.s3)
+            if (fi.Account.AccountType == EAccountType.eAmazonS3)
             {
                 AmazonS3Account acc = (AmazonS3Account) fi.Account;
-                AmazonS3.AmazonS3Wrap wrap = new AmazonS3.AmazonS3Wrap(acc, this);
+                CloudCopy.AmazonS3.AmazonS3Wrap wrap = new CloudCopy.AmazonS3.AmazonS3Wrap(acc, this);
                 if (fi.IsFolder)
                 {
                     System.Threading.ThreadPool.QueueUserWorkItem(wrap.threadedCreateDirectory, fi);
@@ -523,7 +523,7 @@ namespace WizardSync_v2.Forms
                 }
             }
 
-            if (fi.Account.AccountType == EAccountType.az)
+            if (fi.Account.AccountType == EAccountType.eWindowsAzure)
             {
                 AzureStorageWrap wrap = new AzureStorageWrap(fi.Account, this);
                 if (fi.IsFolder)
@@ -625,16 +625,16 @@ namespace WizardSync_v2.Forms
         /// </summary>
         private void RenameObject(IFileInfo fi, string sNewName)
         {
-            if (fi.Account.AccountType == EAccountType.local)
+            if (fi.Account.AccountType == EAccountType.eLocal)
             {
                 RenameLocal(fi, sNewName);
             }
 
-            if (fi.Account.AccountType == EAccountType.s3)
+            if (fi.Account.AccountType == EAccountType.eAmazonS3)
             {
                 fi.newName = sNewName;
                 AmazonS3Account acc = (AmazonS3Account)fi.Account;
-                AmazonS3.AmazonS3Wrap wrap = new AmazonS3.AmazonS3Wrap(acc, this);
+                CloudCopy.AmazonS3.AmazonS3Wrap wrap = new CloudCopy.AmazonS3.AmazonS3Wrap(acc, this);
                 if (fi.IsFolder)
                 {
                     System.Threading.ThreadPool.QueueUserWorkItem(wrap.threadedRenameDirectory, fi);
@@ -645,7 +645,7 @@ namespace WizardSync_v2.Forms
                 }
             }
 
-            if (fi.Account.AccountType == EAccountType.az)
+            if (fi.Account.AccountType == EAccountType.eWindowsAzure)
             {
                 fi.newName = sNewName;
                 AzureStorageWrap wrap = new AzureStorageWrap(fi.Account, this);
