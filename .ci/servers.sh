@@ -3,7 +3,23 @@ SERVERS_DIR="${SERVERS_DIR:-/tmp/wizardsync-servers}"
 start_servers() {
   mkdir -p "$SERVERS_DIR"
   # (each server is added here by the issue that needs it)
-  :
+  start_ftp
+}
+# FTP: vsftpd on 127.0.0.1:2121, user wsftp / wsftp, root folder $SERVERS_DIR/ftp.
+start_ftp() {
+  export FTP_ROOT="$SERVERS_DIR/ftp" FTP_HOST=127.0.0.1 FTP_PORT=2121 FTP_USER=wsftp FTP_PASSWORD=wsftp
+  command -v /usr/sbin/vsftpd >/dev/null || { apt-get update && apt-get install -y vsftpd; }
+  mkdir -p "$FTP_ROOT" /var/run/vsftpd/empty
+  id "$FTP_USER" >/dev/null 2>&1 || useradd -d "$FTP_ROOT" -s /bin/bash "$FTP_USER"
+  echo "$FTP_USER:$FTP_PASSWORD" | chpasswd
+  chown "$FTP_USER" "$FTP_ROOT"
+  printf '%s\n' listen=YES listen_address=127.0.0.1 listen_port=$FTP_PORT anonymous_enable=NO local_enable=YES \
+    write_enable=YES local_umask=022 pasv_enable=YES pasv_min_port=40000 pasv_max_port=40100 \
+    pasv_address=127.0.0.1 seccomp_sandbox=NO background=NO secure_chroot_dir=/var/run/vsftpd/empty \
+    pam_service_name=vsftpd > "$SERVERS_DIR/vsftpd.conf"
+  /usr/sbin/vsftpd "$SERVERS_DIR/vsftpd.conf" & echo $! > "$SERVERS_DIR/vsftpd.pid"
+  for i in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/$FTP_PORT) 2>/dev/null && return 0; sleep 0.2; done
+  echo "vsftpd did not start" >&2; return 1
 }
 stop_servers() {
   for p in "$SERVERS_DIR"/*.pid; do [ -f "$p" ] && kill "$(cat "$p")" 2>/dev/null; rm -f "$p"; done
