@@ -10,8 +10,8 @@ using System.Security.Principal;
 using System.Net.NetworkInformation;
 using System.Net;
 
-namespace WizardSync.Utilities {
-    public static class Security {
+namespace WizardSync_v2.Utilities {
+    public static class Edition {
         #region Member Variables
         private static int int_Div = 1234;
         private static string LicenseFile = Globals.LocalUserAppDataPath() + @"\misc2.dat";

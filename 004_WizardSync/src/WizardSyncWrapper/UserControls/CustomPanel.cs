@@ -1,7 +1,7 @@
 using System.Windows.Forms;
 
-namespace WizardSyncWrapper.UserControls {
-    internal class CustomPanel : Panel {
+namespace WizardSync_v2.UserControls {
+    public class CustomPanel : Panel {
         public CustomPanel() {
             this.SetStyle(ControlStyles.OptimizedDoubleBuffer
                 | ControlStyles.AllPaintingInWmPaint
