@@ -1,9 +1,8 @@
 using CloudCopyModel;
 using utils;
-using AzureStorageExplorerLite;
 using Amazon.S3.Transfer;
 using Amazon.S3.Model;
-using Microsoft.WindowsAzure.StorageClient;
+using Microsoft.WindowsAzure.Storage.Blob;
 using Amazon.S3;
 
 namespace CloudCopyModel{

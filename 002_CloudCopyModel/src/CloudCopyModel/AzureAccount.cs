@@ -1,7 +1,6 @@
 using CloudCopyModel;
 using utils;
-using AzureStorageExplorerLite;
-using Microsoft.WindowsAzure.StorageClient;
+using Microsoft.WindowsAzure.Storage.Blob;
 
 namespace CloudCopyModel{
 	/// <summary>

@@ -5,7 +5,8 @@ using System.Text;
 using System.Windows.Forms;
 using System.Xaml;
 using Microsoft.WindowsAzure;
-using Microsoft.WindowsAzure.StorageClient;
+using Microsoft.WindowsAzure.Storage;
+using Microsoft.WindowsAzure.Storage.Blob;
 using System.IO;
 
 namespace CloudCopyModel
@@ -17,7 +18,7 @@ namespace CloudCopyModel
     public class AzureStorageWrap : CloudWrap
     {
         readonly CloudStorageAccount _storageAccount = null;
-        readonly Microsoft.WindowsAzure.StorageClient.CloudBlobClient _cloudBlobClient = null;
+        readonly Microsoft.WindowsAzure.Storage.Blob.CloudBlobClient _cloudBlobClient = null;
         public AzureStorageWrap(IAccount acc, Form owner)
             : base(acc, owner)
         {
@@ -56,7 +57,7 @@ namespace CloudCopyModel
             _cloudBlobClient=_storageAccount.CreateCloudBlobClient();
         }
 
-        void _cloudBlobClient_ResponseReceived(object sender, ResponseReceivedEventArgs e)
+        void _cloudBlobClient_ResponseReceived(object sender, RequestEventArgs e)
         {
             System.Windows.Forms.MessageBox.Show("_cloudBlobClient_ResponseReceived: not implemented yet");
         }
@@ -77,20 +78,20 @@ namespace CloudCopyModel
         {
             CloudBlobContainer container = _cloudBlobClient.GetContainerReference(bucketName);
             List<IFileInfo> ret = new List<IFileInfo>();      
-            BlobRequestOptions optionalSearchParam = new BlobRequestOptions();
+            bool useFlatBlobListing = false;
             // A flat listing returns every blob under the prefix with no virtual directories, so
             // recursive listings contain only files.
             if(recursive)
-                optionalSearchParam.UseFlatBlobListing = true;
+                useFlatBlobListing = true;
             if (CloudFileInfo.IsBucket(folder))
             {
-                IEnumerable<IListBlobItem> blobs = container.ListBlobs(optionalSearchParam);
+                IEnumerable<IListBlobItem> blobs = container.ListBlobs(null, useFlatBlobListing);
                 return ListObjects1(bucketName,blobs,ref ret,recursive);
             }
             else
             {
                 CloudBlobDirectory directory = container.GetDirectoryReference(folder);
-                IEnumerable<IListBlobItem> blobs = directory.ListBlobs(optionalSearchParam);
+                IEnumerable<IListBlobItem> blobs = directory.ListBlobs(useFlatBlobListing);
                 ListObjects1(bucketName, blobs, ref ret, recursive);
                 return ret;
             }
@@ -110,7 +111,7 @@ namespace CloudCopyModel
             foreach(CloudBlob blob in items.OfType<CloudBlob>())
             {   
                 tmpUri=new Uri(blob.Uri.ToString());
-                res.Add(AzureFileInfo.FromPath(_account,tmpUri.LocalPath.ToString(),blob.Attributes.Properties.Length,blob.Attributes.Properties.LastModifiedUtc.ToString(),false));
+                res.Add(AzureFileInfo.FromPath(_account,tmpUri.LocalPath.ToString(),blob.Properties.Length,blob.Properties.LastModified.ToString(),false));
 
             }
             return res;
@@ -175,7 +176,7 @@ namespace CloudCopyModel
                     DateTime date = DateTime.Today;
                     string folderName = cfi.newName;
                     CloudBlobContainer container = _cloudBlobClient.GetContainerReference(folderName);
-                    container.CreateIfNotExist();
+                    container.CreateIfNotExists();
                 }
                 else
                 {
@@ -208,7 +209,7 @@ namespace CloudCopyModel
             if (!string.IsNullOrEmpty(full_path))
             {
                 CloudBlobContainer newContainer = _cloudBlobClient.GetContainerReference(newName);
-                newContainer.CreateIfNotExist();
+                newContainer.CreateIfNotExists();
                 CloudBlobContainer oldContainer = _cloudBlobClient.GetContainerReference(full_path);
                 foreach (var tmp in oldContainer.ListBlobs())
                 {
@@ -217,7 +218,7 @@ namespace CloudCopyModel
                     // their prefix in the new container.
                     string name = Path.GetFileName(blob.Uri.ToString());
                     CloudBlob Blob = newContainer.GetBlobReference(name);
-                    Blob.CopyFromBlob(blob);
+                    Blob.StartCopy(blob.Uri);
                 }
                 oldContainer.Delete();
             }
@@ -241,14 +242,14 @@ namespace CloudCopyModel
             {
                 // full_path is resolved against the blob client, so it has to begin with the
                 // container name.
-                CloudBlob oldBlob = _cloudBlobClient.GetBlobReference(full_path);
+                CloudBlob oldBlob = _cloudBlobClient.GetContainerReference(CloudFileInfo.GetBucketNameFromPath(full_path)).GetBlobReference(CloudFileInfo.RemoveBucketNameFromPath(full_path));
                 CloudBlobContainer container = oldBlob.Container;
                 if (!string.IsNullOrEmpty(newName))
                 {
                     CloudBlob newBlob = container.GetBlobReference(newName);
                     // The copy has to finish before the delete, otherwise the data would be lost
                     // when the copy fails.
-                    newBlob.CopyFromBlob(oldBlob);
+                    newBlob.StartCopy(oldBlob.Uri);
                     oldBlob.Delete();
                 }
 
@@ -284,7 +285,7 @@ namespace CloudCopyModel
         {
             CloudBlobContainer container = _cloudBlobClient.GetContainerReference(bucket);
 
-            CloudBlockBlob blob = container.GetBlockBlobReference(key).ToBlockBlob;
+            CloudBlockBlob blob = container.GetBlockBlobReference(key);
 
              FileStream stream = null;
 
@@ -385,10 +386,10 @@ namespace CloudCopyModel
         {
             CloudBlobContainer container = _cloudBlobClient.GetContainerReference(bucket);
      
-            CloudBlockBlob blob = container.GetBlockBlobReference(key).ToBlockBlob;
+            CloudBlockBlob blob = container.GetBlockBlobReference(key);
 
             FileStream stream = null;
-            BlobStream blobStream = null;
+            Stream blobStream = null;
 
             try
             {

@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using SysIO = System.IO;
-using Microsoft.WindowsAzure.StorageClient;
+using Microsoft.WindowsAzure.Storage.Blob;
 using pathutils = System.IO.Path;
 
 

@@ -9,12 +9,6 @@ using System.Runtime.InteropServices;
 
 namespace CloudCopyModel
 {
-    public interface IOnActionReceiver
-    {
-        void OnActionStarted();
-        void OnActionCompleted();
-    }
-
     /// <summary>
     /// Base for storage back ends; each threaded operation raises start, does the work, then
     /// disposes and raises completion.

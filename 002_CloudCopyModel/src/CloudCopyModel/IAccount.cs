@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using Amazon.S3;
-using Microsoft.WindowsAzure.StorageClient;
+using Microsoft.WindowsAzure.Storage.Blob;
 using Microsoft.WindowsAzure;
 
 

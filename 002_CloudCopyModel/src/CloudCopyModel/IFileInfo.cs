@@ -1,5 +1,5 @@
 using Microsoft.WindowsAzure;
-using Microsoft.WindowsAzure.StorageClient;
+using Microsoft.WindowsAzure.Storage.Blob;
 
 using Amazon.S3.Model;
 

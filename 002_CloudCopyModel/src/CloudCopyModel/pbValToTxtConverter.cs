@@ -1,6 +1,6 @@
 using System;
 using Microsoft.WindowsAzure;
-using Microsoft.WindowsAzure.StorageClient;
+using Microsoft.WindowsAzure.Storage.Blob;
 using System.Globalization;
 
 namespace CloudCopyModel

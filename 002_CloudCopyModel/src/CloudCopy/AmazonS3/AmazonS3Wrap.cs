@@ -82,7 +82,7 @@ namespace CloudCopy.AmazonS3
                         sw.WriteLine("Response Status Code: " + amazonS3Exception.StatusCode);
                         sw.WriteLine("Error Code: " + amazonS3Exception.ErrorCode);
                         sw.WriteLine("Request ID: " + amazonS3Exception.RequestId);
-                        sw.WriteLine("XML: " + amazonS3Exception.XML);
+                        sw.WriteLine("XML: " + amazonS3Exception.ResponseBody);
                     }
                 }
                 catch (Exception ex)
@@ -110,7 +110,7 @@ namespace CloudCopy.AmazonS3
                 if (!String.IsNullOrWhiteSpace(folder))
                     request.Prefix = folder + "/";
 
-                using (ListObjectsResponse response = m_transUtil.S3Client.ListObjects(request))
+                ListObjectsResponse response = m_transUtil.S3Client.ListObjects(request);
                 {
                     string fullPath;
                     // CommonPrefixes is only filled when a delimiter is set, so recursive listings
@@ -140,9 +140,9 @@ namespace CloudCopy.AmazonS3
                         // Recursive entries can sit several levels deep, so they are built from
                         // the full combined path. Flat entries use a parent and name pair instead.
                         if (recursive)
-                            results.Add(CloudCopyModel.CloudFileInfo.FromPath(_account, CloudCopyModel.CloudFileInfo.Combine(CloudCopyModel.CloudFileInfo.Combine(bucketName, folder), fullPath), entry.Size, entry.LastModified, isFolder));
+                            results.Add(CloudCopyModel.CloudFileInfo.FromPath(_account, CloudCopyModel.CloudFileInfo.Combine(CloudCopyModel.CloudFileInfo.Combine(bucketName, folder), fullPath), entry.Size, entry.LastModified.ToString(), isFolder));
                         else
-                            results.Add(new CloudCopyModel.AS3FileInfo(CloudCopyModel.CloudFileInfo.Combine(bucketName, folder), fullPath, entry.Size, entry.LastModified, isFolder));                       
+                            results.Add(new CloudCopyModel.AS3FileInfo(CloudCopyModel.CloudFileInfo.Combine(bucketName, folder), fullPath, entry.Size, entry.LastModified.ToString(), isFolder));                       
                     }
                        
 
@@ -176,9 +176,9 @@ namespace CloudCopy.AmazonS3
                 string bucketName = full_path;
 
                 DeleteBucketRequest r = new DeleteBucketRequest()
-                                     .WithBucketName(bucketName);
+                                     { BucketName = bucketName };
 
-                using (DeleteBucketResponse response = m_transUtil.S3Client.DeleteBucket(r))
+                DeleteBucketResponse response = m_transUtil.S3Client.DeleteBucket(r);
                 {
                 }
             }
@@ -211,10 +211,10 @@ namespace CloudCopy.AmazonS3
                 string key = CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(full_path);
 
                 DeleteObjectRequest r = new DeleteObjectRequest()
-                                        .WithBucketName(bucketName)
-                                        .WithKey(key)
+                                        { BucketName = bucketName,
+                                        Key = key }
                                         ;
-                using (DeleteObjectResponse response = m_transUtil.S3Client.DeleteObject(r))
+                DeleteObjectResponse response = m_transUtil.S3Client.DeleteObject(r);
                 {
                 }
             }
@@ -253,7 +253,7 @@ namespace CloudCopy.AmazonS3
                 // The new bucket name is the current path and the new name joined with "/".
                 string fullpath = full_path + "/" + cfi.newName;
                 PutBucketRequest putBucket = new PutBucketRequest()
-                            .WithBucketName(fullpath);
+                            { BucketName = fullpath };
                 m_transUtil.S3Client.PutBucket(putBucket);
             }
             catch (AmazonS3Exception amazonS3Exception)
@@ -279,28 +279,27 @@ namespace CloudCopy.AmazonS3
             {
                 // Add an object
                 PutObjectRequest r1 = new PutObjectRequest();
-                r1.WithContentBody("this is a test")
-                        .WithBucketName(bucketName)
-                        .WithKey(keyName);
-                S3Response response1 = m_transUtil.S3Client.PutObject(r1);
+                r1.ContentBody = "this is a test";
+                        r1.BucketName = bucketName;
+                        r1.Key = keyName;
+                PutObjectResponse response1 = m_transUtil.S3Client.PutObject(r1);
 
-                response1.Dispose();
 
                 // Add an object with a title 
                 PutObjectRequest r2 = new PutObjectRequest();
-                r2.WithMetaData("title", "the title")
-                        .WithContentBody("this object has a title")
-                        .WithBucketName(bucketName)
-                        .WithKey(keyName);
-                using (S3Response response2 = m_transUtil.S3Client.PutObject(r2))
+                r2.Metadata.Add("title", "the title");
+                        r2.ContentBody = "this object has a title";
+                        r2.BucketName = bucketName;
+                        r2.Key = keyName;
+                PutObjectResponse response2 = m_transUtil.S3Client.PutObject(r2);
                 {
 
                     //List metadata
-                    WebHeaderCollection headers = response1.Headers;
+                    HeadersCollection headers = m_transUtil.S3Client.GetObjectMetadata(bucketName, keyName).Headers;
                     foreach (String key in headers.Keys)
                     {
                         System.Console.WriteLine
-                             ("Response Header: {0}, Value: {1}", key, headers.Get(key));
+                             ("Response Header: {0}, Value: {1}", key, headers[key]);
                     }
                 }
             }
@@ -330,9 +329,9 @@ namespace CloudCopy.AmazonS3
                 string full_fix = CloudCopyModel.CloudFileInfo.EmulateDirName(CloudCopyModel.CloudFileInfo.Combine(CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(dest_entry.FullPath), relative_path));
 
                 PutObjectRequest r1 = new PutObjectRequest();
-                r1.WithContentBody("this is a folder emulation")
-                        .WithBucketName(dest_bucket_name)
-                        .WithKey(full_fix);
+                r1.ContentBody = "this is a folder emulation";
+                        r1.BucketName = dest_bucket_name;
+                        r1.Key = full_fix;
             }
             catch (AmazonS3Exception amazonS3Exception)
             {
@@ -362,7 +361,7 @@ namespace CloudCopy.AmazonS3
                 // renamed to "papers" gives "bkt/papers".
                 string fullpath = full_path.Remove(ind, oldName.Length).Insert(ind, newName);
                 PutBucketRequest putBucket = new PutBucketRequest()
-                            .WithBucketName(fullpath);
+                            { BucketName = fullpath };
                 m_transUtil.S3Client.PutBucket(putBucket);
 
                 string cc = CloudCopyModel.CloudFileInfo.GetBucketNameFromPath(full_path);
@@ -385,7 +384,7 @@ namespace CloudCopy.AmazonS3
                         ind = s.LastIndexOf(oldName);
                         if (ind > -1)
                             s.Remove(ind, oldName.Length).Insert(ind, newName);
-                        m_transUtil.S3Client.PutBucket(new PutBucketRequest().WithBucketName(s.Replace(oldName,newName)));
+                        m_transUtil.S3Client.PutBucket(new PutBucketRequest { BucketName = s.Replace(oldName,newName) });
                     }
                 }
                 // The tree is listed again after the folder pass, so items created by that pass
@@ -413,7 +412,7 @@ namespace CloudCopy.AmazonS3
                             cpReq.DestinationKey = CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(fullpath2_not_used);
 
                             //Create object with new name
-                            using (CopyObjectResponse cpRes = m_transUtil.S3Client.CopyObject(cpReq))
+                            CopyObjectResponse cpRes = m_transUtil.S3Client.CopyObject(cpReq);
                             {
                             }
                     }
@@ -451,7 +450,7 @@ namespace CloudCopy.AmazonS3
                 cpReq.DestinationKey = CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(fullpath);
 
                 //Create object with new name
-                using (CopyObjectResponse cpRes = m_transUtil.S3Client.CopyObject(cpReq))
+                CopyObjectResponse cpRes = m_transUtil.S3Client.CopyObject(cpReq);
                 {
                 }
                 //Remove old object with old name
@@ -478,16 +477,16 @@ namespace CloudCopy.AmazonS3
             {                  
                 // The bucket is put first so the upload has an existing target.
                 PutBucketRequest putBucket = new PutBucketRequest()
-                            .WithBucketName(bucket);
+                            { BucketName = bucket };
                 m_transUtil.S3Client.PutBucket(putBucket);
 
                 TransferUtilityUploadRequest ur = new TransferUtilityUploadRequest()
-                                                    .WithBucketName(bucket)
-                                                    .WithFilePath(file)
-                                                    .WithKey(key);
+                                                    { BucketName = bucket,
+                                                    FilePath = file,
+                                                    Key = key };
                 // Nested calls pass false and get no progress subscriber.
                 if (bRecurse)
-                    ur.WithSubscriber(uploadFileProgressCallback);
+                    ur.UploadProgressEvent += uploadFileProgressCallback;
 
                 m_transUtil.Upload(ur);
                 // Completion is reported after Upload returns, because the call blocks until the
@@ -517,16 +516,16 @@ namespace CloudCopy.AmazonS3
                 string dest_bucket_name = strKeyPrefix;
 
                 PutBucketRequest putBucket = new PutBucketRequest()
-                            .WithBucketName(dest_bucket_name);
+                            { BucketName = dest_bucket_name };
                 m_transUtil.S3Client.PutBucket(putBucket);
 
                 TransferUtilityUploadDirectoryRequest ur = new TransferUtilityUploadDirectoryRequest()
-                    .WithBucketName(dest_bucket_name)
-                    .WithDirectory(strSourceDirectory)
-                    .WithSearchOption(SearchOption.AllDirectories)
-                    .WithSearchPattern("*.*");
+                    { BucketName = dest_bucket_name,
+                    Directory = strSourceDirectory,
+                    SearchOption = SearchOption.AllDirectories,
+                    SearchPattern = "*.*" };
                 if (bRecurse)
-                    ur.WithSubscriber(uploadDirectoryProgressCallback);
+                    ur.UploadDirectoryProgressEvent += uploadDirectoryProgressCallback;
 
                 m_transUtil.UploadDirectory(ur);
                 displayMessageBox("Completed directory upload!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -545,7 +544,7 @@ namespace CloudCopy.AmazonS3
             try
             {                  
                 PutBucketRequest putBucket = new PutBucketRequest()
-                            .WithBucketName(bucket);
+                            { BucketName = bucket };
                 m_transUtil.S3Client.PutBucket(putBucket);
 
                 // Top-level calls use the file callback. Calls made while walking a folder use the
@@ -557,10 +556,10 @@ namespace CloudCopy.AmazonS3
                     m_nCurNumTransferFile++;
 
                 TransferUtilityDownloadRequest dr = new TransferUtilityDownloadRequest()
-                                                    .WithBucketName(bucket)
-                                                    .WithFilePath(file)
-                                                    .WithKey(key)
-                                                    .WithSubscriber(handler);
+                                                    { BucketName = bucket,
+                                                    FilePath = file,
+                                                    Key = key };
+                                                    dr.WriteObjectProgressEvent += handler;
                 m_transUtil.Download(dr);
                 // Only the top-level call reports completion, so a folder download shows a single
                 // message.
