@@ -4,6 +4,7 @@ start_servers() {
   mkdir -p "$SERVERS_DIR"
   # (each server is added here by the issue that needs it)
   start_ftp
+  start_services
 }
 # FTP: vsftpd on 127.0.0.1:2121, user wsftp / wsftp, root folder $SERVERS_DIR/ftp.
 start_ftp() {
@@ -20,6 +21,15 @@ start_ftp() {
   /usr/sbin/vsftpd "$SERVERS_DIR/vsftpd.conf" & echo $! > "$SERVERS_DIR/vsftpd.pid"
   for i in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/$FTP_PORT) 2>/dev/null && return 0; sleep 0.2; done
   echo "vsftpd did not start" >&2; return 1
+}
+# Registration, help desk, update check and translate stand-in (stubs/services.py) on 127.0.0.1:8780;
+# its store is $SERVERS_DIR/services. The program's App.config points its service settings here.
+SERVICES_PY="$(cd "$(dirname "${BASH_SOURCE[0]}")/.." && pwd)/stubs/services.py"
+start_services() {
+  export SERVICES_PORT=8780
+  python3 "$SERVICES_PY" $SERVICES_PORT "$SERVERS_DIR/services" > "$SERVERS_DIR/services.log" 2>&1 & echo $! > "$SERVERS_DIR/services.pid"
+  for i in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/$SERVICES_PORT) 2>/dev/null && return 0; sleep 0.2; done
+  echo "services.py did not start" >&2; return 1
 }
 stop_servers() {
   for p in "$SERVERS_DIR"/*.pid; do [ -f "$p" ] && kill "$(cat "$p")" 2>/dev/null; rm -f "$p"; done

@@ -217,7 +217,7 @@ namespace CloudCopy
             ClientSize = new Size(481, 297);
             Controls.Add(splitContainer1);
             Name = "AccountsForm";
-            Text = "AccountsForm";
+            Text = "Cloud Accounts";
             splitContainer1.Panel1.ResumeLayout(false);
             splitContainer1.Panel2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(splitContainer1)).EndInit();

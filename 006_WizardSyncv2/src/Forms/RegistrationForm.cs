@@ -16,7 +16,7 @@ namespace WizardSync_v2.Forms
     public partial class RegistrationForm : Form
     {
         private const string MatchEmailPattern = @"\A[a-z0-9]+([-._][a-z0-9]+)*@([a-z0-9]+(-[a-z0-9]+)*\.)+[a-z]{2,4}\z";
-        private const string ApiCreateUserEnpoint = "https://registration.example/api/userinfo";
+        private static string ApiCreateUserEnpoint { get { return Properties.Settings.Default.RegistrationServiceUrl; } }
 
         /// <summary>
         /// This stays 0 until Load runs, and a click at 0 does nothing. It is 1 on the email step
