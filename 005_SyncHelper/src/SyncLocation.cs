@@ -761,7 +761,7 @@ namespace SyncHelper
             if (bln_UseNetworkCreds == true)
             {
                 // Network credentials are used before any path under the root is touched.
-                RemoteCredentials.Login(str_NetworkUsername, str_NetworkDomain, str_NetworkDomain, str_Root);
+                RemoteCredentials.Login(str_NetworkUsername, str_NetworkDomain, str_NetworkPassword, str_Root);
             }
             // An FTP account takes precedence over the file-system walk, whatever the type.
             if (FTPAccount != null)

@@ -31,6 +31,7 @@ namespace SyncHelper
             // Local time in year-month-day 24-hour form, so formatted entries sort by text in time
             // order.
             string Msg = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") + " - " + Level + " - " + Text;
+            lock (PendingLogs) { PendingLogs.Add(new LogItem(Msg, Level)); }
         }
         public static List<LogItem> PendingLogs = new List<LogItem>();
         #endregion

@@ -70,8 +70,8 @@ namespace SyncHelper.Objects
                     }
                     
                 }
-                // For each plan with files in ProjectDirectory\ID, the last file in GetFiles order
-                // is loaded as its snapshot, and the plan is analysed again.
+                // For each plan with snapshots in ProjectDirectory\ID, the newest (last by name) is
+                // loaded, and the plan is analysed again.
                 for (int i = 0; i < obj_Project.Plans.Count; i++)
                 {
                     try
@@ -80,9 +80,11 @@ namespace SyncHelper.Objects
                         if (Directory.Exists(Globals.ProjectDirectory + @"\" + obj_plan.ID))
                         {
                             DirectoryInfo dirInfo = new DirectoryInfo(Globals.ProjectDirectory + @"\" + obj_plan.ID);
-                            if (dirInfo.GetFiles().Length > 0)
+                            FileInfo[] arr_Snapshots = dirInfo.GetFiles("*.sync_snapshot");
+                            Array.Sort(arr_Snapshots, (a, b) => string.CompareOrdinal(a.Name, b.Name));
+                            if (arr_Snapshots.Length > 0)
                             {
-                                SnapshotSerializer serializer = new SnapshotSerializer(dirInfo.GetFiles()[dirInfo.GetFiles().Length - 1].FullName, obj_plan);
+                                SnapshotSerializer serializer = new SnapshotSerializer(arr_Snapshots[arr_Snapshots.Length - 1].FullName, obj_plan);
                                 serializer.Deserialize();
                                 obj_plan = serializer.Plan;
                                 obj_plan.Analyze();

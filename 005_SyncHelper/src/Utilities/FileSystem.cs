@@ -95,7 +95,7 @@ namespace SyncHelper.Utilities
             // finishes.
             while (di.GetFiles().Length > 4)
             {
-                System.IO.File.Delete(di.GetFiles()[0].FullName);
+                System.IO.File.Delete(di.GetFiles("*.sync_snapshot").OrderBy(f => f.Name).First().FullName);
                 di = new DirectoryInfo(Globals.LocalUserAppDataPath() + "\\" + obj_Plan.ID);
             }
 

@@ -79,7 +79,7 @@ namespace SyncHelper.Utilities
                 {
                     for (int i = 0; i < 5; i++)
                     {
-                        newItem.StatusList.Add(new StatusDetail("Up to Date", "Form", DateTime.Now));
+                        newItem.StatusList.Add(new StatusDetail("Up to Date", "From", DateTime.Now));
                     }
                 }
                 arr_Return.Add(str_RelativePath, newItem);

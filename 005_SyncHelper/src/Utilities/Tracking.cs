@@ -23,6 +23,12 @@ namespace SyncHelper.Utilities
             NavigationExit,
             ExceptionRecord,
             TrialConversion,
+            Information,
+            Error,
+            Misc,
+            DebuggingInformation,
+            user_login,
+            new_user,
         };
         private const string ApiKey = "YOUR_MARKEDUP_API_KEY";
         private static bool isInitialised = false;
@@ -40,6 +46,11 @@ namespace SyncHelper.Utilities
             switch (type)
             {
                 case EventType.SessionEvent:       // User of session event
+                case EventType.Information:
+                case EventType.Misc:
+                case EventType.DebuggingInformation:
+                case EventType.user_login:
+                case EventType.new_user:
                     MarkedUp.AnalyticClient.SessionEvent(parameter);
                     break;
                 case EventType.NavigationEnter:       // User has moved to a different page
@@ -49,6 +60,7 @@ namespace SyncHelper.Utilities
                     MarkedUp.AnalyticClient.ExitPage(parameter);
                     break;
                 case EventType.ExceptionRecord:       // An exception occurred
+                case EventType.Error:
                     MarkedUp.AnalyticClient.Error(parameter);
                     break;
                 case EventType.TrialConversion:       // A trial has converted to a purchase
