@@ -1,0 +1,327 @@
+using System;
+using System.Drawing;
+using System.Windows.Forms;
+using SyncHelper;
+using WizardSync_v2.UserControls;
+using WizardSync_v2.Utilities;
+using FileSystem = SyncHelper.Utilities.FileSystem;
+
+namespace WizardSync_v2.Forms
+{
+	/// <summary>
+	/// The main window: the plan cards on the left, the current plan (WizardSummary) in the middle,
+	/// the plan list and log (WizardNavigator) below, and the menus. Built with true it starts
+	/// hidden in the notification area unless ShowAtStartup is set.
+	/// </summary>
+	public class MainForm : Form
+	{
+		public delegate void RunJobDelegate();
+
+		public const string WindowTitle = "WizardSync";
+
+		public bool ShowAtStartup = false;
+		public bool isControlEnabled = false;
+		private bool bln_StartHidden;
+
+		public WizardSummary obj_WizardSummary;
+		public WizardNavigator obj_Navigator;
+		public SyncPlanBrowser obj_Browser;
+		public ToolStripMenuItem syncDiagramToolStripMenuItem;
+		public ToolStripMenuItem locationListToolStripMenuItem;
+		private ToolStripMenuItem mnu_Run;
+		private ToolStripMenuItem mnu_Preview;
+		private ToolStripMenuItem mnu_Plan;
+		private NotifyIcon obj_Tray = new NotifyIcon();
+
+		public MainForm(bool bln_Hidden)
+		{
+			bln_StartHidden = bln_Hidden;
+			Globals.frm_Main = this;
+
+			SyncHelper.Objects.ProjectSerializer obj_Serializer = new SyncHelper.Objects.ProjectSerializer(
+				SyncHelper.Utilities.Globals.ProjectLocation, SyncHelper.Utilities.Globals.obj_Project);
+			obj_Serializer.Deserialize();
+			SyncHelper.Utilities.Globals.obj_Project = obj_Serializer.Project;
+
+			Text = WindowTitle;
+			Size = new Size(1100, 760);
+			StartPosition = FormStartPosition.CenterScreen;
+			BackColor = Properties.Settings.Default.BackgroundColor;
+
+			obj_WizardSummary = new WizardSummary();
+			obj_WizardSummary.Dock = DockStyle.Fill;
+			obj_Navigator = new WizardNavigator();
+			obj_Navigator.Dock = DockStyle.Bottom;
+			obj_Navigator.Height = 200;
+			obj_Browser = new SyncPlanBrowser();
+			obj_Browser.Dock = DockStyle.Left;
+			obj_Browser.Width = 260;
+			Splitter split_Navigator = new CustomSplitter();
+			split_Navigator.Dock = DockStyle.Bottom;
+			split_Navigator.Height = 6;
+
+			Controls.Add(obj_WizardSummary);
+			Controls.Add(split_Navigator);
+			Controls.Add(obj_Navigator);
+			Controls.Add(obj_Browser);
+			Controls.Add(BuildMenu());
+
+			obj_Tray.Icon = Icon;
+			obj_Tray.Text = WindowTitle;
+			obj_Tray.DoubleClick += delegate { ShowWindow(); };
+
+			// The plan view calls Invoke while it loads, so the handles must exist first, even
+			// for a window that starts hidden.
+			CreateHandle();
+			IntPtr h = obj_WizardSummary.Handle;
+			obj_WizardSummary.InitializePlanView();
+		}
+
+		private MenuStrip BuildMenu()
+		{
+			MenuStrip mnu_Main = new MenuStrip();
+			ToolStripMenuItem mnu_File = new ToolStripMenuItem("&File");
+			mnu_File.DropDownItems.Add("&New Plan...", null, delegate { NewPlan(); });
+			mnu_File.DropDownItems.Add(new ToolStripSeparator());
+			mnu_File.DropDownItems.Add("E&xit", null, delegate { Close(); });
+
+			mnu_Plan = new ToolStripMenuItem("&Plan");
+			mnu_Run = new ToolStripMenuItem("&Run Sync", null, delegate { RunPlan(); });
+			mnu_Preview = new ToolStripMenuItem("&Preview", null, delegate { obj_WizardSummary.RunPreview(); });
+			mnu_Plan.DropDownItems.Add(mnu_Run);
+			mnu_Plan.DropDownItems.Add(mnu_Preview);
+			mnu_Plan.DropDownItems.Add("&Edit Plan...", null, delegate { obj_WizardSummary.EditPlan(); });
+			mnu_Plan.DropDownItems.Add("&Delete Plan", null, delegate { if (PlanPasswordVerified()) DeleteSelectedPlan(); });
+			mnu_Plan.DropDownItems.Add("View &Status...", null, delegate { obj_WizardSummary.ViewStatus(); });
+
+			ToolStripMenuItem mnu_View = new ToolStripMenuItem("&View");
+			syncDiagramToolStripMenuItem = new ToolStripMenuItem("Sync &Diagram", null,
+				delegate { obj_WizardSummary.ToggleDiagram(!syncDiagramToolStripMenuItem.Checked); });
+			locationListToolStripMenuItem = new ToolStripMenuItem("&Location List", null,
+				delegate { obj_WizardSummary.ToggleLocationList(!locationListToolStripMenuItem.Checked); });
+			syncDiagramToolStripMenuItem.Checked = true;
+			locationListToolStripMenuItem.Checked = true;
+			mnu_View.DropDownItems.Add(syncDiagramToolStripMenuItem);
+			mnu_View.DropDownItems.Add(locationListToolStripMenuItem);
+
+			ToolStripMenuItem mnu_Help = new ToolStripMenuItem("&Help");
+			mnu_Help.DropDownItems.Add("&Support...", null, delegate { ShowModal(new CreateTicketWithAttachmentForm()); });
+			mnu_Help.DropDownItems.Add("&Register...", null, delegate { ShowModal(new RegistrationForm()); });
+			mnu_Help.DropDownItems.Add("&About...", null, delegate { ShowModal(new SystemFingerPrintForm()); });
+
+			mnu_Main.Items.AddRange(new ToolStripItem[] { mnu_File, mnu_Plan, mnu_View, mnu_Help });
+			MainMenuStrip = mnu_Main;
+			return mnu_Main;
+		}
+
+		private void ShowModal(Form frm)
+		{
+			frm.StartPosition = FormStartPosition.CenterScreen;
+			frm.ShowDialog(this);
+		}
+
+		/// <summary>
+		/// A hidden start shows only the notification icon until it is double-clicked.
+		/// </summary>
+		protected override void SetVisibleCore(bool value)
+		{
+			if (value && bln_StartHidden && !ShowAtStartup)
+			{
+				bln_StartHidden = false;
+				obj_Tray.Visible = true;
+				value = false;
+			}
+			base.SetVisibleCore(value);
+		}
+
+		private void ShowWindow()
+		{
+			Show();
+			if (WindowState == FormWindowState.Minimized)
+				WindowState = FormWindowState.Normal;
+			Activate();
+		}
+
+		protected override void WndProc(ref Message m)
+		{
+			// Another copy was started: it exits and this one comes to the front.
+			if (m.Msg == Program.WM_SHOWFIRSTINSTANCE)
+			{
+				ShowWindow();
+			}
+			base.WndProc(ref m);
+		}
+
+		protected override void OnFormClosed(FormClosedEventArgs e)
+		{
+			obj_Tray.Visible = false;
+			base.OnFormClosed(e);
+		}
+
+		#region Plans
+
+		private bool IsPlanSelected()
+		{
+			return obj_WizardSummary.obj_CurrentPlan != null &&
+				SyncHelper.Utilities.Globals.obj_Project.Plans.Contains(obj_WizardSummary.obj_CurrentPlan);
+		}
+
+		private void NewPlan()
+		{
+			SyncPlan obj_Plan = new SyncPlan();
+			WizardForm frm_Wizard = new WizardForm();
+			frm_Wizard.obj_Job = obj_Plan;
+			frm_Wizard.StartPosition = FormStartPosition.CenterScreen;
+			if (frm_Wizard.ShowDialog(this) == DialogResult.OK)
+			{
+				SyncHelper.Utilities.Globals.obj_Project.Plans.Add(frm_Wizard.obj_Job);
+				FileSystem.SaveProject();
+				obj_WizardSummary.obj_CurrentPlan = frm_Wizard.obj_Job;
+				obj_WizardSummary.LoadPlan(true);
+			}
+		}
+
+		private void RunPlan()
+		{
+			SyncPlan obj_Plan = obj_WizardSummary.obj_CurrentPlan;
+			obj_WizardSummary.RunSync();
+			if (obj_Plan.InProgress)
+			{
+				if (!Globals.RunningCopyList.Contains(obj_Plan.ID))
+					Globals.RunningCopyList.Add(obj_Plan.ID);
+				ChangeIcon(true);
+			}
+		}
+
+		/// <summary>
+		/// Ends a run started by WizardSummary.RunSync (on a pool thread): saves the project and
+		/// updates the window.
+		/// </summary>
+		public static void SyncJobCallback(IAsyncResult ar)
+		{
+			RunJobDelegate del_Sync = (RunJobDelegate)ar.AsyncState;
+			SyncPlan obj_Plan = (SyncPlan)del_Sync.Target;
+			try
+			{
+				del_Sync.EndInvoke(ar);
+			}
+			catch (Exception ex)
+			{
+				obj_Plan.InProgress = false;
+				SyncHelper.Utilities.Globals.ThrowError(ex, System.Reflection.MethodBase.GetCurrentMethod().Name, false);
+			}
+			Globals.RunningCopyList.Remove(obj_Plan.ID);
+			FileSystem.SaveProject();
+
+			MainForm frm = Globals.frm_Main;
+			if (frm == null || frm.IsDisposed)
+				return;
+			frm.BeginInvoke(new MethodInvoker(delegate
+			{
+				frm.obj_WizardSummary.UpdateLastRunLabel();
+				frm.RefreshProject(true, false);
+				if (obj_Plan.ShowUpgradeMessage)
+				{
+					obj_Plan.ShowUpgradeMessage = false;
+					MessageBox.Show(frm, "The free edition copies a limited number of files per run. Upgrade to WizardSync Professional to copy them all.",
+						"WizardSync Free Edition", MessageBoxButtons.OK, MessageBoxIcon.Information);
+				}
+			}));
+		}
+
+		/// <summary>
+		/// Puts the current plan (which may be a new object after an edit) into the project in
+		/// place of the plan with its ID, then refreshes the plan lists and, if asked, the plan
+		/// view.
+		/// </summary>
+		public void RefreshProject(bool bln_RefreshLists, bool bln_ReloadPlan)
+		{
+			SyncPlan obj_Plan = obj_WizardSummary.obj_CurrentPlan;
+			var arr_Plans = SyncHelper.Utilities.Globals.obj_Project.Plans;
+			for (int i = 0; obj_Plan != null && i < arr_Plans.Count; i++)
+			{
+				if (arr_Plans[i].ID == obj_Plan.ID)
+					arr_Plans[i] = obj_Plan;
+			}
+			if (bln_RefreshLists)
+			{
+				obj_Navigator.RefreshProject();
+				obj_Browser.RefreshProject();
+			}
+			if (bln_ReloadPlan)
+				obj_WizardSummary.LoadPlan(false);
+		}
+
+		public bool PlanPasswordVerified()
+		{
+			SyncPlan obj_Plan = obj_WizardSummary.obj_CurrentPlan;
+			if (obj_Plan == null || String.IsNullOrEmpty(obj_Plan.PlanPassword))
+				return true;
+
+			PlanPassword frm = new PlanPassword();
+			frm.StartPosition = FormStartPosition.CenterScreen;
+			if (frm.ShowDialog(this) != DialogResult.OK)
+				return false;
+			if (frm.planPassword == obj_Plan.PlanPassword)
+				return true;
+			MessageBox.Show(this, "The password is not correct.", "Plan Password", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
+			return false;
+		}
+
+		public void DeleteSelectedPlan()
+		{
+			SyncPlan obj_Plan = obj_WizardSummary.obj_CurrentPlan;
+			if (!IsPlanSelected())
+				return;
+			if (obj_Plan.InProgress || Globals.RunningCopyList.Contains(obj_Plan.ID))
+			{
+				MessageBox.Show(this, "Current plan is currently running. Cannot delete until it is complete.", "Plan Running", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+				return;
+			}
+			if (MessageBox.Show(this, "Delete the plan '" + obj_Plan.Name + "'?", "Delete Plan", MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+				return;
+
+			SyncHelper.Utilities.Globals.obj_Project.Plans.Remove(obj_Plan);
+			FileSystem.SaveProject();
+			obj_WizardSummary.InitializePlanView();
+		}
+
+		#endregion
+
+		#region Controls
+
+		/// <summary>
+		/// The plan commands apply only when a plan of the project is loaded.
+		/// </summary>
+		public void UpdateControls(bool bln_Enabled)
+		{
+			bool bln_Plan = bln_Enabled && IsPlanSelected();
+			foreach (ToolStripItem item in mnu_Plan.DropDownItems)
+			{
+				item.Enabled = bln_Plan;
+			}
+			mnu_Run.Enabled = bln_Plan && isControlEnabled;
+			mnu_Preview.Enabled = bln_Plan && isControlEnabled;
+		}
+
+		/// <summary>
+		/// WizardSummary passes true when the plan can run (all locations connected, at least two).
+		/// </summary>
+		public void DisableRunButtons(bool bln_Enable)
+		{
+			isControlEnabled = bln_Enable;
+			mnu_Run.Enabled = bln_Enable && IsPlanSelected();
+			mnu_Preview.Enabled = bln_Enable && IsPlanSelected();
+		}
+
+		/// <summary>
+		/// The notification icon's caption tells whether a plan is running.
+		/// </summary>
+		public void ChangeIcon(bool bln_Running)
+		{
+			obj_Tray.Text = bln_Running ? WindowTitle + " - running" : WindowTitle;
+		}
+
+		#endregion
+	}
+}
