@@ -1,16 +1,15 @@
 using System;
-using System.Collections.Generic;
 using System.IO;
-using System.Net;
-using Newtonsoft.Json;
+using System.Net.Http;
+using Newtonsoft.Json.Linq;
 
 namespace WizardSync_v2.Utilities
 {
 	/// <summary>
-	/// Sends support tickets to the help-desk service (Properties.Settings.HelpDeskUrl): a JSON
-	/// POST to HelpDeskUrl + "tickets" with email, subject, body and, for an attachment, its file
-	/// name and Base64 content. The service answers with the ticket's address. info is that
-	/// address on success, the error text on failure.
+	/// Sends support tickets to the help-desk service (Properties.Settings.HelpDeskUrl): a
+	/// multipart POST to HelpDeskUrl + "tickets" with the fields email, subject and body and, with
+	/// an attachment, the file as "file". The service answers JSON with the ticket's "url". info is
+	/// that address on success, the error text on failure.
 	/// </summary>
 	public static class HelpDesk
 	{
@@ -28,26 +27,31 @@ namespace WizardSync_v2.Utilities
 		{
 			try
 			{
-				var ticket = new Dictionary<string, string>();
-				ticket["email"] = str_Email;
-				ticket["subject"] = str_Subject;
-				ticket["body"] = str_Body;
-				if (str_File != null)
+				using (var client = new HttpClient())
+				using (var form = new MultipartFormDataContent())
 				{
-					ticket["attachmentname"] = Path.GetFileName(str_File);
-					ticket["attachment"] = Convert.ToBase64String(File.ReadAllBytes(str_File));
-				}
+					form.Add(new StringContent(str_Email), "email");
+					form.Add(new StringContent(str_Subject), "subject");
+					form.Add(new StringContent(str_Body), "body");
+					if (str_File != null)
+					{
+						form.Add(new ByteArrayContent(File.ReadAllBytes(str_File)), "file", Path.GetFileName(str_File));
+					}
 
-				using (var web = new WebClient())
-				{
-					web.Headers[HttpRequestHeader.ContentType] = "application/json";
-					info = web.UploadString(Properties.Settings.Default.HelpDeskUrl + "tickets", "POST", JsonConvert.SerializeObject(ticket)).Replace("\"", "");
+					HttpResponseMessage response = client.PostAsync(Properties.Settings.Default.HelpDeskUrl + "tickets", form).Result;
+					string str_Reply = response.Content.ReadAsStringAsync().Result;
+					if (!response.IsSuccessStatusCode)
+					{
+						info = "The help desk refused the ticket: " + (int)response.StatusCode + " " + str_Reply;
+						return false;
+					}
+					info = (string)JObject.Parse(str_Reply)["url"];
 				}
 				return true;
 			}
 			catch (Exception ex)
 			{
-				info = "The ticket could not be sent: " + ex.Message;
+				info = "The ticket could not be sent: " + (ex.InnerException ?? ex).Message;
 				return false;
 			}
 		}
