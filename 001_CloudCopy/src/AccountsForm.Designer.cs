@@ -217,7 +217,7 @@ namespace CloudCopy
             ClientSize = new Size(481, 297);
             Controls.Add(splitContainer1);
             Name = "AccountsForm";
-            Text = "AccountsForm";
+            Text = "Cloud Accounts";
             splitContainer1.Panel1.ResumeLayout(false);
             splitContainer1.Panel2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(splitContainer1)).EndInit();
@@ -274,7 +274,7 @@ namespace CloudCopy
             lvAccounts.Clear();
             foreach (AmazonS3Account account in _accts.AmazonS3accounts)
             {
-                if (account.AccountType == EAccountType.Amazon)
+                if (account.AccountType == EAccountType.eAmazonS3)
                 {
                     lvAccounts.Items.Add(account.DisplayName, 0);
                 }
@@ -286,7 +286,7 @@ namespace CloudCopy
             lstAzures.Clear();
             foreach (AzureAccount account in _accts.AzureAccounts)
             {
-                if (account.AccountType == EAccountType.Azure)
+                if (account.AccountType == EAccountType.eWindowsAzure)
                 {
                     lstAzures.Items.Add(account.DisplayName, 0);
                 }
