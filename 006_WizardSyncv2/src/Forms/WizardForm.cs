@@ -41,7 +41,7 @@ namespace WizardSync_v2.Forms
             this.btn_Next = new Button { Text = "Next >", Location = new Point(330, 462) };
             this.btn_Next.Click += new EventHandler(this.btn_Next_Click);
             Button btn_Cancel = new Button { Text = "Cancel", Location = new Point(411, 462), DialogResult = DialogResult.Cancel };
-            this.Controls.AddRange(new Control[] { this.lbl_Title, this.obj_SelectFolders, this.obj_Scheduler, this.pnl_Name, this.btn_Back, this.btn_Next, btn_Cancel });
+            this.Controls.AddRange(new Control[] { this.lbl_Title, this.btn_Back, this.btn_Next, btn_Cancel });
             this.CancelButton = btn_Cancel;
             this.Load += new EventHandler(this.WizardForm_Load);
         }
@@ -59,6 +59,8 @@ namespace WizardSync_v2.Forms
                 this.obj_Scheduler.SetSchedule(this.obj_Job.Schedule);
             }
             this.txt_Name.Text = this.obj_Job.Name;
+            // Added only now: the first step fills its list and sets Next when it loads.
+            this.Controls.AddRange(new Control[] { this.obj_SelectFolders, this.obj_Scheduler, this.pnl_Name });
             this.ShowStep(0);
         }
 

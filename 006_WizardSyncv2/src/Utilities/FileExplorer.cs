@@ -191,8 +191,9 @@ namespace WizardSync_v2.Utilities
             try
             {
                 string rootpath = parentNode.Tag.ToString();
-                // Tag must hold a full path; a separator is appended before listing.
-                DirectoryInfo allDirs = new DirectoryInfo(parentNode.Tag.ToString() + @"\");
+                // Tag must hold a full path; it is listed ending in one separator, so a root such as
+                // "/" is not doubled into a UNC-looking "//".
+                DirectoryInfo allDirs = new DirectoryInfo(parentNode.Tag.ToString().TrimEnd('\\', '/') + @"\");
                 // The first child must be the empty placeholder added when the node was built; it
                 // is removed before listing, so calling this twice on one node would delete a real
                 // folder node instead. If listing then throws, the node is left with no children.
