@@ -33,7 +33,7 @@ namespace WizardSync.Tests
 			File.WriteAllText(Data + "\\misc6.dat", Security.EncryptString("15;" + DateTime.Today.ToString("dd-MMM-yyyy")));
 		}
 
-		static Form RunMain(params string[] args)
+		static Form RunMain(string arg, Action<Form> look = null)
 		{
 			Form shown = null;
 			EventHandler idle = null;
@@ -44,6 +44,8 @@ namespace WizardSync.Tests
 					if (f.Visible && shown == null)
 					{
 						shown = f;
+						if (look != null)
+							look(f);
 						f.Close();
 						return;
 					}
@@ -52,7 +54,7 @@ namespace WizardSync.Tests
 			Application.Idle += idle;
 			try
 			{
-				typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { args });
+				typeof(Program).GetMethod("Main", BindingFlags.NonPublic | BindingFlags.Static).Invoke(null, new object[] { new[] { arg } });
 			}
 			finally
 			{
@@ -71,11 +73,13 @@ namespace WizardSync.Tests
 			SyncHelper.Utilities.FileSystem.SaveProject();
 			SyncHelper.Utilities.Globals.obj_Project = new SyncProject();
 
-			MainForm main = Assert.IsType<MainForm>(RunMain("Show"));
+			int cards = -1;
+			Form shown = RunMain("Show", f => cards = f is MainForm ? ((MainForm)f).obj_Browser.Controls[0].Controls.Count : -1);
 
+			Assert.IsType<MainForm>(shown);
 			Assert.Equal(Edition.EditionType.Pro_Trial, Edition.Determine());
 			Assert.Equal("Photos", Assert.Single(SyncHelper.Utilities.Globals.obj_Project.Plans).Name);
-			Assert.Equal(1, main.obj_Browser.Controls[0].Controls.Count);
+			Assert.Equal(1, cards);
 			Assert.True(SingleInstance.Start(), "the lock is released when the window closes");
 			SingleInstance.Stop();
 		}

@@ -132,6 +132,8 @@ namespace SyncHelper.Utilities
                 var ver = Assembly.GetExecutingAssembly().GetName().Version;
                 String str_Version = ver.Major + "." + ver.Minor + "." + ver.Build + "." + ver.Revision;
                 _localUserAppDataPath = Application.LocalUserAppDataPath.Replace(str_Version, "1.0.0.0");
+                // Application made the folder of its own version only; the shared one may be new.
+                System.IO.Directory.CreateDirectory(_localUserAppDataPath);
             }
             return _localUserAppDataPath;
         }

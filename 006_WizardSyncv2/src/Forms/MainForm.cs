@@ -53,6 +53,9 @@ namespace WizardSync_v2.Forms
 			obj_Navigator = new WizardNavigator();
 			obj_Navigator.Dock = DockStyle.Bottom;
 			obj_Navigator.Height = 200;
+			// Mono paints a transparent double-buffered pane black, so the plan list takes the
+			// window's colour.
+			obj_Navigator.BackColor = BackColor;
 			obj_Browser = new SyncPlanBrowser();
 			obj_Browser.Dock = DockStyle.Left;
 			obj_Browser.Width = 260;
