@@ -249,9 +249,9 @@ namespace SyncHelper
                                 arr_AllRelativeDirs.Add(str_File);
                         }
                     }
-                    // Sum of new and updated file sizes over all locations, exposed as
+                    // Full size of the new and updated files over all locations, exposed as
                     // TotalFileSizeToCopy.
-                    dbl_TotalSizeToCopy += loc.NewFileSize + loc.UpdateFileSize;
+                    dbl_TotalSizeToCopy += loc.GetSizeOfFilesToCopy();
 
                     // If several locations have cloud accounts, the last one wins. Its direction
                     // and account govern every file copied later in the run.

@@ -87,6 +87,8 @@ namespace SyncHelper.Tests
             Assert.False(plan.InProgress);
             Assert.False(plan.bln_Error);
             Assert.Equal(3, plan.Processor.TotalFilesCopied);
+            Assert.Equal(12, plan.Processor.TotalFileSizeToCopy);
+            Assert.Equal(12, plan.Processor.SizeCopied);
             Assert.NotEqual("Never", plan.GetLastRunText());
             Assert.Contains(SyncLogging.PendingLogs.ToList(), l => l.LogText.Contains("Starting copy process of plan 'Test plan'"));
 
