@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Drawing;
 using System.Windows.Forms;
 using SyncHelper;
@@ -32,6 +33,9 @@ namespace WizardSync_v2.Forms
 		private ToolStripMenuItem mnu_Preview;
 		private ToolStripMenuItem mnu_Plan;
 		private NotifyIcon obj_Tray = new NotifyIcon();
+		private Timer tmr_Schedule = new Timer();
+		// The time each scheduled plan was next due at the last check, by plan ID.
+		private Dictionary<string, DateTime> arr_NextRuns = new Dictionary<string, DateTime>();
 
 		public MainForm(bool bln_Hidden)
 		{
@@ -53,9 +57,6 @@ namespace WizardSync_v2.Forms
 			obj_Navigator = new WizardNavigator();
 			obj_Navigator.Dock = DockStyle.Bottom;
 			obj_Navigator.Height = 200;
-			// Mono paints a transparent double-buffered pane black, so the plan list takes the
-			// window's colour.
-			obj_Navigator.BackColor = BackColor;
 			obj_Browser = new SyncPlanBrowser();
 			obj_Browser.Dock = DockStyle.Left;
 			obj_Browser.Width = 260;
@@ -72,6 +73,9 @@ namespace WizardSync_v2.Forms
 			obj_Tray.Icon = Icon;
 			obj_Tray.Text = WindowTitle;
 			obj_Tray.DoubleClick += delegate { ShowWindow(); };
+			tmr_Schedule.Interval = 15000;
+			tmr_Schedule.Tick += tmr_Schedule_Tick;
+			tmr_Schedule.Enabled = true;
 
 			// The plan view calls Invoke while it loads, so the handles must exist first, even
 			// for a window that starts hidden.
@@ -193,6 +197,38 @@ namespace WizardSync_v2.Forms
 				if (!Globals.RunningCopyList.Contains(obj_Plan.ID))
 					Globals.RunningCopyList.Add(obj_Plan.ID);
 				ChangeIcon(true);
+			}
+		}
+
+		/// <summary>
+		/// Runs each plan whose scheduled time has come since the last check. The plan is loaded
+		/// into the plan view first; one still scanning waits for a later tick.
+		/// </summary>
+		private void tmr_Schedule_Tick(object sender, EventArgs e)
+		{
+			foreach (SyncPlan obj_Plan in SyncHelper.Utilities.Globals.obj_Project.Plans.ToArray())
+			{
+				DateTime dt_Next;
+				if (obj_Plan.ID == null)
+					continue;
+				if (arr_NextRuns.TryGetValue(obj_Plan.ID, out dt_Next) && dt_Next <= DateTime.Now)
+				{
+					if (obj_WizardSummary.obj_CurrentPlan.InProgress)
+						continue;
+					if (obj_WizardSummary.obj_CurrentPlan != obj_Plan)
+					{
+						obj_WizardSummary.obj_CurrentPlan = obj_Plan;
+						obj_WizardSummary.LoadPlan(false);
+					}
+					if (obj_Plan.InProgress)
+						continue;
+					SyncHelper.SyncLogging.Log("Scheduled run of plan '" + obj_Plan.Name + "'...", "INFO");
+					RunPlan();
+				}
+				if (DateTime.TryParse(obj_Plan.GetNextRun(), out dt_Next))
+					arr_NextRuns[obj_Plan.ID] = dt_Next;
+				else
+					arr_NextRuns.Remove(obj_Plan.ID);
 			}
 		}
 
