@@ -102,14 +102,14 @@ namespace WizardSync_v2.Forms
                                 String sTempLine = sr.ReadLine();
                                 char delimiter = ';';
                                 // Each line is "date;totalSize;fileCount". Extra fields are
-                                // ignored, and fewer than three throws. The numbers and the date
-                                // are parsed with the current culture.
+                                // ignored, and fewer than three throws. The numbers are parsed with
+                                // the current culture, the date in the form FileSystem writes it.
                                 string[] lineArray = sTempLine.Split(delimiter);
                                 int iFilesBackedUp = System.Convert.ToInt32(lineArray[2]);
                                 double dTotalSize = System.Convert.ToDouble(lineArray[1]);
 
                                 lineArray[1] = lineArray[1].ToString().Replace('.', ',');
-                                DateTime dt = DateTime.Parse(lineArray[0]);
+                                DateTime dt = DateTime.ParseExact(lineArray[0], "dd/MM/yyyy HH:mm:ss", null);
                                 PlanData pd = new PlanData(dt, dTotalSize, iFilesBackedUp);
                                 obj_PlanList.Add(pd);
                                 // Runs with size 0 are still charted but are not listed.
