@@ -5,8 +5,9 @@ namespace WizardSync_v2.Properties
 {
 	/// <summary>
 	/// The program's settings, in the form Visual Studio generates: the theme colours, the stored
-	/// user name, and the addresses of the registration, help-desk and update services. A
-	/// userSettings section in the .exe.config (or user.config) overrides any default.
+	/// user name, and the addresses of the registration, help-desk and update services. The
+	/// addresses are application settings, which the .exe.config's applicationSettings section
+	/// sets (Mono reads user settings only from user.config).
 	/// </summary>
 	public sealed partial class Settings : ApplicationSettingsBase
 	{
@@ -57,28 +58,25 @@ namespace WizardSync_v2.Properties
 			set { this["EncryptedUser"] = value; }
 		}
 
-		[UserScopedSetting()]
+		[ApplicationScopedSetting()]
 		[DefaultSettingValue("https://registration.example/api/userinfo")]
 		public string RegistrationServiceUrl
 		{
 			get { return ((string)(this["RegistrationServiceUrl"])); }
-			set { this["RegistrationServiceUrl"] = value; }
 		}
 
-		[UserScopedSetting()]
+		[ApplicationScopedSetting()]
 		[DefaultSettingValue("https://helpdesk.vendor.example/api/")]
 		public string HelpDeskUrl
 		{
 			get { return ((string)(this["HelpDeskUrl"])); }
-			set { this["HelpDeskUrl"] = value; }
 		}
 
-		[UserScopedSetting()]
+		[ApplicationScopedSetting()]
 		[DefaultSettingValue("https://vendor.example/update/")]
 		public string UpdateCheckUrl
 		{
 			get { return ((string)(this["UpdateCheckUrl"])); }
-			set { this["UpdateCheckUrl"] = value; }
 		}
 	}
 }
