@@ -117,3 +117,6 @@ void *FindWindow(const char *class_name, const char *window_name) { return 0; }
 int ShowWindow(void *window, int command) { return 0; }
 int SetForegroundWindow(void *window) { return 0; }
 int PostMessage(void *window, int message, void *wparam, void *lparam) { return 0; }
+
+/* mpr: connecting to a network share with credentials is left to the system here (NO_ERROR). */
+int WNetAddConnection2(void *resource, const char *password, const char *user, int flags) { return 0; }
