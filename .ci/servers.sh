@@ -17,11 +17,11 @@ start_ftp() {
     write_enable=YES local_umask=022 pasv_enable=YES pasv_min_port=40000 pasv_max_port=40100 \
     pasv_address=127.0.0.1 seccomp_sandbox=NO background=NO secure_chroot_dir=/var/run/vsftpd/empty \
     pam_service_name=vsftpd > "$SERVERS_DIR/vsftpd.conf"
-  /usr/sbin/vsftpd "$SERVERS_DIR/vsftpd.conf" & echo $! > "$SERVERS_DIR/vsftpd.pid"
+  setsid /usr/sbin/vsftpd "$SERVERS_DIR/vsftpd.conf" & echo $! > "$SERVERS_DIR/vsftpd.pid"
   for i in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/$FTP_PORT) 2>/dev/null && return 0; sleep 0.2; done
   echo "vsftpd did not start" >&2; return 1
 }
 stop_servers() {
-  for p in "$SERVERS_DIR"/*.pid; do [ -f "$p" ] && kill "$(cat "$p")" 2>/dev/null; rm -f "$p"; done
+  for p in "$SERVERS_DIR"/*.pid; do [ -f "$p" ] && { kill "$(cat "$p")" 2>/dev/null || true; }; rm -f "$p"; done
   return 0
 }
