@@ -18,7 +18,7 @@ namespace WizardSync_v2.Forms
 	{
 		public delegate void RunJobDelegate();
 
-		public const string WindowTitle = "WizardSync";
+		private const string WindowTitle = "WizardSync";
 
 		public bool ShowAtStartup = false;
 		public bool isControlEnabled = false;
