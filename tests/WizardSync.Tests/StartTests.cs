@@ -12,7 +12,7 @@ namespace WizardSync.Tests
 {
 	/// <summary>
 	/// Starts the program through Program.Main as a user does. The first window that shows is
-	/// noted and closed from Application.Idle, as a user closing it with its close box.
+	/// noted; every window is closed from Application.Idle, as a user closing it with its close box.
 	/// </summary>
 	[Collection("Program")]
 	public class StartTests
@@ -41,11 +41,14 @@ namespace WizardSync.Tests
 			{
 				foreach (Form f in Application.OpenForms)
 				{
-					if (f.Visible && shown == null)
+					if (f.Visible)
 					{
-						shown = f;
-						if (look != null)
-							look(f);
+						if (shown == null)
+						{
+							shown = f;
+							if (look != null)
+								look(f);
+						}
 						f.Close();
 						return;
 					}
