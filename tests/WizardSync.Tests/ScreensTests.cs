@@ -181,7 +181,7 @@ namespace WizardSync.Tests
 		public void HelpScreensAnswerFromTheServices()
 		{
 			new WebClient().UploadString(Services + "update/", "99.1.0");
-			WizardSync_v2.Properties.Settings.Default.UpdateCheckUrl = Services + "update/";
+			WizardSync_v2.Properties.Settings.Default["UpdateCheckUrl"] = Services + "update/";
 			using (CheckForUpdateForm update = new CheckForUpdateForm())
 			{
 				update.Show();
@@ -197,7 +197,7 @@ namespace WizardSync.Tests
 
 			string file = Path.Combine(NewDir(), "log.txt");
 			File.WriteAllText(file, "scan failed");
-			WizardSync_v2.Properties.Settings.Default.HelpDeskUrl = Services + "helpdesk/";
+			WizardSync_v2.Properties.Settings.Default["HelpDeskUrl"] = Services + "helpdesk/";
 			string url;
 			Assert.True(HelpDesk.CreateTicketWithAttachment("ann@example.org", "Crash", "It stopped.", file, out url), url);
 			string ticket = new WebClient().DownloadString(url);
