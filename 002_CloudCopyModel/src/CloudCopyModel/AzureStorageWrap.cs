@@ -211,12 +211,12 @@ namespace CloudCopyModel
                 CloudBlobContainer newContainer = _cloudBlobClient.GetContainerReference(newName);
                 newContainer.CreateIfNotExists();
                 CloudBlobContainer oldContainer = _cloudBlobClient.GetContainerReference(full_path);
-                foreach (var tmp in oldContainer.ListBlobs())
+                foreach (var tmp in oldContainer.ListBlobs(null, true))
                 {
                     var blob = (CloudBlob)tmp;
-                    // Only the last URI segment is kept, so blobs inside virtual directories lose
-                    // their prefix in the new container.
-                    string name = Path.GetFileName(blob.Uri.ToString());
+                    // A flat listing yields every blob, and each keeps its name, virtual-directory
+                    // prefix included, in the new container.
+                    string name = blob.Name;
                     CloudBlob Blob = newContainer.GetBlobReference(name);
                     Blob.StartCopy(blob.Uri);
                 }
@@ -246,7 +246,7 @@ namespace CloudCopyModel
                 CloudBlobContainer container = oldBlob.Container;
                 if (!string.IsNullOrEmpty(newName))
                 {
-                    CloudBlob newBlob = container.GetBlobReference(newName);
+                    CloudBlob newBlob = container.GetBlobReference(oldBlob.Name.Remove(oldBlob.Name.LastIndexOf('/') + 1) + newName);
                     // The copy has to finish before the delete, otherwise the data would be lost
                     // when the copy fails.
                     newBlob.StartCopy(oldBlob.Uri);

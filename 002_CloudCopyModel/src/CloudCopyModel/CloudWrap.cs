@@ -212,7 +212,7 @@ namespace CloudCopyModel
         /// </summary>
         protected void TouchDirectories(string parent, string relative)
         {
-            string[] dirs = relative.Split('\\');
+            string[] dirs = relative.Split('\\', '/');
             string fullname = parent;
             for (int i = 0; i < dirs.Length - 1; ++i)
             {

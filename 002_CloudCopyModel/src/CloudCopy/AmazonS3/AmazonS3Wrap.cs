@@ -250,8 +250,8 @@ namespace CloudCopy.AmazonS3
             {
                 DateTime Today = DateTime.Today;
 
-                // The new bucket name is the current path and the new name joined with "/".
-                string fullpath = full_path + "/" + cfi.newName;
+                // The new bucket name is the current path and the new name joined with one "/": the new name at the root.
+                string fullpath = CloudCopyModel.CloudFileInfo.Combine(full_path, cfi.newName);
                 PutBucketRequest putBucket = new PutBucketRequest()
                             { BucketName = fullpath };
                 m_transUtil.S3Client.PutBucket(putBucket);
@@ -383,7 +383,7 @@ namespace CloudCopy.AmazonS3
 
                         ind = s.LastIndexOf(oldName);
                         if (ind > -1)
-                            s.Remove(ind, oldName.Length).Insert(ind, newName);
+                            s = s.Remove(ind, oldName.Length).Insert(ind, newName);
                         m_transUtil.S3Client.PutBucket(new PutBucketRequest { BucketName = s.Replace(oldName,newName) });
                     }
                 }
@@ -406,10 +406,10 @@ namespace CloudCopy.AmazonS3
 
                             ind = s.LastIndexOf(oldName);
                             if (ind > -1)
-                                s.Remove(ind, oldName.Length).Insert(ind, newName);
+                                s = s.Remove(ind, oldName.Length).Insert(ind, newName);
                         
-                            cpReq.DestinationBucket = CloudCopyModel.CloudFileInfo.GetBucketNameFromPath(fullpath2_not_used);
-                            cpReq.DestinationKey = CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(fullpath2_not_used);
+                            cpReq.DestinationBucket = CloudCopyModel.CloudFileInfo.GetBucketNameFromPath(s);
+                            cpReq.DestinationKey = CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(s);
 
                             //Create object with new name
                             CopyObjectResponse cpRes = m_transUtil.S3Client.CopyObject(cpReq);
@@ -419,6 +419,8 @@ namespace CloudCopy.AmazonS3
                 }
                 // The old folder is removed only after the copies, so a copy that throws leaves
                 // the original in place.
+                foreach (CloudCopyModel.IFileInfo iti in res)
+                    deleteObject(iti.FullPath);
                 deleteDirectory(full_path);
             }
             else
@@ -509,18 +511,18 @@ namespace CloudCopy.AmazonS3
                 CloudCopyModel.CloudFileInfo dest_entry = (CloudCopyModel.CloudFileInfo)ti.Destinition;
 
                 string strSourceDirectory = ti.Source.FullPath;
-                // The source folder name is appended to the destination, and the result is used as
-                // the bucket name.
+                // The source folder name is appended to the destination; its first segment is the
+                // bucket name and the rest the key prefix.
                 string strKeyPrefix = CloudCopyModel.CloudFileInfo.Combine(dest_entry.FullPath, ti.Source.Name);
 
-                string dest_bucket_name = strKeyPrefix;
+                string dest_bucket_name = CloudCopyModel.CloudFileInfo.GetBucketNameFromPath(strKeyPrefix);
 
                 PutBucketRequest putBucket = new PutBucketRequest()
                             { BucketName = dest_bucket_name };
                 m_transUtil.S3Client.PutBucket(putBucket);
 
                 TransferUtilityUploadDirectoryRequest ur = new TransferUtilityUploadDirectoryRequest()
-                    { BucketName = dest_bucket_name,
+                    { BucketName = dest_bucket_name, KeyPrefix = CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(strKeyPrefix),
                     Directory = strSourceDirectory,
                     SearchOption = SearchOption.AllDirectories,
                     SearchPattern = "*.*" };
