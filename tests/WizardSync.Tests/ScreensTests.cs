@@ -61,7 +61,7 @@ namespace WizardSync.Tests
 
 			SyncPlan plan = new SyncPlan { Name = "Docs" };
 			plan.Locations.Add(new SyncLocation { RootFolder = NewDir() });
-			plan.Locations.Add(new SyncLocation { RootFolder = NewDir(), Direction = "To" });
+			plan.Locations.Add(new SyncLocation { RootFolder = "bucket/docs", CloudAccount = "backup", Direction = "To" });
 			using (WizardForm wizard = new WizardForm { obj_Job = plan })
 			{
 				wizard.Show();

@@ -118,6 +118,9 @@ namespace WizardSync_v2.WizardControls
 					if (!string.IsNullOrWhiteSpace(obj_Loc.RootFolder) && obj_Loc.FTPAccount.DirectoryExists(obj_Loc.RootFolder)) {
 						reachableCount += 1;
 					}
+				} else if (!string.IsNullOrEmpty(obj_Loc.CloudAccount)) {
+					// A cloud path is no local directory: a location with its account counts.
+					reachableCount += 1;
 				} else {
 					if (!string.IsNullOrWhiteSpace(obj_Loc.RootFolder) && Directory.Exists(obj_Loc.RootFolder)) {
 						reachableCount += 1;
