@@ -22,7 +22,7 @@ namespace WizardSync_v2.Forms
             this.ClientSize = new Size(520, 360);
             this.txt_Results = new TextBox { Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Both, Dock = DockStyle.Fill, Font = new Font(FontFamily.GenericMonospace, 9f) };
             this.Controls.Add(this.txt_Results);
-            this.Load += delegate { this.txt_Results.Text = RunTests(); };
+            this.Load += delegate { this.txt_Results.Text = RunTests(); this.txt_Results.Select(0, 0); };
         }
 
         private static string RunTests()
