@@ -80,6 +80,7 @@ namespace WizardSync_v2.Forms
             else if (step == 2)
             {
                 this.btn_Next.Enabled = this.txt_Name.Text.Trim() != "";
+                this.txt_Name.Focus();
             }
         }
 
