@@ -5,6 +5,8 @@ start_servers() {
   # (each server is added here by the issue that needs it)
   start_ftp
   start_services
+  start_azurite
+  start_moto
 }
 # FTP: vsftpd on 127.0.0.1:2121, user wsftp / wsftp, root folder $SERVERS_DIR/ftp.
 start_ftp() {
@@ -30,6 +32,34 @@ start_services() {
   python3 "$SERVICES_PY" $SERVICES_PORT "$SERVERS_DIR/services" > "$SERVERS_DIR/services.log" 2>&1 & echo $! > "$SERVERS_DIR/services.pid"
   for i in $(seq 50); do (exec 3<>/dev/tcp/127.0.0.1/$SERVICES_PORT) 2>/dev/null && return 0; sleep 0.2; done
   echo "services.py did not start" >&2; return 1
+}
+# Azure blob: Azurite (npm azurite@3.37.0, blob service only) on 127.0.0.1:10000, the address that the code's
+# UseDevelopmentStorage=true names; installed into $SERVERS_DIR/azurite, data kept in memory.
+start_azurite() {
+  local dir="$SERVERS_DIR/azurite"
+  [ -x "$dir/node_modules/.bin/azurite-blob" ] || npm install --prefix "$dir" --no-audit --no-fund azurite@3.37.0 >/dev/null
+  "$dir/node_modules/.bin/azurite-blob" --blobHost 127.0.0.1 --blobPort 10000 --skipApiVersionCheck --inMemoryPersistence \
+    --silent > "$SERVERS_DIR/azurite.log" 2>&1 & echo $! > "$SERVERS_DIR/azurite.pid"
+  wait_port 10000 azurite
+}
+# Amazon S3: moto (on the machine) on 127.0.0.1:$MOTO_PORT; its flask_cors comes from Debian's python3-flask-cors.
+# The AWS SDK reaches it through AWS_ENDPOINT_URL_S3 and AWS_REGION.
+start_moto() {
+  export MOTO_PORT=5055
+  export AWS_ENDPOINT_URL_S3="http://127.0.0.1:$MOTO_PORT" AWS_REGION=us-east-1
+  local fc="$SERVERS_DIR/flask-cors"
+  if [ ! -d "$fc/usr/lib/python3/dist-packages/flask_cors" ]; then
+    mkdir -p "$fc"
+    (cd "$fc" && { apt-get download python3-flask-cors || { apt-get update && apt-get download python3-flask-cors; }; } \
+      && dpkg -x python3-flask-cors_*.deb .) >/dev/null 2>&1
+  fi
+  PYTHONPATH="$fc/usr/lib/python3/dist-packages${PYTHONPATH:+:$PYTHONPATH}" moto_server -H 127.0.0.1 -p $MOTO_PORT \
+    > "$SERVERS_DIR/moto.log" 2>&1 & echo $! > "$SERVERS_DIR/moto.pid"
+  wait_port $MOTO_PORT moto
+}
+wait_port() {
+  for i in $(seq 100); do (exec 3<>/dev/tcp/127.0.0.1/$1) 2>/dev/null && return 0; sleep 0.2; done
+  echo "$2 did not start" >&2; return 1
 }
 stop_servers() {
   for p in "$SERVERS_DIR"/*.pid; do [ -f "$p" ] && { kill "$(cat "$p")" 2>/dev/null || true; }; rm -f "$p"; done
