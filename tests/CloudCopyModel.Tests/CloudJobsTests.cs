@@ -158,15 +158,15 @@ namespace CloudCopyModel.Tests
         }
 
         /// <summary>
-        /// Runs a job that ends in a MessageBox on its own thread and closes the box; gives the
-        /// boxes' captions.
+        /// Runs a job that ends in a MessageBox on its own thread and closes the box (waiting a
+        /// minute at most); gives the boxes' captions.
         /// </summary>
         protected static List<string> CloseBoxes(Action job)
         {
             var captions = new List<string>();
             var t = new Thread(() => job());
             t.Start();
-            while (!t.Join(200))
+            for (int i = 0; i < 300 && !t.Join(200); i++)
             {
                 foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
                 {
