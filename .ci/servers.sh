@@ -47,13 +47,14 @@ start_azurite() {
 start_moto() {
   export MOTO_PORT=5055
   export AWS_ENDPOINT_URL_S3="http://127.0.0.1:$MOTO_PORT" AWS_REGION=us-east-1
-  local fc="$SERVERS_DIR/flask-cors"
+  local fc="$SERVERS_DIR/flask-cors" moto=moto_server
+  command -v moto_server >/dev/null || moto="$HOME/.pyenv/shims/moto_server"
   if [ ! -d "$fc/usr/lib/python3/dist-packages/flask_cors" ]; then
     mkdir -p "$fc"
     (cd "$fc" && { apt-get download python3-flask-cors || { apt-get update && apt-get download python3-flask-cors; }; } \
       && dpkg -x python3-flask-cors_*.deb .) >/dev/null 2>&1
   fi
-  PYTHONPATH="$fc/usr/lib/python3/dist-packages${PYTHONPATH:+:$PYTHONPATH}" moto_server -H 127.0.0.1 -p $MOTO_PORT \
+  PYTHONPATH="$fc/usr/lib/python3/dist-packages${PYTHONPATH:+:$PYTHONPATH}" "$moto" -H 127.0.0.1 -p $MOTO_PORT \
     > "$SERVERS_DIR/moto.log" 2>&1 & echo $! > "$SERVERS_DIR/moto.pid"
   wait_port $MOTO_PORT moto
 }
