@@ -134,6 +134,22 @@ namespace WizardSync.Tests
 				Assert.Equal(Path.Combine(dir, "sub"), chosen.FullPath);
 				Assert.Equal(EAccountType.eLocal, chosen.Account.AccountType);
 				Assert.Equal("My Computer", browser.SelectedAccount);
+
+				// An S3 account on moto: its buckets are listed, and a chosen one is a CloudFileInfo
+				// of that account, as the picker's cloud jobs need.
+				Accounts accounts = new Accounts();
+				AmazonS3Account s3 = new AmazonS3Account { DisplayName = "s3", AccessKey = "key", SecretKey = "secret" };
+				accounts.Add(s3);
+				string bucket = "ws" + Guid.NewGuid().ToString("N").Substring(0, 12);
+				CloudFileInfo top = CloudFileInfo.FromPath(s3, "", 0, "", true);
+				top.newName = bucket;
+				CloudWrap.CreateCloudWrap(s3, null).threadedCreateDirectory(top);
+				browser.InitMe(accounts, new FileBrowserState { SelectedAccount = "s3" });
+				list.Items.Cast<ListViewItem>().Single(i => i.Text == bucket).Selected = true;
+
+				Assert.IsAssignableFrom<CloudFileInfo>(chosen);
+				Assert.Equal(bucket, chosen.FullPath);
+				Assert.Same(s3, chosen.Account);
 			}
 		}
 
