@@ -240,6 +240,8 @@ namespace FileBrowserAlh
         private void lv_Items_AfterLabelEdit(object sender, LabelEditEventArgs e)
         {
             IFileInfo fi = this.lv_Items.Items[e.Item].Tag as IFileInfo;
+            // The list shows the new name when it is read again after the rename.
+            e.CancelEdit = true;
             if (fi != null && !string.IsNullOrEmpty(e.Label) && e.Label != fi.Name && this.ListItemNameChanged != null)
                 this.ListItemNameChanged(fi, e.Label);
         }
