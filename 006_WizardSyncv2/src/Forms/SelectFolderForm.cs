@@ -143,7 +143,7 @@ namespace WizardSync_v2.Forms
             }
 
             fe.CreateTree(tv_Main, strPath, Name);
-            SelectFolder(strPath, Name);
+            SelectFolder(strPath, Name == "Network" ? Name : "eLocal");
             // Remembered so that CreateNewFolder can rebuild the tree under the same root name.
             str_LastName = Name;
         }
@@ -255,8 +255,8 @@ namespace WizardSync_v2.Forms
             {
                 if (this.pathBox.Path != "")
                 {
-                    // Only "eLocal" leads to a drive lookup. Buttons pass their own caption as the
-                    // type (e.g. "My Documents"), and the cloud browser passes the account type
+                    // Only "eLocal" leads to a drive lookup. The Network button passes "Network",
+                    // the other location buttons "eLocal", and the cloud browser passes the account type
                     // name (e.g. "eAmazonS3"; its "eLocal" takes the drive lookup). The others are returned unchanged as
                     // SelectedFolderType.
                     switch (this.pathBox.AccType)

@@ -31,9 +31,11 @@ namespace WizardSync_v2.Forms
             this.MaximizeBox = false;
             this.MinimizeBox = false;
             this.lbl_Title = new Label { Location = new Point(15, 12), AutoSize = true, Font = new Font(this.Font.FontFamily, 11f, FontStyle.Bold) };
-            this.obj_SelectFolders = new WizardSelectFolders { Location = new Point(15, 45), Size = new Size(470, 400) };
-            this.obj_Scheduler = new WizardScheduler { Location = new Point(15, 45), Size = new Size(470, 400) };
-            this.pnl_Name = new Panel { Location = new Point(15, 45), Size = new Size(470, 400) };
+            // The steps keep their designer size, which the font on this system has scaled; the
+            // form is fitted around them below.
+            this.obj_SelectFolders = new WizardSelectFolders { Location = new Point(15, 45) };
+            this.obj_Scheduler = new WizardScheduler { Location = new Point(15, 45) };
+            this.pnl_Name = new Panel { Location = new Point(15, 45), Size = this.obj_Scheduler.Size };
             this.txt_Name = InputForm.AddField(this.pnl_Name, "Plan name:", 10);
             this.txt_Name.TextChanged += delegate { this.btn_Next.Enabled = this.txt_Name.Text.Trim() != ""; };
             this.btn_Back = new Button { Text = "< Back", Location = new Point(249, 462) };
@@ -42,6 +44,10 @@ namespace WizardSync_v2.Forms
             this.btn_Next.Click += new EventHandler(this.btn_Next_Click);
             Button btn_Cancel = new Button { Text = "Cancel", Location = new Point(411, 462), DialogResult = DialogResult.Cancel };
             this.Controls.AddRange(new Control[] { this.lbl_Title, this.btn_Back, this.btn_Next, btn_Cancel });
+            foreach (Button btn in new Button[] { this.btn_Back, this.btn_Next, btn_Cancel })
+                btn.Anchor = AnchorStyles.Bottom | AnchorStyles.Right;
+            this.ClientSize = new Size(Math.Max(this.obj_SelectFolders.Right, this.obj_Scheduler.Right) + 15,
+                Math.Max(this.obj_SelectFolders.Bottom, this.obj_Scheduler.Bottom) + 55);
             this.CancelButton = btn_Cancel;
             this.Load += new EventHandler(this.WizardForm_Load);
         }

@@ -77,8 +77,11 @@ namespace FileBrowserAlh
         /// </summary>
         public void InitMe(Accounts accounts, FileBrowserState state)
         {
+            this.obj_Accounts.AccountsChanged -= this.Accounts_Changed;
             this.obj_Accounts = accounts;
             this.obj_State = state;
+            // An account added or removed in the accounts dialog shows in the list at once.
+            accounts.AccountsChanged += this.Accounts_Changed;
             string str_Account = this.SelectedAccount;
             string str_Path = this.SelectedPath;
             this.cmb_Accounts.Items.Clear();
@@ -92,6 +95,11 @@ namespace FileBrowserAlh
             this.cmb_Accounts.SelectedIndexChanged += new EventHandler(this.cmb_Accounts_SelectedIndexChanged);
             this.SelectedAccount = (string)this.cmb_Accounts.SelectedItem;
             this.ShowPath(int_Index < 0 ? "" : str_Path);
+        }
+
+        private void Accounts_Changed()
+        {
+            this.InitMe(this.obj_Accounts, this.obj_State);
         }
 
         public void OnActionStarted()

@@ -181,13 +181,14 @@ namespace WizardSync_v2.WizardControls
 		{
 			SyncLocation obj_Location = null;
 			Forms.SelectFolderForm frm = new Forms.SelectFolderForm();
+			frm.obj_Location = new SyncLocation();
 
 			//	if highlighted, set the selected location to the current row
 			if (dg_Locations != null) {
 				if (dg_Locations.SelectedRows.Count > 0) {
 					if (arr_Items != null) {
 						foreach (SyncLocation obj_Test in arr_Items) {
-							if (obj_Test.RootFolder == dg_Locations.SelectedRows[0].Cells[0].Value.ToString()) {
+							if (obj_Test.RootFolder == dg_Locations.SelectedRows[0].Cells[1].Value.ToString()) {
 								frm.obj_Location = obj_Test;
 								break;
 							}
@@ -211,6 +212,12 @@ namespace WizardSync_v2.WizardControls
 				// New locations start as two-way.
 				obj_Location.Direction = "Sync";
                 obj_Location.Type = frm.SelectedFolderType;
+				if (frm.SelectedFolderType == "eWindowsAzure" || frm.SelectedFolderType == "eAmazonS3") {
+					obj_Location.CloudAccount = frm.GetCloudAccount();
+				}
+				if (frm.SelectedFolderType == "FTP") {
+					obj_Location.FTPAccount = frm.obj_Location.FTPAccount;
+				}
                 arr_Items.Add(obj_Location);
 				FillItems();
             }
@@ -221,7 +228,7 @@ namespace WizardSync_v2.WizardControls
 			if (dg_Locations.SelectedRows.Count > 0) {
 				//	remove the desired item from the list
 				foreach (SyncLocation obj_Location in arr_Items) {
-					if (obj_Location.RootFolder == dg_Locations.SelectedRows[0].Cells[0].Value.ToString()) {
+					if (obj_Location.RootFolder == dg_Locations.SelectedRows[0].Cells[1].Value.ToString()) {
 						arr_Items.Remove(obj_Location);
 						break;
 					}
@@ -291,19 +298,16 @@ namespace WizardSync_v2.WizardControls
 								|| frm.SelectedFolderType == "eAmazonS3")
 							{
 								arr_Items[0].RootFolder = frm.SelectedFolder;
-								if (frm.SelectedFolderType != "FTP") {
-									arr_Items[0].CloudAccount = frm.GetCloudAccount();
-								}
+								arr_Items[0].CloudAccount = frm.SelectedFolderType != "FTP" ? frm.GetCloudAccount() : "";
 							} else {
 								arr_Items[0].RootFolder = di.FullName;
+								arr_Items[0].CloudAccount = "";
 							}
 
 							arr_Items[0].Type = frm.SelectedFolderType;
 
 							if (frm.obj_Location != null) {
-								if (frm.SelectedFolderType == "FTP") {
-									arr_Items[0].FTPAccount = frm.obj_Location.FTPAccount;
-								}
+								arr_Items[0].FTPAccount = frm.SelectedFolderType == "FTP" ? frm.obj_Location.FTPAccount : null;
 							}
 							FillItems();
 						}
@@ -321,19 +325,16 @@ namespace WizardSync_v2.WizardControls
 								|| frm.SelectedFolderType == "eAmazonS3")
 							{
 								arr_Items[1].RootFolder = frm.SelectedFolder;
-								if (frm.SelectedFolderType != "FTP") {
-									arr_Items[1].CloudAccount = frm.GetCloudAccount();
-								}
+								arr_Items[1].CloudAccount = frm.SelectedFolderType != "FTP" ? frm.GetCloudAccount() : "";
 							} else {
 								arr_Items[1].RootFolder = di.FullName;
+								arr_Items[1].CloudAccount = "";
 							}
 
 							arr_Items[1].Type = frm.SelectedFolderType;
 
 							if (frm.obj_Location != null ) {
-								if (frm.SelectedFolderType == "FTP") {
-									arr_Items[1].FTPAccount = frm.obj_Location.FTPAccount;
-								}
+								arr_Items[1].FTPAccount = frm.SelectedFolderType == "FTP" ? frm.obj_Location.FTPAccount : null;
 							}
 							FillItems();
 						}
@@ -423,7 +424,7 @@ namespace WizardSync_v2.WizardControls
 		{
 			if (dg_Locations.SelectedRows.Count > 0) {
 				foreach (SyncLocation obj_Location in arr_Items) {
-					if (obj_Location.RootFolder == dg_Locations.SelectedRows[0].Cells[0].Value.ToString()) {
+					if (obj_Location.RootFolder == dg_Locations.SelectedRows[0].Cells[1].Value.ToString()) {
 						EditCredentials(obj_Location);
 						break;
 					}
@@ -510,7 +511,7 @@ namespace WizardSync_v2.WizardControls
 			// Returns null when no row is selected or no location matches.
 			if (dg_Locations.SelectedRows.Count > 0) {
 				foreach (SyncLocation obj_Location in arr_Items) {
-					if (obj_Location.RootFolder == dg_Locations.SelectedRows[0].Cells[0].Value.ToString()) {
+					if (obj_Location.RootFolder == dg_Locations.SelectedRows[0].Cells[1].Value.ToString()) {
 						return obj_Location;
 					}
 				}
