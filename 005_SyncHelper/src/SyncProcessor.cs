@@ -678,8 +678,8 @@ namespace SyncHelper
                     obj_VSSSnapshot = null;
                 }
 
-				// With no files copied, the status is always success, even if bln_Stop was set or
-				// a stop was requested.
+				// With no files copied, the status is success, even if bln_Stop was set, unless a
+				// stop was requested.
 				if (MaxFiles > 0)
 				{
 					if (bln_Stop)
@@ -695,8 +695,8 @@ namespace SyncHelper
                     }
 					else
 					{
-						// StopSync is cleared only on this path. In the other outcomes it stays
-						// set.
+						// StopSync is cleared here and when no file was copied. After a stop
+						// for another reason it stays set.
 						if (obj_Plan.StopSync)
 						{
 							obj_Plan.StopSync = false;
@@ -708,6 +708,11 @@ namespace SyncHelper
 						}
 					}
                     SyncLogging.Log(obj_Plan.LastStatus, "INFO");
+				}
+				else if (obj_Plan.StopSync)
+				{
+					obj_Plan.StopSync = false;
+					obj_Plan.LastStatus = "Plan stopped before the sync was completed";
 				}
 				else
 				{

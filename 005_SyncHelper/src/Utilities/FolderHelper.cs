@@ -13,9 +13,9 @@ namespace SyncHelper.Utilities
             string temp1 = null;
             if (str_Path != null)
             {
-                if (str_Path.Contains("\\"))
+                if (str_Path.IndexOfAny(new char[] { '\\', '/' }) >= 0)
                 {
-                    temp1 = str_Path.Substring(0, str_Path.LastIndexOf("\\"));
+                    temp1 = str_Path.Substring(0, str_Path.LastIndexOfAny(new char[] { '\\', '/' }));
                     return temp1;
                 }
                 else
@@ -42,7 +42,7 @@ namespace SyncHelper.Utilities
             {
                 FolderItem newItem = new FolderItem(str_RelativePath, parent);
                 newItem.ActualPath = str_FullPath;
-                newItem.Name = str_FullPath.Substring(str_FullPath.LastIndexOf("\\") + 1, str_FullPath.Length - str_FullPath.LastIndexOf("\\") - 1);
+                newItem.Name = str_FullPath.Substring(str_FullPath.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 newItem.Parent = parent;
                 newItem.FullName = str_FullPath;
                 newItem.ItemPath = str_RelativePath;

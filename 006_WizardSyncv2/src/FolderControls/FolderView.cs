@@ -66,7 +66,7 @@ namespace WizardSync_v2.FolderControls
 				{
 					if (IsInView(obj_File.StatusList, str_View))
 					{
-						string str_Name = obj_File.RelativePath.Substring(obj_File.RelativePath.LastIndexOf('\\') + 1);
+						string str_Name = obj_File.RelativePath.Substring(obj_File.RelativePath.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
 						obj_Node.Nodes.Add(new TreeNode(ItemText(str_Name, obj_File.Size, obj_File.Date, obj_File.StatusList)));
 					}
 				}

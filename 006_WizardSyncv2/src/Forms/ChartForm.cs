@@ -154,15 +154,15 @@ namespace WizardSync_v2.Forms
             strLabel = "Free space: " + Utilities.Globals.GetDiskSizeText(lFreeSize.ToString());
             // The arguments after the colours are a 45° gradient angle and a 0.03 displacement
             // that pulls each slice slightly out from the centre.
-            PieItem freeChart = myPane.AddPieSlice(30, Color.MediumSpringGreen, Color.Green, 45f, 0.03, strLabel);
+            PieItem freeChart = myPane.AddPieSlice(lFreeSize, Color.MediumSpringGreen, Color.Green, 45f, 0.03, strLabel);
             freeChart.LabelDetail.FontSpec.Size = 18.0f;
 
             strLabel = "Other: " + Utilities.Globals.GetDiskSizeText(lOtherFoldersSize.ToString());
-            PieItem otherChart = myPane.AddPieSlice(40, Color.WhiteSmoke, Color.LightGray, 45f, 0.03, strLabel);
+            PieItem otherChart = myPane.AddPieSlice(lOtherFoldersSize, Color.WhiteSmoke, Color.LightGray, 45f, 0.03, strLabel);
             otherChart.LabelDetail.FontSpec.Size = 18.0f;
 
             strLabel = "Backup: " + Utilities.Globals.GetDiskSizeText(lBackupFolderSize.ToString());
-            PieItem backupChart = myPane.AddPieSlice(10, Color.MediumSlateBlue, Color.Blue, 45f, 0.03, strLabel);
+            PieItem backupChart = myPane.AddPieSlice(lBackupFolderSize, Color.MediumSlateBlue, Color.Blue, 45f, 0.03, strLabel);
             backupChart.LabelDetail.FontSpec.Size = 18.0f;
 
             // This recomputes the layout after the slices are added, so they are drawn.

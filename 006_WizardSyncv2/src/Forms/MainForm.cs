@@ -31,6 +31,7 @@ namespace WizardSync_v2.Forms
 		public ToolStripMenuItem locationListToolStripMenuItem;
 		private ToolStripMenuItem mnu_Run;
 		private ToolStripMenuItem mnu_Preview;
+		private ToolStripMenuItem mnu_Pause;
 		private ToolStripMenuItem mnu_Plan;
 		private NotifyIcon obj_Tray = new NotifyIcon();
 		private Timer tmr_Schedule = new Timer();
@@ -97,6 +98,9 @@ namespace WizardSync_v2.Forms
 			mnu_Preview = new ToolStripMenuItem("&Preview", null, delegate { obj_WizardSummary.RunPreview(); });
 			mnu_Plan.DropDownItems.Add(mnu_Run);
 			mnu_Plan.DropDownItems.Add(mnu_Preview);
+			mnu_Pause = new ToolStripMenuItem("P&ause", null, delegate { PauseRun(); });
+			mnu_Plan.DropDownItems.Add(mnu_Pause);
+			mnu_Plan.DropDownItems.Add("S&top", null, delegate { StopRun(); });
 			mnu_Plan.DropDownItems.Add("&Edit Plan...", null, delegate { obj_WizardSummary.EditPlan(); });
 			mnu_Plan.DropDownItems.Add("&Delete Plan", null, delegate { if (PlanPasswordVerified()) DeleteSelectedPlan(); });
 			mnu_Plan.DropDownItems.Add("View &Status...", null, delegate { obj_WizardSummary.ViewStatus(); });
@@ -201,6 +205,29 @@ namespace WizardSync_v2.Forms
 		}
 
 		/// <summary>
+		/// Pause holds the current plan's copying (also one started later) until it is unchecked.
+		/// </summary>
+		private void PauseRun()
+		{
+			SyncPlan obj_Plan = obj_WizardSummary.obj_CurrentPlan;
+			obj_Plan.InPauseState = !obj_Plan.InPauseState;
+			mnu_Pause.Checked = obj_Plan.InPauseState;
+		}
+
+		/// <summary>
+		/// Stops the current plan's run before its next file; the files copied stay.
+		/// </summary>
+		private void StopRun()
+		{
+			SyncPlan obj_Plan = obj_WizardSummary.obj_CurrentPlan;
+			if (!obj_Plan.InProgress)
+				return;
+			obj_Plan.StopSync = true;
+			obj_Plan.InPauseState = false;
+			mnu_Pause.Checked = false;
+		}
+
+		/// <summary>
 		/// Runs each plan whose scheduled time has come since the last check. The plan is loaded
 		/// into the plan view first; one still scanning waits for a later tick.
 		/// </summary>
@@ -209,6 +236,12 @@ namespace WizardSync_v2.Forms
 			foreach (SyncPlan obj_Plan in SyncHelper.Utilities.Globals.obj_Project.Plans.ToArray())
 			{
 				DateTime dt_Next;
+				// A plan changed outside the wizard (its password) is marked IsNew: save it.
+				if (obj_Plan.IsNew && !obj_Plan.InProgress)
+				{
+					obj_Plan.IsNew = false;
+					FileSystem.SaveProject();
+				}
 				if (obj_Plan.ID == null)
 					continue;
 				if (arr_NextRuns.TryGetValue(obj_Plan.ID, out dt_Next) && dt_Next <= DateTime.Now)
@@ -341,6 +374,7 @@ namespace WizardSync_v2.Forms
 			}
 			mnu_Run.Enabled = bln_Plan && isControlEnabled;
 			mnu_Preview.Enabled = bln_Plan && isControlEnabled;
+			mnu_Pause.Checked = obj_WizardSummary.obj_CurrentPlan.InPauseState;
 		}
 
 		/// <summary>

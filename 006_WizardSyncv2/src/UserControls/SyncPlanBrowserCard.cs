@@ -17,7 +17,7 @@ namespace WizardSync_v2.UserControls
 {
     /// <summary>
     /// Card for one sync plan. It paints itself, and its context menu acts on the main form's
-    /// current plan rather than on this card's Plan.
+    /// current plan, which opening the menu sets to this card's Plan.
     /// </summary>
     public class SyncPlanBrowserCard : UserControl
     {
@@ -340,7 +340,7 @@ namespace WizardSync_v2.UserControls
 
         private void setpassword_Click(object sender, EventArgs e)
         {
-            // Works on the summary's current plan, not this card's Plan. It is stored only on OK
+            // Works on the summary's current plan (this card's Plan). It is stored only on OK
             // with a changed value, and IsNew is then set.
             if (Globals.frm_Main.obj_WizardSummary.obj_CurrentPlan != null)
             {
@@ -366,8 +366,14 @@ namespace WizardSync_v2.UserControls
         private void BrowserCardPopup_Opening(object sender, CancelEventArgs e)
         {
             // Simulates hover so the card highlights and the tooltip is rebuilt while the menu
-            // opens. The menu is cancelled when there is no current plan.
+            // opens. The card's plan becomes the current one, which the menu items act on. The
+            // menu is cancelled when there is no current plan.
             OnMouseEnter(null);
+            if (Globals.frm_Main.obj_WizardSummary.obj_CurrentPlan != obj_Plan)
+            {
+                Globals.frm_Main.obj_WizardSummary.obj_CurrentPlan = obj_Plan;
+                Globals.frm_Main.obj_WizardSummary.LoadPlan(false);
+            }
             if (Globals.frm_Main.obj_WizardSummary.obj_CurrentPlan == null)
                 e.Cancel = true;
         }

@@ -135,9 +135,9 @@ namespace WizardSync_v2.UserControls
                         labelNew.Text = obj_Plan.Processor.CurrentLocation.NewFiles.ToString();
                         labelUpdated.Text = obj_Plan.Processor.CurrentLocation.UpdateFiles.ToString();
                         labelToValue.Text = obj_Plan.Processor.CurrentLocation.RootFolder;
-                        // This expects at least two entries in Locations.
-                        lbl_CurrentFolder.Text = string.Format("Copying from {0} to {1}", obj_Plan.Locations[0].RootFolder,
-                            obj_Plan.Locations[1].RootFolder);
+                        // The folder of the file being copied, and the location it goes to.
+                        lbl_CurrentFolder.Text = string.Format("Copying from {0} to {1}", obj_Plan.strFromFolder,
+                            obj_Plan.Processor.CurrentLocation.RootFolder);
                         lbl_Current.Text = "Sync Started: " + obj_Plan.Processor.Started.ToString();
 
                         if (obj_Plan.InPauseState)
