@@ -236,11 +236,13 @@ namespace WizardSync_v2.Forms
 			foreach (SyncPlan obj_Plan in SyncHelper.Utilities.Globals.obj_Project.Plans.ToArray())
 			{
 				DateTime dt_Next;
-				// A plan changed outside the wizard (its password) is marked IsNew: save it.
+				// A plan changed outside the wizard (its password) is marked IsNew: save it, and
+				// as its snapshot, which a start loads in place of the saved plan.
 				if (obj_Plan.IsNew && !obj_Plan.InProgress)
 				{
 					obj_Plan.IsNew = false;
 					FileSystem.SaveProject();
+					FileSystem.SaveSnapshot(obj_Plan);
 				}
 				if (obj_Plan.ID == null)
 					continue;
