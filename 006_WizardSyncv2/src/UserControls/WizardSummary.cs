@@ -368,6 +368,9 @@ namespace WizardSync_v2.UserControls
                     img_Loading.Visible = true;
                     if (obj_CurrentPlan.InProgress == false)
                     {
+                        // Set before the thread starts, as RunPreview does, so the timer cannot
+                        // take the scan as finished before it began.
+                        obj_CurrentPlan.InProgress = true;
                         Thread trd_FullScan = new Thread(obj_CurrentPlan.FullScan);
                         trd_FullScan.Start();
                     }
