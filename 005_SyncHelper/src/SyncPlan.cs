@@ -164,7 +164,8 @@ namespace SyncHelper
                                 c.Status = SyncCopyFile.FileStatus.Excluded;
                             else if (obj_Own == null)
                                 c.Status = SyncCopyFile.FileStatus.NewFile;
-                            else if (obj_Source.LastUpdated > obj_Own.LastUpdated)
+                            // To the microsecond: the precision a copy's last write time keeps on Mono.
+                            else if (obj_Source.LastUpdated.Ticks / 10 > obj_Own.LastUpdated.Ticks / 10)
                                 c.Status = SyncCopyFile.FileStatus.UpdateFile;
                             else
                                 c.Status = SyncCopyFile.FileStatus.UpToDate;

@@ -180,10 +180,10 @@ namespace WizardSync.Tests
 		}
 
 		// Waits until the scan or run of the plan started from the window has ended and the view
-		// has taken in its result.
+		// has taken in its result (after a run, the rescan of the project saved).
 		void Idle(SyncPlan plan)
 		{
-			Pump(() => !plan.InProgress && !Get<bool>(frm.obj_WizardSummary, "bln_UpdateStatus"));
+			Pump(() => Globals.RunningCopyList.Count == 0 && !plan.InProgress && !Get<bool>(frm.obj_WizardSummary, "bln_UpdateStatus") && plan.Locations[0].Files.Count > 0);
 		}
 
 		static IEnumerable<TreeNode> Nodes(TreeNodeCollection nodes)
@@ -261,6 +261,8 @@ namespace WizardSync.Tests
 			Assert.Equal("two", B("Docs", "sub/two.txt"));
 			Assert.Equal("one", B("Docs", "one.txt"));
 			Assert.Equal("Last run: " + plan.LastRun, Text("lbl_Subtitle"));
+			TreeView tv = Get<TreeView>(Get<object>(frm.obj_WizardSummary, "folderView1"), "tv_Folders");
+			Assert.Equal(4, Nodes(tv.Nodes).Count(n => n.Text.EndsWith("B: Up to Date")));
 			Pump(() => Saved().Plans.Single().LastRun == plan.LastRun);
 			Assert.Empty(Globals.RunningCopyList);
 		}

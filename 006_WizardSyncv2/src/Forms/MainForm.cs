@@ -268,8 +268,9 @@ namespace WizardSync_v2.Forms
 		}
 
 		/// <summary>
-		/// Ends a run started by WizardSummary.RunSync (on a pool thread): saves the project and
-		/// updates the window.
+		/// Ends a run started by WizardSummary.RunSync (on a pool thread): saves the project, which
+		/// leaves its plans without their scans, and reloads the plan view, which scans the plan
+		/// again, so its folders show their state after the run.
 		/// </summary>
 		public static void SyncJobCallback(IAsyncResult ar)
 		{
@@ -284,8 +285,8 @@ namespace WizardSync_v2.Forms
 				obj_Plan.InProgress = false;
 				SyncHelper.Utilities.Globals.ThrowError(ex, System.Reflection.MethodBase.GetCurrentMethod().Name, false);
 			}
-			Globals.RunningCopyList.Remove(obj_Plan.ID);
 			FileSystem.SaveProject();
+			Globals.RunningCopyList.Remove(obj_Plan.ID);
 
 			MainForm frm = Globals.frm_Main;
 			if (frm == null || frm.IsDisposed)
@@ -293,7 +294,7 @@ namespace WizardSync_v2.Forms
 			frm.BeginInvoke(new MethodInvoker(delegate
 			{
 				frm.obj_WizardSummary.UpdateLastRunLabel();
-				frm.RefreshProject(true, false);
+				frm.RefreshProject(true, true);
 				if (obj_Plan.ShowUpgradeMessage)
 				{
 					obj_Plan.ShowUpgradeMessage = false;
