@@ -25,6 +25,8 @@ namespace WizardSync.Tests
 		static readonly string Data = SyncHelper.Utilities.Globals.LocalUserAppDataPath();
 		readonly string work = Path.Combine(Path.GetTempPath(), "mainwindow-" + Guid.NewGuid().ToString("N"));
 		MainForm frm;
+		// The plan folders (snapshots, history) there before the test; the test's own are removed.
+		readonly string[] folders = Directory.GetDirectories(Data);
 
 		public MainWindowTests()
 		{
@@ -38,8 +40,9 @@ namespace WizardSync.Tests
 			if (frm != null)
 				frm.Dispose();
 			Globals.frm_Main = null;
-			foreach (SyncPlan p in SyncHelper.Utilities.Globals.obj_Project.Plans)
-				try { Directory.Delete(Data + "\\" + p.ID, true); } catch { }
+			foreach (string dir in Directory.GetDirectories(Data).Except(folders))
+				if (!dir.EndsWith("WizardSyncLogs"))
+					try { Directory.Delete(dir, true); } catch { }
 			foreach (string name in new[] { "current.wsp", "backup.wsp" })
 				File.Delete(Data + "\\" + name);
 			try { Directory.Delete(work, true); } catch { }
