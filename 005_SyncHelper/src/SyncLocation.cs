@@ -717,9 +717,9 @@ namespace SyncHelper
                         // This reads the existing destination file from disk, so it throws if the
                         // file is missing. The value is the difference in size and can be negative
                         // when the update shrinks the file. For example, 5000 new bytes over 7000
-                        // existing adds -2000.
+                        // existing adds -2000. An FTP or cloud file is not on disk: it adds the full size.
                         FileInfo copiedFile = new FileInfo(c.FileName);
-                        int_UpdateFileSize += (c.Size - copiedFile.Length);
+                        int_UpdateFileSize += (c.Size - (ftpAccount == null && string.IsNullOrEmpty(str_CloudAccount) ? copiedFile.Length : 0));
                     }
                 
                 }

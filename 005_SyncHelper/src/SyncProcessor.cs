@@ -301,8 +301,8 @@ namespace SyncHelper
                                 if (loc.FTPAccount != null)
                                 {
                                     // FTP wants forward slashes and no leading slash, so
-                                    // "\docs\old" becomes "docs/old".
-                                    string ftpDir = sourceFile.Replace(@"\", "/");
+                                    // root "/backup" and "\docs\old" become "backup//docs/old".
+                                    string ftpDir = (loc.RootFolder + "/" + sourceFile).Replace(@"\", "/");
                                     if (ftpDir.StartsWith("/"))
                                         ftpDir = ftpDir.Substring(1);
 
@@ -666,7 +666,7 @@ namespace SyncHelper
                 if (ftpError)
                 {
                     SyncLogging.Log("Error while processing ", "DEBUG");
-                    str_Err = "Error while processing shadow copy: " + shouldStopSyncReason;
+                    str_Err = "Error while transferring over FTP: " + shouldStopSyncReason;
                     bln_Stop = true;
                 }
 

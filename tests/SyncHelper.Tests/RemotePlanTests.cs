@@ -1,0 +1,164 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Runtime.CompilerServices;
+using SyncHelper;
+using SyncHelper.Utilities;
+using Xunit;
+
+namespace SyncHelper.Tests
+{
+    // Plans with an FTP location, run against the server .ci/servers.sh starts. Each test works in
+    // its own folder on the server; FTP_ROOT is the server's login folder on this machine.
+    public class RemotePlanTests : IDisposable
+    {
+        static readonly DateTime Now = DateTime.Today.AddHours(DateTime.Now.Hour).AddMinutes(DateTime.Now.Minute);
+
+        static RemotePlanTests()
+        {
+            // The data folder is moved as in SyncPlanTests.
+            RuntimeHelpers.RunClassConstructor(typeof(SyncPlanTests).TypeHandle);
+        }
+
+        static string Env(string name)
+        {
+            string value = Environment.GetEnvironmentVariable(name);
+            Assert.False(string.IsNullOrEmpty(value), name + " is not set: source .ci/servers.sh and start_servers");
+            return value;
+        }
+
+        readonly string work = Path.Combine(Path.GetTempPath(), "remote-tests-" + Guid.NewGuid().ToString("N"));
+        readonly string root = "/t" + Guid.NewGuid().ToString("N");
+        readonly FTPGateway ftp = new FTPGateway(new FTPSite { Host = Env("FTP_HOST"), Port = Env("FTP_PORT"), Username = Env("FTP_USER"), Password = Env("FTP_PASSWORD") });
+
+        public void Dispose()
+        {
+            try { Directory.Delete(work, true); } catch { }
+            try { Directory.Delete(Served(""), true); } catch { }
+        }
+
+        // "rel=content@minutesAgo" files in a local folder.
+        string Folder(string name, params string[] files)
+        {
+            string dir = Path.Combine(work, name);
+            Directory.CreateDirectory(dir);
+            foreach (string f in files)
+            {
+                string[] p = f.Split('=', '@');
+                string path = Path.Combine(dir, p[0]);
+                Directory.CreateDirectory(Path.GetDirectoryName(path));
+                File.WriteAllText(path, p[1]);
+                File.SetLastWriteTime(path, Now.AddMinutes(-int.Parse(p[2])));
+            }
+            return dir;
+        }
+
+        // The same files under the FTP location root, uploaded as the FTP user.
+        void FtpFolder(params string[] files)
+        {
+            string local = Folder("ftp-seed", files);
+            foreach (string f in files)
+            {
+                string rel = f.Split('=')[0];
+                ftp.CreateDirectory(root + "/" + Path.GetDirectoryName(rel));
+                ftp.UploadFile(Path.Combine(local, rel), root + "/" + rel);
+                File.SetLastWriteTime(Served(rel), File.GetLastWriteTime(Path.Combine(local, rel)));
+            }
+        }
+
+        // A file under the FTP location root, as the server keeps it.
+        string Served(string rel)
+        {
+            return Path.Combine(Env("FTP_ROOT"), root.TrimStart('/'), rel);
+        }
+
+        static string Read(string path)
+        {
+            return File.Exists(path) ? File.ReadAllText(path) : null;
+        }
+
+        SyncLocation FtpLocation(string direction)
+        {
+            return new SyncLocation(root, direction) { FTPAccount = ftp };
+        }
+
+        static SyncPlan Plan(params SyncLocation[] locations)
+        {
+            return new SyncPlan { Name = "Remote plan", Locations = locations.ToList() };
+        }
+
+        [Fact]
+        public void FtpGateway_ListsCreatesDatesTransfersAndDeletes()
+        {
+            string local = Folder("L", "a.txt=hello@90");
+            Assert.False(ftp.DirectoryExists(root));
+            ftp.CreateDirectory(root + "/sub/deep");
+            Assert.True(ftp.DirectoryExists(root + "//sub/deep"));
+            Assert.True(Directory.Exists(Served("sub/deep")));
+
+            ftp.UploadFile(Path.Combine(local, "a.txt"), root.TrimStart('/') + "//a.txt");
+            File.SetLastWriteTime(Served("a.txt"), Now.AddMinutes(-90));
+            var items = ftp.ListDirectoryContents(root).OrderBy(i => i.Name).ToList();
+            Assert.Equal(new[] { "a.txt", "sub" }, items.Select(i => i.Name));
+            Assert.Equal(new[] { false, true }, items.Select(i => i.IsDirectroy));
+            Assert.Equal(5, items[0].Size);
+            Assert.Equal(Now.AddMinutes(-90), ftp.GetFileDate(root + "/a.txt"));
+
+            ftp.DownloadFile(root + "/a.txt", Path.Combine(local, "back.txt"));
+            Assert.Equal("hello", Read(Path.Combine(local, "back.txt")));
+            ftp.DeleteFile(root + "/a.txt");
+            Assert.False(File.Exists(Served("a.txt")));
+            Assert.Throws<WebException>(() => ftp.DownloadFile(root + "/a.txt", Path.Combine(local, "gone.txt")));
+        }
+
+        [Fact]
+        public void LocalToFtp_CopiesNewAndUpdatedFiles_IntoFoldersUnderTheRoot()
+        {
+            // The sub-folder's name is new to the server, which other tests share.
+            string sub = "s" + Guid.NewGuid().ToString("N");
+            string a = Folder("A", "new.txt=new@5", "upd.txt=A upd@5", "same.txt=A same@60", sub + "/deep.txt=deep@5");
+            FtpFolder("upd.txt=F upd@60", "same.txt=F same@60");
+            SyncPlan plan = Plan(new SyncLocation(a, "From"), FtpLocation("To"));
+
+            plan.ProcessAll();
+
+            Assert.Equal("Successfully copied 3 files.", plan.LastStatus);
+            Assert.Equal(new[] { "new", "A upd", "F same", "deep" }, new[] { "new.txt", "upd.txt", "same.txt", sub + "/deep.txt" }.Select(f => Read(Served(f))));
+            Assert.False(Directory.Exists(Path.Combine(Env("FTP_ROOT"), sub)));
+            Assert.True(plan.GetFileSnapshot() && plan.Analyze());
+            Assert.Equal(0, plan.Locations[1].NewFiles + plan.Locations[1].UpdateFiles);
+        }
+
+        [Fact]
+        public void FtpToLocal_CopiesNewAndUpdatedFiles_AndCreatesSubFolders()
+        {
+            FtpFolder("new.txt=new@5", "upd.txt=F upd@5", "same.txt=F same@60", "sub/deep.txt=deep@5");
+            string b = Folder("B", "upd.txt=B upd@60", "same.txt=B same@60");
+            SyncPlan plan = Plan(FtpLocation("From"), new SyncLocation(b, "To"));
+
+            plan.ProcessAll();
+
+            Assert.Equal("Successfully copied 3 files.", plan.LastStatus);
+            Assert.Equal(new[] { "new", "F upd", "B same", "deep" }, new[] { "new.txt", "upd.txt", "same.txt", "sub/deep.txt" }.Select(f => Read(Path.Combine(b, f))));
+            Assert.True(plan.GetFileSnapshot() && plan.Analyze());
+            Assert.Equal(0, plan.Locations[1].NewFiles + plan.Locations[1].UpdateFiles);
+        }
+
+        [Fact]
+        public void FtpFailure_StopsTheRunWithTheFtpError()
+        {
+            FtpFolder("gone.txt=g@5");
+            string b = Folder("B");
+            SyncPlan plan = Plan(FtpLocation("From"), new SyncLocation(b, "To"));
+            Assert.True(plan.GetFileSnapshot() && plan.Analyze());
+            File.Delete(Served("gone.txt"));
+            plan.IsRunFunctionGetFileSnapshot = plan.IsRunFunctionAnzyle = true;
+
+            plan.ProcessAll();
+
+            Assert.StartsWith("Sync process was stopped for the following reason: Error while transferring over FTP: ", plan.LastStatus);
+            Assert.False(File.Exists(Path.Combine(b, "gone.txt")));
+        }
+    }
+}
