@@ -354,12 +354,14 @@ namespace SyncHelper
         }
 
         /// <summary>
-        /// The cloud account of that display name, from the settings the accounts dialog saves.
+        /// The cloud account of that display name, from the settings the accounts dialog saves;
+        /// the development storage the settings may hold is found by its name too.
         /// </summary>
         public IAccount GetCloudAccount(string cloudAccountName)
         {
             Settings obj_Settings = SettingsBase.DeserializeFromXML<Settings>() ?? new Settings();
-            return obj_Settings.Accounts.GetAccount(cloudAccountName);
+            IAccount obj_DevStorage = obj_Settings.Accounts.AzureDevelopmentStorage;
+            return obj_Settings.Accounts.GetAccount(cloudAccountName) ?? (obj_DevStorage != null && obj_DevStorage.DisplayName == cloudAccountName ? obj_DevStorage : null);
         }
 
         /// <summary>

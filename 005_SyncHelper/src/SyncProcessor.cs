@@ -327,9 +327,14 @@ namespace SyncHelper
                                     IAccount selectedCloudAccount = obj_Plan.GetCloudAccount(loc.CloudAccount);
 
                                     // A cloud connection is opened and disposed for each folder.
+                                    // The cloud code makes the folder newName inside FullPath, so
+                                    // "bucket/docs/old" is passed as "bucket/docs" and "old".
                                     using (CloudWrap cloud = CloudWrap.CreateCloudWrap(selectedCloudAccount, (Form)null))
                                     {
-                                        cloud.threadedCreateDirectory(obj_Plan.GetFileInfo(loc.RootFolder + "/" + sourceFile.Replace(@"\", "/").TrimStart('/'), loc.CloudAccount));
+                                        string cloudDir = loc.RootFolder + "/" + sourceFile.Replace(@"\", "/").TrimStart('/');
+                                        IFileInfo cloudDirInfo = obj_Plan.GetFileInfo(cloudDir.Substring(0, cloudDir.LastIndexOf('/')), loc.CloudAccount);
+                                        cloudDirInfo.newName = cloudDir.Substring(cloudDir.LastIndexOf('/') + 1);
+                                        cloud.threadedCreateDirectory(cloudDirInfo);
                                     }
                                 }
                             }
@@ -492,14 +497,12 @@ namespace SyncHelper
                                         //PERFORMING COPYING HERE
                                         if (!string.IsNullOrEmpty(cloudAccount))
                                         {
-                                            // Only "Sync" moves cloud files here. With "From" or
-                                            // "To" nothing is transferred, yet the file is still
-                                            // counted as copied below.
+                                            // Every direction moves cloud files here; the copy plan
+                                            // already holds only what this location receives.
                                             switch (direction)
                                             {
                                                 case "From":
                                                 case "To":
-                                                    break;
                                                 case "Sync":
                                                     {
                                                         IAccount selectedCloudAccount = obj_Plan.GetCloudAccount(cloudAccount);
@@ -510,7 +513,9 @@ namespace SyncHelper
                                                             // then the file is fetched into it.
                                                             if (string.IsNullOrEmpty(obj_CurrentLocation.CloudAccount))
                                                             {
-                                                                string dir = "";
+                                                                // The leading backslashes (of "\\server" or a
+                                                                // Unix root) are kept.
+                                                                string dir = targetFile.Substring(0, targetFile.Length - targetFile.TrimStart('\\').Length);
                                                                 string[] parts = targetFile.Split('\\');
                                                                 // The last part is the file name, so it is skipped.
                                                                 for (int p = 0; p < parts.Length - 1; p++)
@@ -537,8 +542,9 @@ namespace SyncHelper
                                                             }
                                                             else
                                                             {
-                                                                IFileInfo srcFileInfo = obj_Plan.GetFileInfo(f.SourceFile, cloudAccount);
-                                                                IFileInfo destFileInfo = obj_Plan.GetFileInfo(loc.RootFolder, obj_CurrentLocation.CloudAccount);
+                                                                // A local file goes into the folder of targetFile.
+                                                                IFileInfo srcFileInfo = obj_Plan.GetFileInfo(f.SourceFile, "");
+                                                                IFileInfo destFileInfo = obj_Plan.GetFileInfo(targetFile.Substring(0, targetFile.LastIndexOf('\\')).Replace(@"\", "/"), obj_CurrentLocation.CloudAccount);
 
                                                                 cloud.threadedUploadFile(new FileTransferInfo(srcFileInfo, destFileInfo));
                                                             }

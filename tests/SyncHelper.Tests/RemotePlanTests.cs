@@ -1,16 +1,21 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net;
 using System.Runtime.CompilerServices;
+using System.Threading;
+using System.Windows.Forms;
+using CloudCopyModel;
 using SyncHelper;
 using SyncHelper.Utilities;
+using utils;
 using Xunit;
 
 namespace SyncHelper.Tests
 {
-    // Plans with an FTP location, run against the server .ci/servers.sh starts. Each test works in
-    // its own folder on the server; FTP_ROOT is the server's login folder on this machine.
+    // Plans with an FTP or cloud location, run against the servers .ci/servers.sh starts. Each
+    // test works in its own folder or bucket; FTP_ROOT is the FTP login folder on this machine.
     public class RemotePlanTests : IDisposable
     {
         static readonly DateTime Now = DateTime.Today.AddHours(DateTime.Now.Hour).AddMinutes(DateTime.Now.Minute);
@@ -159,6 +164,67 @@ namespace SyncHelper.Tests
 
             Assert.StartsWith("Sync process was stopped for the following reason: Error while transferring over FTP: ", plan.LastStatus);
             Assert.False(File.Exists(Path.Combine(b, "gone.txt")));
+        }
+
+        // Runs a job that may show message boxes, closing each; returns their captions.
+        static List<string> Boxes(Action job)
+        {
+            List<string> captions = new List<string>();
+            Thread t = new Thread(() => job());
+            t.Start();
+            while (!t.Join(200))
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+                {
+                    captions.Add(f.Text);
+                    f.BeginInvoke(new Action(f.Close));
+                }
+            }
+            return captions;
+        }
+
+        // Local -> cloud, then cloud -> local, through the account kept in the cloud settings.
+        void CloudPlans(IAccount account)
+        {
+            Settings settings = new Settings();
+            if (account is AmazonS3Account)
+                settings.Accounts.AmazonS3accounts.Add((AmazonS3Account)account);
+            else
+                settings.Accounts.AzureDevelopmentStorage = (AzureDevelopmentStorage)account;
+            SettingsBase.SerializeToXML(settings);
+            string bucket = "b" + Guid.NewGuid().ToString("N").Substring(0, 12);
+            Func<string, SyncLocation> cloud = direction => new SyncLocation(bucket, direction) { CloudAccount = account.DisplayName };
+            CloudFileInfo top = CloudFileInfo.FromPath(account, "", 0, "", true);
+            top.newName = bucket;
+            List<string> boxes = Boxes(() => CloudWrap.CreateCloudWrap(account, null).threadedCreateDirectory(top));
+
+            // The cloud holds a copy older than the local one and one newer.
+            SyncPlan seed = Plan(new SyncLocation(Folder("S", "upd.txt=old@0", "same.txt=cloud same@0"), "From"), cloud("To"));
+            boxes.AddRange(Boxes(seed.ProcessAll));
+            string a = Folder("A", "new.txt=new@5", "upd.txt=A upd@-1", "same.txt=A same@60", "sub/deep.txt=deep@5");
+            SyncPlan up = Plan(new SyncLocation(a, "From"), cloud("To"));
+            boxes.AddRange(Boxes(up.ProcessAll));
+            Assert.Equal("Successfully copied 3 files.", up.LastStatus);
+
+            string c = Folder("C", "upd.txt=C old@60");
+            SyncPlan down = Plan(cloud("From"), new SyncLocation(c, "To"));
+            boxes.AddRange(Boxes(down.ProcessAll));
+            Assert.Equal("Successfully copied 4 files.", down.LastStatus);
+            Assert.Equal(new[] { "new", "A upd", "cloud same", "deep" }, new[] { "new.txt", "upd.txt", "same.txt", "sub/deep.txt" }.Select(f => Read(Path.Combine(c, f))));
+            Assert.DoesNotContain("Error", boxes);
+        }
+
+        [Fact]
+        public void LocalAndS3_CopyNewAndUpdatedFiles_WithSubFolders()
+        {
+            Env("AWS_ENDPOINT_URL_S3");
+            CloudPlans(new AmazonS3Account { DisplayName = "Test S3", AccessKey = "test", SecretKey = "test" });
+        }
+
+        [Fact]
+        public void LocalAndAzure_CopyNewAndUpdatedFiles_WithSubFolders()
+        {
+            CloudPlans(new AzureDevelopmentStorage());
         }
     }
 }
