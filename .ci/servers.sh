@@ -13,7 +13,8 @@ start_ftp() {
   export FTP_ROOT="$SERVERS_DIR/ftp" FTP_HOST=127.0.0.1 FTP_PORT=2121 FTP_USER=wsftp FTP_PASSWORD=wsftp
   command -v /usr/sbin/vsftpd >/dev/null || { apt-get update && apt-get install -y vsftpd; }
   mkdir -p "$FTP_ROOT" /var/run/vsftpd/empty
-  id "$FTP_USER" >/dev/null 2>&1 || useradd -d "$FTP_ROOT" -s /bin/bash "$FTP_USER"
+  if id "$FTP_USER" >/dev/null 2>&1; then usermod -d "$FTP_ROOT" "$FTP_USER" 2>/dev/null || true
+  else useradd -d "$FTP_ROOT" -s /bin/bash "$FTP_USER"; fi
   echo "$FTP_USER:$FTP_PASSWORD" | chpasswd
   chown "$FTP_USER" "$FTP_ROOT"
   printf '%s\n' listen=YES listen_address=127.0.0.1 listen_port=$FTP_PORT anonymous_enable=NO local_enable=YES \
