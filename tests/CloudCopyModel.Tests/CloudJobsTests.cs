@@ -174,7 +174,7 @@ namespace CloudCopyModel.Tests
                     f.BeginInvoke(new Action(f.Close));
                 }
             }
-            return captions;
+            return captions.Distinct().ToList();
         }
     }
 
