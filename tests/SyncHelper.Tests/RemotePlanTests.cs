@@ -198,10 +198,11 @@ namespace SyncHelper.Tests
             top.newName = bucket;
             List<string> boxes = Boxes(() => CloudWrap.CreateCloudWrap(account, null).threadedCreateDirectory(top));
 
-            // The cloud holds a copy older than the local one and one newer.
+            // The cloud holds a copy older than the local one (whose time is ahead of any upload
+            // time of this run) and one newer.
             SyncPlan seed = Plan(new SyncLocation(Folder("S", "upd.txt=old@0", "same.txt=cloud same@0"), "From"), cloud("To"));
             boxes.AddRange(Boxes(seed.ProcessAll));
-            string a = Folder("A", "new.txt=new@5", "upd.txt=A upd@-1", "same.txt=A same@60", "sub/deep.txt=deep@5");
+            string a = Folder("A", "new.txt=new@5", "upd.txt=A upd@-10", "same.txt=A same@60", "sub/deep.txt=deep@5");
             SyncPlan up = Plan(new SyncLocation(a, "From"), cloud("To"));
             boxes.AddRange(Boxes(up.ProcessAll));
             Assert.Equal("Successfully copied 3 files.", up.LastStatus);
