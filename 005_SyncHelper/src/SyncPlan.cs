@@ -337,7 +337,9 @@ namespace SyncHelper
         {
             if (obj_Schedule == null || obj_Schedule.Type == (int)ScheduleType.Manual)
                 return "Manual";
-            DateTime dt_Next = obj_Schedule.StartTime;
+            // Whole seconds, as the text shows them: a caller that reads the time back from the
+            // text then never runs the plan before it, nor twice for one time.
+            DateTime dt_Next = obj_Schedule.StartTime.AddTicks(-(obj_Schedule.StartTime.Ticks % TimeSpan.TicksPerSecond));
             if (obj_Schedule.Type == (int)ScheduleType.OneTime)
                 return dt_Next > DateTime.Now ? dt_Next.ToString() : "None";
 
