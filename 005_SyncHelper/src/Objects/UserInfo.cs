@@ -52,7 +52,7 @@ namespace SyncHelper.Objects
                     ret.Email = values[4];
                 }
             }
-            catch (Exception) { }
+            catch (Exception) { ret = null; }
             return ret;
         }
     }

@@ -108,7 +108,7 @@ namespace WizardSync_v2.Forms
                 // The form stays open after both success and failure.
                 if ( bSuccess )
                 {
-                    MessageBox.Show("A ticket had been created successfully", "Information",
+                    MessageBox.Show("A ticket has been created successfully", "Information",
                         MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 }
                 else

@@ -78,7 +78,7 @@ namespace WizardSync_v2.Forms
             this.label7.Name = "label7";
             this.label7.Size = new System.Drawing.Size(126, 16);
             this.label7.TabIndex = 10;
-            this.label7.Text = "for the Free Edtion";
+            this.label7.Text = "for the Free Edition";
             // 
             // label6
             // 
