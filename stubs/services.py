@@ -6,7 +6,7 @@
 # beside it) and answers from that. Usage: services.py PORT DATA_DIR
 #   POST .../userinfo        JSON user -> "success", or "emailalreadyexists" for a known e-mail
 #   POST .../tickets         JSON or multipart (email, subject, body, file) -> {"id", "url"}
-#   GET  .../tickets/N       the stored ticket
+#   GET  .../tickets[/N]     the stored tickets, or ticket N
 #   POST .../update          body = a released version; GET .../update -> the newest one
 #   POST/GET .../translate   q, langpair (+ text to store) -> Google AJAX translate reply
 import email.parser, json, os, re, sys, threading
@@ -89,6 +89,8 @@ class Handler(BaseHTTPRequestHandler):
                 save(st)
                 url = "http://127.0.0.1:%d%s/%d" % (PORT, path, tid)
                 return self.reply(200, {"id": tid, "url": url})
+            if m and not m.group(1):
+                return self.reply(200, st["tickets"])
             if m and m.group(1) and int(m.group(1)) <= len(st["tickets"]):
                 return self.reply(200, st["tickets"][int(m.group(1)) - 1])
             if path.endswith("/update"):

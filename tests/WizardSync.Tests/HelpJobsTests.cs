@@ -1,0 +1,246 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Newtonsoft.Json.Linq;
+using SyncHelper.Objects;
+using WizardSync_v2;
+using WizardSync_v2.Forms;
+using WizardSync_v2.Utilities;
+using Xunit;
+
+namespace WizardSync.Tests
+{
+	/// <summary>
+	/// Register, support ticket, crash report, About, translate client and the licence key check,
+	/// against the stand-in services. Message boxes are answered from Application.Idle, as a user
+	/// clicks their buttons; each box's text is kept in lst_Boxes.
+	/// </summary>
+	[Collection("Program")]
+	public class HelpJobsTests : IDisposable
+	{
+		static readonly string Services = "http://127.0.0.1:" + (Environment.GetEnvironmentVariable("SERVICES_PORT") ?? "8780") + "/";
+		static readonly string Data = SyncHelper.Utilities.Globals.LocalUserAppDataPath();
+
+		readonly List<string> lst_Boxes = new List<string>();
+		readonly Queue<string> que_Answers = new Queue<string>();
+
+		public HelpJobsTests()
+		{
+			FreshInstall();
+			Application.Idle += AnswerBox;
+			WizardSync_v2.Properties.Settings.Default["RegistrationServiceUrl"] = Services + "api/userinfo";
+			WizardSync_v2.Properties.Settings.Default["HelpDeskUrl"] = Services + "helpdesk/";
+		}
+
+		public void Dispose()
+		{
+			Application.Idle -= AnswerBox;
+			FreshInstall();
+		}
+
+		static void FreshInstall()
+		{
+			foreach (string name in new[] { "composite.dat", "misc2.dat", "misc6.dat", "user.dat" })
+				File.Delete(Data + "\\" + name);
+		}
+
+		void AnswerBox(object sender, EventArgs e)
+		{
+			foreach (Form f in Application.OpenForms)
+			{
+				FieldInfo text = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+				if (text != null && f.Visible)
+				{
+					lst_Boxes.Add((string)text.GetValue(f));
+					string answer = que_Answers.Count > 0 ? que_Answers.Dequeue() : "OK";
+					f.Controls.OfType<Button>().First(b => b.Text.Replace("&", "") == answer).PerformClick();
+					return;
+				}
+			}
+		}
+
+		static T Field<T>(object form, string name)
+		{
+			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
+		}
+
+		static void Click(Control c)
+		{
+			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
+		}
+
+		static JArray Tickets()
+		{
+			return JArray.Parse(new WebClient().DownloadString(Services + "helpdesk/tickets"));
+		}
+
+		[Fact]
+		public void RegisterRefusesABadEmailStoresTheUserAndRefusesItsEmailAgain()
+		{
+			string email = "ann." + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.org";
+			using (RegistrationForm form = new RegistrationForm())
+			{
+				form.Show();
+				Field<TextBox>(form, "tbEmail1").Text = "ann@example";
+				Click(form.btn_Register);
+				Assert.Equal("Email is not valid.", lst_Boxes.Last());
+				Assert.False(Field<Control>(form, "wizardPanel2").Visible);
+
+				Field<TextBox>(form, "tbEmail1").Text = email;
+				Click(form.btn_Register);
+				Assert.Equal(email, Field<TextBox>(form, "tbEmail").Text);
+				Field<TextBox>(form, "tbFirstName").Text = "Ann";
+				Field<TextBox>(form, "tbLastName").Text = "Lee";
+				ComboBox countries = Field<ComboBox>(form, "cbCountries");
+				countries.SelectedIndex = countries.FindStringExact("Ireland");
+				Click(form.btn_Register);
+
+				Assert.Equal(DialogResult.OK, form.DialogResult);
+			}
+			UserInfo stored = UserInfo.Load(Security.ReadUserFile());
+			Assert.Equal(new[] { "Ann", "Lee", "Ireland", email }, new[] { stored.FirstName, stored.LastName, stored.Country, stored.Email });
+
+			using (RegistrationForm again = new RegistrationForm())
+			{
+				again.Show();
+				Assert.Equal("Ann", Field<TextBox>(again, "tbFirstName").Text);
+				Click(again.btn_Register);
+				Assert.Equal("Email " + email + " already exists.", lst_Boxes.Last());
+				Assert.Equal(DialogResult.None, again.DialogResult);
+			}
+		}
+
+		[Fact]
+		public void SupportTicketChecksItsFieldsThenFilesTicketsWithAndWithoutAFile()
+		{
+			string subject = "Plan stops " + Guid.NewGuid().ToString("N");
+			string file = Path.Combine(Path.GetTempPath(), "scan-" + Guid.NewGuid().ToString("N") + ".log");
+			File.WriteAllText(file, "scan failed at 50%");
+			using (CreateTicketWithAttachmentForm form = new CreateTicketWithAttachmentForm())
+			{
+				form.Show();
+				Button submit = Field<Button>(form, "btn_Submit");
+				submit.PerformClick();
+				foreach (string error in new[] { "lbl_Error_Email", "lbl_Error_Subject", "lbl_Error_Description" })
+					Assert.True(Field<Label>(form, error).Visible, error);
+				Assert.Equal("This field is required.", Field<Label>(form, "lbl_Error_Email").Text);
+
+				Field<TextBox>(form, "txt_Email").Text = "ann@nowhere";
+				Field<TextBox>(form, "txt_Subject").Text = subject;
+				Field<RichTextBox>(form, "txt_Description").Text = "It stops at 50 percent.";
+				submit.PerformClick();
+				Assert.Equal("Please enter a valid email address.", Field<Label>(form, "lbl_Error_Email").Text);
+				Assert.Empty(lst_Boxes);
+
+				Field<TextBox>(form, "txt_Email").Text = "ann@nowhere.org";
+				submit.PerformClick();
+				// What the open-file dialog sets when the user picks a file.
+				Field<OpenFileDialog>(form, "openFileDialog1").FileName = file;
+				Field<Label>(form, "lbl_FileName").Text = file;
+				submit.PerformClick();
+			}
+
+			Assert.Equal(new[] { "A ticket has been created successfully", "A ticket has been created successfully" }, lst_Boxes);
+			JToken[] tickets = Tickets().Where(t => (string)t["subject"] == subject).ToArray();
+			Assert.Equal(2, tickets.Length);
+			Assert.Equal("ann@nowhere.org", (string)tickets[0]["email"]);
+			Assert.Empty(tickets[0]["attachments"]);
+			Assert.EndsWith("_" + Path.GetFileName(file), (string)tickets[1]["attachments"].Single());
+		}
+
+		[Fact]
+		public void CrashReportReachesTheHelpDeskThenAsksToRestart()
+		{
+			string id = Guid.NewGuid().ToString("N");
+			foreach (string name in new[] { "OnThreadException", "OnCurrentDomainUnhandledException" })
+			{
+				Exception ex = new InvalidOperationException("plan file locked " + name + id);
+				object args = name == "OnThreadException" ? (object)new ThreadExceptionEventArgs(ex) : new UnhandledExceptionEventArgs(ex, false);
+				MethodInfo handler = typeof(Program).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static);
+				que_Answers.Enqueue("Yes");
+				que_Answers.Enqueue("No");
+				handler.Invoke(null, new object[] { null, args });
+				// The handler ends with Application.Exit; Mono keeps the quit it posts for the next
+				// message loop: a short one takes it.
+				ApplicationContext rest = new ApplicationContext();
+				using (System.Windows.Forms.Timer end = new System.Windows.Forms.Timer { Interval = 500 })
+				{
+					end.Tick += delegate { end.Stop(); rest.ExitThread(); };
+					end.Start();
+					Application.Run(rest);
+				}
+
+				JToken ticket = Tickets().Last(t => ((string)t["body"]).Contains(ex.Message));
+				Assert.Equal("Unhandled Exception in WizardSync", (string)ticket["subject"]);
+				Assert.Equal("no_email_provided@vendor.example", (string)ticket["email"]);
+				Assert.Contains("Users system fingerprint: " + SyncHelper.Utilities.SystemFingerPrint.Text(), (string)ticket["body"]);
+				Assert.Contains(typeof(InvalidOperationException).FullName, (string)ticket["body"]);
+				Assert.StartsWith("WizardSync will now exit. Would you like to restart", lst_Boxes.Last());
+			}
+		}
+
+		[Fact]
+		public void AboutShowsVersionEditionTrialDaysAndRegisteredUser()
+		{
+			Security.UpdateTrialCounter();
+			Security.SaveUserFile("Ann$Lee$Ireland$$ann@example.org");
+			Version version = typeof(Program).Assembly.GetName().Version;
+			Assert.NotEqual(new Version(0, 0, 0, 0), version);
+			using (SystemFingerPrintForm about = new SystemFingerPrintForm())
+			{
+				about.Show();
+				Assert.Equal("Version " + version.ToString(3), Field<Label>(about, "lbl_Version").Text);
+				Assert.Equal("(Pro Trial Edition)", Field<Label>(about, "lbl_Edition").Text);
+				Assert.Equal("14 days remaining in your Pro Trial!", Field<Label>(about, "TrialDaysRemainingLabel").Text);
+				Assert.Equal("Ann Lee", Field<Label>(about, "lbl_RegisteredTo").Text);
+				Assert.Equal("ann@example.org", Field<Label>(about, "lbl_Email").Text);
+			}
+
+			// The counter of older versions, which Security moves into composite.dat: the trial is over.
+			File.WriteAllText(Data + "\\misc6.dat", Security.EncryptString("15;" + DateTime.Today.ToString("dd-MMM-yyyy")));
+			using (SystemFingerPrintForm about = new SystemFingerPrintForm())
+			{
+				about.Show();
+				Assert.Equal("(Free Edition)", Field<Label>(about, "lbl_Edition").Text);
+				Assert.True(Field<Label>(about, "lbl_Free1").Visible);
+				Assert.False(Field<Label>(about, "TrialDaysRemainingLabel").Visible);
+			}
+		}
+
+		[Fact]
+		public void TranslateClientReadsTheServiceReplyThroughTheProxy()
+		{
+			new WebClient().UploadString(Services + "translate?q=Good%20morning&langpair=en%7Cde", "Guten Morgen");
+			IWebProxy old = WebRequest.DefaultWebProxy;
+			// What http_proxy=<the stand-in> gives the plain-http call.
+			WebRequest.DefaultWebProxy = new WebProxy(Services);
+			try
+			{
+				utils.Google.Translate.TranslateApi api = utils.Google.Translate.TranslateApi.Instance;
+				Assert.Equal("Guten Morgen", api.TranslateText("Good morning", "en", "DE", "http://localhost/", ""));
+				Assert.Equal("", api.TranslateText("Untranslated words", "en", "de", "http://localhost/", ""));
+			}
+			finally
+			{
+				WebRequest.DefaultWebProxy = old;
+			}
+		}
+
+		[Theory]
+		[InlineData("")]
+		[InlineData("ABCD-EFGH-IJKL-MNOP")]
+		[InlineData("1234-5678-9012-345")]
+		[InlineData("1234-5678-9012-34567")]
+		[InlineData("0000-0000-0000-0000")]
+		public void LicenceKeyCheckRefusesMalformedKeys(string key)
+		{
+			Assert.False(Security.CheckLicenseKey(key));
+			Assert.False(Edition.CheckLicenseKey(key));
+		}
+	}
+}
