@@ -164,7 +164,8 @@ namespace SyncHelper
                                 c.Status = SyncCopyFile.FileStatus.Excluded;
                             else if (obj_Own == null)
                                 c.Status = SyncCopyFile.FileStatus.NewFile;
-                            else if (obj_Source.LastUpdated > obj_Own.LastUpdated)
+                            // To the microsecond: the precision a copy's last write time keeps on Mono.
+                            else if (obj_Source.LastUpdated.Ticks / 10 > obj_Own.LastUpdated.Ticks / 10)
                                 c.Status = SyncCopyFile.FileStatus.UpdateFile;
                             else
                                 c.Status = SyncCopyFile.FileStatus.UpToDate;
@@ -354,12 +355,14 @@ namespace SyncHelper
         }
 
         /// <summary>
-        /// The cloud account of that display name, from the settings the accounts dialog saves.
+        /// The cloud account of that display name, from the settings the accounts dialog saves;
+        /// the development storage the settings may hold is found by its name too.
         /// </summary>
         public IAccount GetCloudAccount(string cloudAccountName)
         {
             Settings obj_Settings = SettingsBase.DeserializeFromXML<Settings>() ?? new Settings();
-            return obj_Settings.Accounts.GetAccount(cloudAccountName);
+            IAccount obj_DevStorage = obj_Settings.Accounts.AzureDevelopmentStorage;
+            return obj_Settings.Accounts.GetAccount(cloudAccountName) ?? (obj_DevStorage != null && obj_DevStorage.DisplayName == cloudAccountName ? obj_DevStorage : null);
         }
 
         /// <summary>
