@@ -12,6 +12,7 @@ using WizardSync_v2;
 using WizardSync_v2.Forms;
 using WizardSync_v2.Utilities;
 using Xunit;
+using static WizardSync.Tests.UiDriver;
 
 namespace WizardSync.Tests
 {
@@ -64,16 +65,6 @@ namespace WizardSync.Tests
 			}
 		}
 
-		static T Field<T>(object form, string name)
-		{
-			return (T)form.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(form);
-		}
-
-		static void Click(Control c)
-		{
-			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-		}
-
 		static JArray Tickets()
 		{
 			return JArray.Parse(new WebClient().DownloadString(Services + "helpdesk/tickets"));
@@ -86,17 +77,17 @@ namespace WizardSync.Tests
 			using (RegistrationForm form = new RegistrationForm())
 			{
 				form.Show();
-				Field<TextBox>(form, "tbEmail1").Text = "ann@example";
+				Get<TextBox>(form, "tbEmail1").Text = "ann@example";
 				Click(form.btn_Register);
 				Assert.Equal("Email is not valid.", lst_Boxes.Last());
-				Assert.False(Field<Control>(form, "wizardPanel2").Visible);
+				Assert.False(Get<Control>(form, "wizardPanel2").Visible);
 
-				Field<TextBox>(form, "tbEmail1").Text = email;
+				Get<TextBox>(form, "tbEmail1").Text = email;
 				Click(form.btn_Register);
-				Assert.Equal(email, Field<TextBox>(form, "tbEmail").Text);
-				Field<TextBox>(form, "tbFirstName").Text = "Ann";
-				Field<TextBox>(form, "tbLastName").Text = "Lee";
-				ComboBox countries = Field<ComboBox>(form, "cbCountries");
+				Assert.Equal(email, Get<TextBox>(form, "tbEmail").Text);
+				Get<TextBox>(form, "tbFirstName").Text = "Ann";
+				Get<TextBox>(form, "tbLastName").Text = "Lee";
+				ComboBox countries = Get<ComboBox>(form, "cbCountries");
 				countries.SelectedIndex = countries.FindStringExact("Ireland");
 				Click(form.btn_Register);
 
@@ -108,7 +99,7 @@ namespace WizardSync.Tests
 			using (RegistrationForm again = new RegistrationForm())
 			{
 				again.Show();
-				Assert.Equal("Ann", Field<TextBox>(again, "tbFirstName").Text);
+				Assert.Equal("Ann", Get<TextBox>(again, "tbFirstName").Text);
 				Click(again.btn_Register);
 				Assert.Equal("Email " + email + " already exists.", lst_Boxes.Last());
 				Assert.Equal(DialogResult.None, again.DialogResult);
@@ -124,24 +115,24 @@ namespace WizardSync.Tests
 			using (CreateTicketWithAttachmentForm form = new CreateTicketWithAttachmentForm())
 			{
 				form.Show();
-				Button submit = Field<Button>(form, "btn_Submit");
+				Button submit = Get<Button>(form, "btn_Submit");
 				submit.PerformClick();
 				foreach (string error in new[] { "lbl_Error_Email", "lbl_Error_Subject", "lbl_Error_Description" })
-					Assert.True(Field<Label>(form, error).Visible, error);
-				Assert.Equal("This field is required.", Field<Label>(form, "lbl_Error_Email").Text);
+					Assert.True(Get<Label>(form, error).Visible, error);
+				Assert.Equal("This field is required.", Get<Label>(form, "lbl_Error_Email").Text);
 
-				Field<TextBox>(form, "txt_Email").Text = "ann@nowhere";
-				Field<TextBox>(form, "txt_Subject").Text = subject;
-				Field<RichTextBox>(form, "txt_Description").Text = "It stops at 50 percent.";
+				Get<TextBox>(form, "txt_Email").Text = "ann@nowhere";
+				Get<TextBox>(form, "txt_Subject").Text = subject;
+				Get<RichTextBox>(form, "txt_Description").Text = "It stops at 50 percent.";
 				submit.PerformClick();
-				Assert.Equal("Please enter a valid email address.", Field<Label>(form, "lbl_Error_Email").Text);
+				Assert.Equal("Please enter a valid email address.", Get<Label>(form, "lbl_Error_Email").Text);
 				Assert.Empty(lst_Boxes);
 
-				Field<TextBox>(form, "txt_Email").Text = "ann@nowhere.org";
+				Get<TextBox>(form, "txt_Email").Text = "ann@nowhere.org";
 				submit.PerformClick();
 				// What the open-file dialog sets when the user picks a file.
-				Field<OpenFileDialog>(form, "openFileDialog1").FileName = file;
-				Field<Label>(form, "lbl_FileName").Text = file;
+				Get<OpenFileDialog>(form, "openFileDialog1").FileName = file;
+				Get<Label>(form, "lbl_FileName").Text = file;
 				submit.PerformClick();
 			}
 
@@ -194,11 +185,11 @@ namespace WizardSync.Tests
 			using (SystemFingerPrintForm about = new SystemFingerPrintForm())
 			{
 				about.Show();
-				Assert.Equal("Version " + version.ToString(3), Field<Label>(about, "lbl_Version").Text);
-				Assert.Equal("(Pro Trial Edition)", Field<Label>(about, "lbl_Edition").Text);
-				Assert.Equal("14 days remaining in your Pro Trial!", Field<Label>(about, "TrialDaysRemainingLabel").Text);
-				Assert.Equal("Ann Lee", Field<Label>(about, "lbl_RegisteredTo").Text);
-				Assert.Equal("ann@example.org", Field<Label>(about, "lbl_Email").Text);
+				Assert.Equal("Version " + version.ToString(3), Get<Label>(about, "lbl_Version").Text);
+				Assert.Equal("(Pro Trial Edition)", Get<Label>(about, "lbl_Edition").Text);
+				Assert.Equal("14 days remaining in your Pro Trial!", Get<Label>(about, "TrialDaysRemainingLabel").Text);
+				Assert.Equal("Ann Lee", Get<Label>(about, "lbl_RegisteredTo").Text);
+				Assert.Equal("ann@example.org", Get<Label>(about, "lbl_Email").Text);
 			}
 
 			// The counter of older versions, which Security moves into composite.dat: the trial is over.
@@ -206,9 +197,9 @@ namespace WizardSync.Tests
 			using (SystemFingerPrintForm about = new SystemFingerPrintForm())
 			{
 				about.Show();
-				Assert.Equal("(Free Edition)", Field<Label>(about, "lbl_Edition").Text);
-				Assert.True(Field<Label>(about, "lbl_Free1").Visible);
-				Assert.False(Field<Label>(about, "TrialDaysRemainingLabel").Visible);
+				Assert.Equal("(Free Edition)", Get<Label>(about, "lbl_Edition").Text);
+				Assert.True(Get<Label>(about, "lbl_Free1").Visible);
+				Assert.False(Get<Label>(about, "TrialDaysRemainingLabel").Visible);
 			}
 		}
 

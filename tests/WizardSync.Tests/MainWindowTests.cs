@@ -12,6 +12,7 @@ using WizardSync_v2.Utilities;
 using Xunit;
 using ZedGraph;
 using Label = System.Windows.Forms.Label;
+using static WizardSync.Tests.UiDriver;
 
 namespace WizardSync.Tests
 {
@@ -73,13 +74,6 @@ namespace WizardSync.Tests
 			return File.Exists(path) ? File.ReadAllText(path) : null;
 		}
 
-		static SyncProject Saved()
-		{
-			var ser = new SyncHelper.Objects.ProjectSerializer(SyncHelper.Utilities.Globals.ProjectLocation, new SyncProject());
-			ser.Deserialize();
-			return ser.Project;
-		}
-
 		void Open()
 		{
 			SyncHelper.Utilities.Globals.obj_Project = new SyncProject();
@@ -100,16 +94,6 @@ namespace WizardSync.Tests
 			Application.DoEvents();
 		}
 
-		static T Get<T>(object o, string field)
-		{
-			return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
-		}
-
-		static void Click(Control c)
-		{
-			typeof(Control).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { EventArgs.Empty });
-		}
-
 		string Text(string label)
 		{
 			return Get<Label>(frm.obj_WizardSummary, label).Text;
@@ -124,36 +108,6 @@ namespace WizardSync.Tests
 			item.PerformClick();
 		}
 
-		// Acts once on the first dialog that shows and matches, while the test waits or a dialog runs.
-		static void Answer(Func<Form, bool> match, Action<Form> act)
-		{
-			System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
-			t.Tick += delegate
-			{
-				Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && match(x));
-				if (f == null)
-					return;
-				t.Stop();
-				act(f);
-			};
-			t.Start();
-		}
-
-		static IEnumerable<Control> All(Control c)
-		{
-			foreach (Control x in c.Controls)
-			{
-				yield return x;
-				foreach (Control y in All(x))
-					yield return y;
-			}
-		}
-
-		static void Press(Form f, DialogResult result)
-		{
-			All(f).OfType<Button>().First(b => b.DialogResult == result || b.Text.Replace("&", "") == result.ToString()).PerformClick();
-		}
-
 		static void AnswerPassword(string password)
 		{
 			Answer(f => f is PlanPassword, f =>
@@ -161,11 +115,6 @@ namespace WizardSync.Tests
 				All(f).OfType<TextBox>().Single().Text = password;
 				Press(f, DialogResult.OK);
 			});
-		}
-
-		static void AnswerMessage(string caption, DialogResult result)
-		{
-			Answer(f => f.GetType().Name == "MessageBoxForm" && f.Text == caption, f => Press(f, result));
 		}
 
 		SyncPlanBrowserCard Card(string name)

@@ -30,13 +30,7 @@ namespace WizardSync.Tests
 
 		static T Find<T>(Control root, Func<T, bool> match) where T : Control
 		{
-			foreach (Control c in root.Controls)
-			{
-				T found = c as T != null && match((T)c) ? (T)c : Find(c, match);
-				if (found != null)
-					return found;
-			}
-			return null;
+			return UiDriver.All(root).OfType<T>().FirstOrDefault(match);
 		}
 
 		static void Pump(Func<bool> done)

@@ -15,6 +15,7 @@ using WizardSync_v2.UserControls;
 using WizardSync_v2.WizardControls;
 using Xunit;
 using Globals = SyncHelper.Utilities.Globals;
+using static WizardSync.Tests.UiDriver;
 
 namespace WizardSync.Tests
 {
@@ -42,8 +43,7 @@ namespace WizardSync.Tests
 
 		public void Dispose()
 		{
-			answers.ForEach(t => t.Stop());
-			answers.Clear();
+			StopAnswers();
 			if (frm != null)
 				frm.Dispose();
 			WizardSync_v2.Utilities.Globals.frm_Main = null;
@@ -77,66 +77,14 @@ namespace WizardSync.Tests
 			}
 		}
 
-		static IEnumerable<Control> All(Control c)
-		{
-			foreach (Control x in c.Controls)
-			{
-				yield return x;
-				foreach (Control y in All(x))
-					yield return y;
-			}
-		}
-
 		static T Named<T>(Control root, string name) where T : Control
 		{
 			return All(root).OfType<T>().First(c => c.Name == name);
 		}
 
-		static T Get<T>(object o, string field)
-		{
-			return (T)o.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(o);
-		}
-
-		// Raises a control's own event handler as the user's action does (OnClick, OnLeave, ...).
-		static void Raise(Control c, string on, EventArgs e = null)
-		{
-			c.GetType().GetMethod(on, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(c, new object[] { e ?? EventArgs.Empty });
-		}
-
 		static Button Button(Control root, string text)
 		{
 			return All(root).OfType<Button>().First(b => b.Visible && b.Text.Replace("&", "") == text);
-		}
-
-		// Acts once on the first visible window that matches, while a modal dialog runs.
-		static readonly List<System.Windows.Forms.Timer> answers = new List<System.Windows.Forms.Timer>();
-
-		static void Answer(Func<Form, bool> match, Action<Form> act)
-		{
-			System.Windows.Forms.Timer t = new System.Windows.Forms.Timer { Interval = 50 };
-			answers.Add(t);
-			t.Tick += delegate
-			{
-				Form f = Application.OpenForms.Cast<Form>().FirstOrDefault(x => x.Visible && match(x));
-				if (f == null)
-					return;
-				t.Stop();
-				act(f);
-			};
-			t.Start();
-		}
-
-		static void AnswerMessage(string caption, DialogResult result)
-		{
-			Answer(f => f.GetType().Name == "MessageBoxForm" && f.Text == caption,
-				f => All(f).OfType<Button>().First(b => b.DialogResult == result || b.Text.Replace("&", "") == result.ToString()).PerformClick());
-		}
-
-		static SyncProject Saved()
-		{
-			var ser = new SyncHelper.Objects.ProjectSerializer(Globals.ProjectLocation, new SyncProject());
-			ser.Deserialize();
-			return ser.Project;
 		}
 
 		void Open()
