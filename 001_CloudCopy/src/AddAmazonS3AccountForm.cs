@@ -62,7 +62,10 @@ namespace CloudCopy
             if (_account == null)
                 _accts.Add(FromFields(new AmazonS3Account()));
             else
+            {
                 FromFields(_account);
+                _accts.AccountsChangedRaise();
+            }
             DialogResult = DialogResult.OK;
             Close();
         }

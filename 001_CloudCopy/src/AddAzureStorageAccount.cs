@@ -61,7 +61,10 @@ namespace CloudCopy
             if (_account == null)
                 _accts.Add(FromFields(new AzureAccount()));
             else
+            {
                 FromFields(_account);
+                _accts.AccountsChangedRaise();
+            }
             DialogResult = DialogResult.OK;
             Close();
         }

@@ -85,9 +85,12 @@ namespace WizardSync.Tests
 			{
 				picker.Show();
 				Application.DoEvents();
+				// A folder made under the opened one is the one chosen.
+				UiDriver.Answer(f => f is InputForm, f => { ((InputForm)f).textBox1.Text = "Backups"; UiDriver.Press(f, DialogResult.OK); });
+				Find<Button>(picker, b => b.Text == "Create Folder").PerformClick();
 				((IButtonControl)picker.AcceptButton).PerformClick();
 				Assert.Equal(DialogResult.OK, picker.DialogResult);
-				Assert.Equal(dir, picker.SelectedFolder);
+				Assert.Equal(Path.Combine(dir, "Backups"), picker.SelectedFolder);
 				Assert.NotEqual("", picker.SelectedFolderType);
 			}
 
@@ -151,6 +154,8 @@ namespace WizardSync.Tests
 		public void AccountsAreAddedAndEditedThroughTheirForms()
 		{
 			Accounts accounts = new Accounts();
+			FileBrowserAlh.FileBrowserAlh browser = new FileBrowserAlh.FileBrowserAlh();
+			browser.InitMe(accounts, new FileBrowserState());
 			using (AddAmazonS3AccountForm add = new AddAmazonS3AccountForm(accounts))
 			{
 				add.Show();
@@ -178,6 +183,7 @@ namespace WizardSync.Tests
 			}
 
 			Assert.Equal("archive", accounts.AmazonS3accounts.Single().DisplayName);
+			Assert.Equal(new[] { "My Computer", "archive", "blobs" }, Find<ComboBox>(browser, c => true).Items.Cast<string>());
 			Assert.Equal("devstoreaccount1", accounts.AzureAccounts.Single().StorageAccountName);
 			using (AccountsForm form = new AccountsForm(accounts))
 			{

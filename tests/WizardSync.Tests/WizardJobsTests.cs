@@ -195,6 +195,7 @@ namespace WizardSync.Tests
 			{
 				wizard.Show();
 				Application.DoEvents();
+				List<SyncLocation> items = Get<WizardSelectFolders>(wizard, "obj_SelectFolders").arr_Items;
 
 				// Basic tab: a local folder picked for the cloud slot is a local location, the one
 				// reachable location of the two.
@@ -204,13 +205,14 @@ namespace WizardSync.Tests
 					Button(f, "OK").PerformClick();
 				});
 				Named<Button>(wizard, "btn_Select1").PerformClick();
-				Assert.Equal(b, plan.Locations[0].RootFolder);
-				Assert.Equal("", plan.Locations[0].CloudAccount);
+				Assert.Equal(b, items[0].RootFolder);
+				Assert.Equal("", items[0].CloudAccount);
 				Assert.False(wizard.btn_Next.Enabled);
 
-				// Advanced tab, Add with no row selected: the picker's credentials and an FTP site.
+				// Advanced tab, Add with row 1 selected: the picker's credentials and an FTP site go
+				// to the new location only.
 				Named<TabControl>(wizard, "tabControl1").SelectedIndex = 1;
-				Named<DataGridView>(wizard, "dg_Locations").ClearSelection();
+				Named<DataGridView>(wizard, "dg_Locations").Rows[0].Selected = true;
 				bool creds = false;
 				Answer(f => f is SelectFolderForm, f =>
 				{
@@ -229,10 +231,15 @@ namespace WizardSync.Tests
 				Named<Button>(wizard, "btn_Add").PerformClick();
 
 				Assert.True(creds);
-				SyncLocation ftp = plan.Locations[2];
+				SyncLocation ftp = items[2];
 				Assert.Equal("FTP", ftp.Type);
 				Assert.NotNull(ftp.FTPAccount);
+				Assert.Null(items[0].FTPAccount);
 				Assert.True(wizard.btn_Next.Enabled, "the FTP location counts as reachable");
+
+				// Cancel leaves the plan as it was.
+				Button(wizard, "Cancel").PerformClick();
+				Assert.Equal(new[] { "box/docs", Path.Combine(work, "gone") }, plan.Locations.Select(l => l.RootFolder));
 			}
 		}
 

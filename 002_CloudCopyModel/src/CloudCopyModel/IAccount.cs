@@ -110,7 +110,7 @@ namespace CloudCopyModel
             }
         }
 
-        private void AccountsChangedRaise()
+        public void AccountsChangedRaise()
         {
             if (AccountsChanged != null)
                 AccountsChanged();

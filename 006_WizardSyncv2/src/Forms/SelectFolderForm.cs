@@ -749,7 +749,7 @@ namespace WizardSync_v2.Forms
                             this.fe.CreateTree(this.tv_Main, Environment.GetFolderPath(Environment.SpecialFolder.MyComputer), this.str_LastName);
                             foreach (TreeNode node_Parent in this.tv_Main.Nodes)
                             {
-                                ExpandToNode(node_Parent, directoryInfo.FullName + "\\" + text);
+                                ExpandToNode(node_Parent, Path.Combine(directoryInfo.FullName, text));
                             }
                         }
                     }

@@ -8,7 +8,7 @@ namespace WizardSync_v2.Forms
 {
     /// <summary>
     /// The plan wizard: choose the locations (WizardSelectFolders), then when the plan runs
-    /// (WizardScheduler), then its name. It edits obj_Job in place and returns OK on Finish; a new
+    /// (WizardScheduler), then its name. It writes them into obj_Job and returns OK on Finish; a new
     /// plan is given the two empty locations the first step fills.
     /// </summary>
     public class WizardForm : Form
@@ -59,7 +59,8 @@ namespace WizardSync_v2.Forms
                 this.obj_Job.Locations.Add(new SyncLocation());
             }
             this.obj_SelectFolders.frm_Parent = this;
-            this.obj_SelectFolders.arr_Items = this.obj_Job.Locations;
+            // The step edits copies, so Cancel leaves the plan as it was.
+            this.obj_SelectFolders.arr_Items = this.obj_Job.Locations.ConvertAll(l => l.CloneLocationInfo());
             if (this.obj_Job.Schedule != null)
             {
                 this.obj_Scheduler.SetSchedule(this.obj_Job.Schedule);

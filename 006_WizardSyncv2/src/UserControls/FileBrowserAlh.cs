@@ -80,7 +80,7 @@ namespace FileBrowserAlh
             this.obj_Accounts.AccountsChanged -= this.Accounts_Changed;
             this.obj_Accounts = accounts;
             this.obj_State = state;
-            // An account added or removed in the accounts dialog shows in the list at once.
+            // An account added, renamed or removed in the accounts dialog shows in the list at once.
             accounts.AccountsChanged += this.Accounts_Changed;
             string str_Account = this.SelectedAccount;
             string str_Path = this.SelectedPath;

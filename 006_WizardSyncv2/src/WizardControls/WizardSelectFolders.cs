@@ -179,26 +179,13 @@ namespace WizardSync_v2.WizardControls
 
 		private void btn_Add_Click(object sender, EventArgs e)
 		{
-			SyncLocation obj_Location = null;
+			// The picker fills the location it adds (FTP site, network credentials); the selected
+			// row is left as it is.
+			SyncLocation obj_Location = new SyncLocation();
 			Forms.SelectFolderForm frm = new Forms.SelectFolderForm();
-			frm.obj_Location = new SyncLocation();
+			frm.obj_Location = obj_Location;
 
-			//	if highlighted, set the selected location to the current row
-			if (dg_Locations != null) {
-				if (dg_Locations.SelectedRows.Count > 0) {
-					if (arr_Items != null) {
-						foreach (SyncLocation obj_Test in arr_Items) {
-							if (obj_Test.RootFolder == dg_Locations.SelectedRows[0].Cells[1].Value.ToString()) {
-								frm.obj_Location = obj_Test;
-								break;
-							}
-						}
-					}
-				}
-			}
-
-			// The check runs after the selection lookup. A count above 2 means three locations
-			// already exist.
+			// A count above 2 means three locations already exist.
 			if (arr_Items.Count > 2) {
 				MessageBox.Show("Program is limited to 3 locations.", "Location Limit Reached", MessageBoxButtons.OK, MessageBoxIcon.Information);
 				return;
@@ -207,7 +194,6 @@ namespace WizardSync_v2.WizardControls
 			frm.StartPosition = FormStartPosition.CenterScreen;
 			if (frm.ShowDialog() == System.Windows.Forms.DialogResult.OK) {
 				//	Add the location
-				obj_Location = new SyncLocation();
 				obj_Location.RootFolder = frm.SelectedFolder;
 				// New locations start as two-way.
 				obj_Location.Direction = "Sync";
@@ -215,8 +201,8 @@ namespace WizardSync_v2.WizardControls
 				if (frm.SelectedFolderType == "eWindowsAzure" || frm.SelectedFolderType == "eAmazonS3") {
 					obj_Location.CloudAccount = frm.GetCloudAccount();
 				}
-				if (frm.SelectedFolderType == "FTP") {
-					obj_Location.FTPAccount = frm.obj_Location.FTPAccount;
+				if (frm.SelectedFolderType != "FTP") {
+					obj_Location.FTPAccount = null;
 				}
                 arr_Items.Add(obj_Location);
 				FillItems();
