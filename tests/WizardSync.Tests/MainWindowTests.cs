@@ -162,14 +162,16 @@ namespace WizardSync.Tests
 			SavePlan("Photos");
 			Open();
 
-			Select("Docs");
+			SyncPlan plan = Select("Docs");
 
 			Assert.Equal("Docs", Text("lbl_Title"));
 			Assert.Equal(2, Get<Control>(frm.obj_WizardSummary, "pnl_LocationList").Controls.Count);
 			Assert.Equal("(Root Folder) @0\none.txt @1\nsub @1\ntwo.txt @2", Tree());
 			Get<RadioButton>(frm.obj_WizardSummary, "rb_New").Checked = true;
+			Idle(plan);
 			Assert.Equal("(Root Folder) @0\nsub @1\ntwo.txt @2", Tree());
 			Get<RadioButton>(frm.obj_WizardSummary, "rb_Updates").Checked = true;
+			Idle(plan);
 			Assert.Equal("(Root Folder) @0\none.txt @1", Tree());
 		}
 

@@ -38,6 +38,7 @@ namespace WizardSync_v2.UserControls
         /// Without it the snapshot would be saved and the run prompt checked on every tick.
         /// </summary>
         private bool bln_UpdateStatus = false;
+        private string str_View = "All";
 
         #endregion
 
@@ -332,10 +333,8 @@ namespace WizardSync_v2.UserControls
                 folderView1.AddColumn("Item" + i.ToString(), obj_Location.Name);
                 i++;
             }
-            string str_View;
 
-            // The filter applies only here. The completion reload in the timer tick always uses
-            // "All".
+            // The completion reload in the timer tick uses the same filter, until it is changed.
             if (rb_Updates.Checked == true)
                 str_View = "Updates";
             else if (rb_New.Checked == true)
@@ -478,7 +477,7 @@ namespace WizardSync_v2.UserControls
                         {
                             if (this.obj_CurrentPlan.Locations[0].Files.Count > 0)
                             {
-                                folderView1.LoadFolderView(SyncHelper.Utilities.FolderHelper.ConvertToFolderList(obj_CurrentPlan), "All", obj_CurrentPlan);
+                                folderView1.LoadFolderView(SyncHelper.Utilities.FolderHelper.ConvertToFolderList(obj_CurrentPlan), str_View, obj_CurrentPlan);
                             }
                         }
                         
