@@ -24,7 +24,7 @@ namespace SyncHelper
         private SyncPlan obj_Plan;
         private SyncLocation obj_CurrentLocation = new SyncLocation();
         private bool bln_FreeVersion;
-        private int UpgradeShowTimes;
+        private static int UpgradeShowTimes;
         private const int MaxFreeFiles = 500; //Copy the 1st 500 files in the free version
         /// <summary>
         /// int_TotalFilesCopied and dbl_SizeCopied are never reset in this class, so they keep
@@ -416,15 +416,16 @@ namespace SyncHelper
 								// passed over without being counted.
 								if (f.Status == SyncCopyFile.FileStatus.NewFile || f.Status == SyncCopyFile.FileStatus.UpdateFile)
 								{
-                                    // The free limit fires only when at least 500 files were
-                                    // copied in this run and this counter is exactly 10. The
-                                    // counter is kept across runs on this instance and resets to 0
-                                    // only when the limit fires.
-                                    UpgradeShowTimes++;
-                                    if (MaxFiles >= MaxFreeFiles && bln_FreeVersion && UpgradeShowTimes == 10)
+                                    // A free run stops once it has copied 500 files. The
+                                    // counter counts these stops over all runs and resets to 0 at
+                                    // every 10th, which shows the upgrade message.
+                                    if (MaxFiles >= MaxFreeFiles && bln_FreeVersion)
                                     {//when we stop, we want to show the upgrade message the next start but only on the 10th time
-                                        UpgradeShowTimes = 0;
-                                        obj_Plan.ShowUpgradeMessage = true;
+                                        if (++UpgradeShowTimes == 10)
+                                        {
+                                            UpgradeShowTimes = 0;
+                                            obj_Plan.ShowUpgradeMessage = true;
+                                        }
                                         SyncLogging.Log("Number of files reached for free version - stopping copy process...", "WARN");
                                         bln_Stop = true;
                                         str_Err = "Free Version";

@@ -95,6 +95,13 @@ namespace SyncHelper.Tests
             // Copied files are up to date at the next analysis.
             Assert.True(plan.GetFileSnapshot() && plan.Analyze());
             Assert.Equal(0, plan.Locations[1].NewFiles + plan.Locations[1].UpdateFiles);
+
+            // The free edition copies the first 500 files of a run.
+            for (int i = 0; i < 522; i++)
+                Put(a, "free/" + i + ".txt", "f", 5);
+            plan.FreeVersion = true;
+            plan.ProcessAll();
+            Assert.Equal("Successfully copied 500 files but did not copy all due to free version limitation.", plan.LastStatus);
         }
 
         [Fact]
