@@ -382,10 +382,16 @@ namespace WizardSync_v2.Forms
 
 		/// <summary>
 		/// WizardSummary passes true when the plan can run (all locations connected, at least two).
+		/// The cards take the flag for their Preview and Run Sync when they load, so they load
+		/// again when it changes.
 		/// </summary>
 		public void DisableRunButtons(bool bln_Enable)
 		{
-			isControlEnabled = bln_Enable;
+			if (isControlEnabled != bln_Enable)
+			{
+				isControlEnabled = bln_Enable;
+				obj_Browser.RefreshProject(true);
+			}
 			mnu_Run.Enabled = bln_Enable && IsPlanSelected();
 			mnu_Preview.Enabled = bln_Enable && IsPlanSelected();
 		}

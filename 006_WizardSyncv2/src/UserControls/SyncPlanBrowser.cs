@@ -23,14 +23,14 @@ namespace WizardSync_v2.UserControls
 			Controls.Add(pnl_Cards);
 		}
 
-		public void RefreshProject()
+		public void RefreshProject(bool bln_Reload = false)
 		{
 			SyncHelper.SyncPlan obj_Current = Globals.frm_Main == null ? null : Globals.frm_Main.obj_WizardSummary.obj_CurrentPlan;
 
-			// The cards are rebuilt only when the plans changed, so a card is never disposed inside
-			// its own click.
+			// The cards are rebuilt only when the plans changed or a reload is asked for (by the
+			// plan view's timer), so a card is never disposed inside its own click.
 			var arr_Plans = SyncHelper.Utilities.Globals.obj_Project.Plans;
-			bool bln_Same = pnl_Cards.Controls.Count == arr_Plans.Count;
+			bool bln_Same = !bln_Reload && pnl_Cards.Controls.Count == arr_Plans.Count;
 			for (int i = 0; bln_Same && i < arr_Plans.Count; i++)
 			{
 				bln_Same = ((SyncPlanBrowserCard)pnl_Cards.Controls[i]).Plan == arr_Plans[i];
