@@ -367,7 +367,8 @@ namespace WizardSync.Tests
 			Assert.StartsWith("Backup: ", pie[2].Label.Text);
 			Assert.True(((PieItem)pie[0]).Value > 0, "free space");
 			Assert.Equal(history.Select(l => double.Parse(l.Split(';')[2])), Enumerable.Range(0, curve.Points.Count).Select(i => curve.Points[i].Y));
-			Assert.Contains(latest.Items.Cast<ListViewItem>(), i => i.Text.Contains("Backed up 2 files"));
+			// The scan when the plan was selected, and the run.
+			Assert.Equal(2, latest.Items.Cast<ListViewItem>().Count(i => i.Text.Contains("Backed up 2 files")));
 		}
 
 		[Fact]

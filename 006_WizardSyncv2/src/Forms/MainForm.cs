@@ -37,6 +37,9 @@ namespace WizardSync_v2.Forms
 		private Timer tmr_Schedule = new Timer();
 		// The time each scheduled plan was next due at the last check, by plan ID.
 		private Dictionary<string, DateTime> arr_NextRuns = new Dictionary<string, DateTime>();
+		// The run the plan view ended last, by its processor: the view's completion step calls
+		// ChangeIcon(false), then writes the plan's history line.
+		private SyncProcessor obj_ViewEnded;
 
 		public MainForm(bool bln_Hidden)
 		{
@@ -268,9 +271,10 @@ namespace WizardSync_v2.Forms
 		}
 
 		/// <summary>
-		/// Ends a run started by WizardSummary.RunSync (on a pool thread): saves the project, which
-		/// leaves its plans without their scans, and reloads the plan view, which scans the plan
-		/// again, so its folders show their state after the run.
+		/// Ends a run started by WizardSummary.RunSync (on a pool thread). On the window's thread,
+		/// where the plan view's timer cannot come in between, it has the run's history line
+		/// written, saves the project, which leaves its plans without their scans, and reloads the
+		/// plan view, which scans the plan again, so its folders show their state after the run.
 		/// </summary>
 		public static void SyncJobCallback(IAsyncResult ar)
 		{
@@ -285,14 +289,22 @@ namespace WizardSync_v2.Forms
 				obj_Plan.InProgress = false;
 				SyncHelper.Utilities.Globals.ThrowError(ex, System.Reflection.MethodBase.GetCurrentMethod().Name, false);
 			}
-			FileSystem.SaveProject();
-			Globals.RunningCopyList.Remove(obj_Plan.ID);
 
 			MainForm frm = Globals.frm_Main;
 			if (frm == null || frm.IsDisposed)
+			{
+				FileSystem.SaveProject();
+				Globals.RunningCopyList.Remove(obj_Plan.ID);
 				return;
+			}
 			frm.BeginInvoke(new MethodInvoker(delegate
 			{
+				// The run's line in the plan's history (pdf.dat), the files it copied and their size:
+				// the plan view wrote it if it ended the run already, else it is written here.
+				if (frm.obj_ViewEnded != obj_Plan.Processor)
+					FileSystem.SaveSnapshot(obj_Plan);
+				FileSystem.SaveProject();
+				Globals.RunningCopyList.Remove(obj_Plan.ID);
 				frm.obj_WizardSummary.UpdateLastRunLabel();
 				frm.RefreshProject(true, true);
 				if (obj_Plan.ShowUpgradeMessage)
@@ -402,6 +414,8 @@ namespace WizardSync_v2.Forms
 		public void ChangeIcon(bool bln_Running)
 		{
 			obj_Tray.Text = bln_Running ? WindowTitle + " - running" : WindowTitle;
+			if (!bln_Running)
+				obj_ViewEnded = obj_WizardSummary.obj_CurrentPlan.Processor;
 		}
 
 		#endregion
