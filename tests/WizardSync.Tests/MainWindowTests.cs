@@ -162,14 +162,16 @@ namespace WizardSync.Tests
 			SavePlan("Photos");
 			Open();
 
-			Select("Docs");
+			SyncPlan plan = Select("Docs");
 
 			Assert.Equal("Docs", Text("lbl_Title"));
 			Assert.Equal(2, Get<Control>(frm.obj_WizardSummary, "pnl_LocationList").Controls.Count);
 			Assert.Equal("(Root Folder) @0\none.txt @1\nsub @1\ntwo.txt @2", Tree());
 			Get<RadioButton>(frm.obj_WizardSummary, "rb_New").Checked = true;
+			Idle(plan);
 			Assert.Equal("(Root Folder) @0\nsub @1\ntwo.txt @2", Tree());
 			Get<RadioButton>(frm.obj_WizardSummary, "rb_Updates").Checked = true;
+			Idle(plan);
 			Assert.Equal("(Root Folder) @0\none.txt @1", Tree());
 		}
 
@@ -365,7 +367,8 @@ namespace WizardSync.Tests
 			Assert.StartsWith("Backup: ", pie[2].Label.Text);
 			Assert.True(((PieItem)pie[0]).Value > 0, "free space");
 			Assert.Equal(history.Select(l => double.Parse(l.Split(';')[2])), Enumerable.Range(0, curve.Points.Count).Select(i => curve.Points[i].Y));
-			Assert.Contains(latest.Items.Cast<ListViewItem>(), i => i.Text.Contains("Backed up 2 files"));
+			// The scan when the plan was selected, and the run.
+			Assert.Equal(2, latest.Items.Cast<ListViewItem>().Count(i => i.Text.Contains("Backed up 2 files")));
 		}
 
 		[Fact]
