@@ -211,6 +211,8 @@ namespace WizardSync_v2
 
 			// This raises ApplicationExit, which ends tracking.
 			Application.Exit();
+			// Application.Exit does not end the loop of a dialog the error came from under Mono.
+			Environment.Exit(0);
 		}
 
 		/// <summary>
@@ -272,6 +274,7 @@ namespace WizardSync_v2
 			}
 
 			Application.Exit();
+			Environment.Exit(0);
 		}
 
 		private static void RelaunchWrapper()
