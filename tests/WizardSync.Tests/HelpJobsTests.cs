@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -36,6 +37,7 @@ namespace WizardSync.Tests
 			Application.Idle += AnswerBox;
 			WizardSync_v2.Properties.Settings.Default["RegistrationServiceUrl"] = Services + "api/userinfo";
 			WizardSync_v2.Properties.Settings.Default["HelpDeskUrl"] = Services + "helpdesk/";
+			WizardSync_v2.Properties.Settings.Default["UpdateCheckUrl"] = Services + "update/";
 		}
 
 		public void Dispose()
@@ -144,34 +146,62 @@ namespace WizardSync.Tests
 			Assert.EndsWith("_" + Path.GetFileName(file), (string)tickets[1]["attachments"].Single());
 		}
 
+		// The crash handlers end the process: the test drives each in a process of its own, started
+		// as "WizardSync.Tests.exe HANDLER RESTART-ANSWER MESSAGE", where the error comes up as in
+		// Help > About > Check for Updates. The boxes it answered are written out as it ends.
+		static void Main(string[] arguments)
+		{
+			HelpJobsTests test = new HelpJobsTests();
+			test.que_Answers.Enqueue("Yes");
+			test.que_Answers.Enqueue(arguments[1]);
+			AppDomain.CurrentDomain.ProcessExit += delegate { Console.Write(string.Join("\n", test.lst_Boxes)); };
+			Exception ex = new InvalidOperationException(arguments[2]);
+			object args = arguments[0] == "OnThreadException" ? (object)new ThreadExceptionEventArgs(ex) : new UnhandledExceptionEventArgs(ex, false);
+			MethodInfo handler = typeof(Program).GetMethod(arguments[0], BindingFlags.NonPublic | BindingFlags.Static);
+			Answer(f => f is SystemFingerPrintForm, f => Click(Get<Control>(f, "btn_CheckForUpdates")));
+			Answer(f => f is CheckForUpdateForm, f => handler.Invoke(null, new object[] { null, args }));
+			new SystemFingerPrintForm().ShowDialog();
+		}
+
+		// The processes whose command line holds this, waited for while the wrapper starts them.
+		static int[] Started(string cmdline)
+		{
+			Func<string, string> read = file => { try { return File.ReadAllText(file); } catch (Exception) { return ""; } };
+			int[] found = new int[0];
+			for (int i = 0; i < 300 && found.Length == 0; i++, Thread.Sleep(100))
+				found = Directory.GetDirectories("/proc").Select(Path.GetFileName).Where(p => p.All(char.IsDigit) && read("/proc/" + p + "/cmdline").Contains(cmdline)).Select(int.Parse).ToArray();
+			return found;
+		}
+
 		[Fact]
-		public void CrashReportReachesTheHelpDeskThenAsksToRestart()
+		public void CrashReportReachesTheHelpDeskThenEndsAndRestarts()
 		{
 			string id = Guid.NewGuid().ToString("N");
+			string exe = typeof(HelpJobsTests).Assembly.Location;
 			foreach (string name in new[] { "OnThreadException", "OnCurrentDomainUnhandledException" })
 			{
-				Exception ex = new InvalidOperationException("plan file locked " + name + id);
-				object args = name == "OnThreadException" ? (object)new ThreadExceptionEventArgs(ex) : new UnhandledExceptionEventArgs(ex, false);
-				MethodInfo handler = typeof(Program).GetMethod(name, BindingFlags.NonPublic | BindingFlags.Static);
-				que_Answers.Enqueue("Yes");
-				que_Answers.Enqueue("No");
-				handler.Invoke(null, new object[] { null, args });
-				// The handler ends with Application.Exit; Mono keeps the quit it posts for the next
-				// message loop: a short one takes it.
-				ApplicationContext rest = new ApplicationContext();
-				using (System.Windows.Forms.Timer end = new System.Windows.Forms.Timer { Interval = 500 })
+				string message = "plan file locked " + name + id;
+				string restart = name == "OnThreadException" ? "Yes" : "No";
+				using (Process crashed = Process.Start(new ProcessStartInfo("mono", "\"" + exe + "\" " + name + " " + restart + " \"" + message + "\"") { UseShellExecute = false, RedirectStandardOutput = true }))
 				{
-					end.Tick += delegate { end.Stop(); rest.ExitThread(); };
-					end.Start();
-					Application.Run(rest);
+					bool ended = crashed.WaitForExit(60000);
+					// The new copy: StartWizardSync.exe, found beside the program, starts it through mono.
+					int[] copies = restart == "Yes" ? Started(Path.GetDirectoryName(exe) + "/WizardSync_v2.exe\0Relaunch") : new int[0];
+					foreach (int pid in copies)
+						Process.GetProcessById(pid).Kill();
+					if (!ended)
+						crashed.Kill();
+					Assert.True(ended, name + ": the process ends after the restart question");
+					if (restart == "Yes")
+						Assert.Single(copies);
+					Assert.StartsWith("WizardSync will now exit. Would you like to restart", crashed.StandardOutput.ReadToEnd().Split('\n').Last());
 				}
 
-				JToken ticket = Tickets().Last(t => ((string)t["body"]).Contains(ex.Message));
+				JToken ticket = Tickets().Last(t => ((string)t["body"]).Contains(message));
 				Assert.Equal("Unhandled Exception in WizardSync", (string)ticket["subject"]);
 				Assert.Equal("no_email_provided@vendor.example", (string)ticket["email"]);
 				Assert.Contains("Users system fingerprint: " + SyncHelper.Utilities.SystemFingerPrint.Text(), (string)ticket["body"]);
 				Assert.Contains(typeof(InvalidOperationException).FullName, (string)ticket["body"]);
-				Assert.StartsWith("WizardSync will now exit. Would you like to restart", lst_Boxes.Last());
 			}
 		}
 
