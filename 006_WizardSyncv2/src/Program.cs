@@ -211,7 +211,7 @@ namespace WizardSync_v2
 
 			// This raises ApplicationExit, which ends tracking.
 			Application.Exit();
-			// Application.Exit does not end the loop of a dialog the error came from under Mono.
+			// Under Mono, Application.Exit leaves the loop of the dialog the error came from running.
 			Environment.Exit(0);
 		}
 
