@@ -211,6 +211,8 @@ namespace WizardSync_v2
 
 			// This raises ApplicationExit, which ends tracking.
 			Application.Exit();
+			// Under Mono, Application.Exit leaves the loop of the dialog the error came from running.
+			Environment.Exit(0);
 		}
 
 		/// <summary>
@@ -272,6 +274,7 @@ namespace WizardSync_v2
 			}
 
 			Application.Exit();
+			Environment.Exit(0);
 		}
 
 		private static void RelaunchWrapper()
