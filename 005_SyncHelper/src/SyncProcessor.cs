@@ -539,6 +539,8 @@ namespace SyncHelper
                                                                 IFileInfo srcFileInfo = obj_Plan.GetFileInfo(f.SourceFile, cloudAccount);
                                                                 IFileInfo destFileInfo = obj_Plan.GetFileInfo(dir, obj_CurrentLocation.CloudAccount);
                                                                 cloud.threadedDownloadFile(new FileTransferInfo(srcFileInfo, destFileInfo));
+                                                                // The copy keeps its source's time, as a local copy does, so the next scan finds them alike.
+                                                                File.SetLastWriteTime(targetFile, f.LastUpdate);
                                                             }
                                                             else
                                                             {
@@ -547,6 +549,8 @@ namespace SyncHelper
                                                                 IFileInfo destFileInfo = obj_Plan.GetFileInfo(targetFile.Substring(0, targetFile.LastIndexOf('\\')).Replace(@"\", "/"), obj_CurrentLocation.CloudAccount);
 
                                                                 cloud.threadedUploadFile(new FileTransferInfo(srcFileInfo, destFileInfo));
+                                                                // The source takes the time of the cloud's copy.
+                                                                File.SetLastWriteTime(f.SourceFile, Convert.ToDateTime(cloud.GetFileListForPath(destFileInfo.FullPath).Find(i => i.Name == srcFileInfo.Name).LastModifyed));
                                                             }
                                                         }
                                                     }
@@ -575,10 +579,13 @@ namespace SyncHelper
                                                             sourceFile1 = sourceFile1.Substring(1, sourceFile1.Length - 1);
 
                                                         ftpLoc.FTPAccount.DownloadFile(sourceFile1, targetFile);
+                                                        // The copy keeps the server's time, and an upload's source takes it.
+                                                        File.SetLastWriteTime(targetFile, f.LastUpdate);
                                                     }
                                                     else //upload file to ftp
                                                     {
                                                         loc.FTPAccount.UploadFile(f.SourceFile, targetFile);
+                                                        File.SetLastWriteTime(f.SourceFile, loc.FTPAccount.GetFileDate(targetFile));
                                                     }
                                                 }
                                                 catch (Exception exFTP)

@@ -123,7 +123,7 @@ namespace SyncHelper.Tests
             // The sub-folder's name is new to the server, which other tests share.
             string sub = "s" + Guid.NewGuid().ToString("N");
             string a = Folder("A", "new.txt=new@5", "upd.txt=A upd@5", "same.txt=A same@60", sub + "/deep.txt=deep@5");
-            FtpFolder("upd.txt=F upd@60", "same.txt=F same@60");
+            FtpFolder("upd.txt=F upd@60", "same.txt=F same@30");
             SyncPlan plan = Plan(new SyncLocation(a, "From"), FtpLocation("To"));
 
             plan.ProcessAll();
@@ -133,6 +133,13 @@ namespace SyncHelper.Tests
             Assert.False(Directory.Exists(Path.Combine(Env("FTP_ROOT"), sub)));
             Assert.True(plan.GetFileSnapshot() && plan.Analyze());
             Assert.Equal(0, plan.Locations[1].NewFiles + plan.Locations[1].UpdateFiles);
+
+            // Both ways: the server's newer same.txt comes down, then the plan has settled.
+            SyncPlan sync = Plan(new SyncLocation(a, "Sync"), FtpLocation("Sync"));
+            sync.ProcessAll();
+            Assert.Equal("Successfully copied 1 files.", sync.LastStatus);
+            sync.ProcessAll();
+            Assert.Equal("Finished successfully.", sync.LastStatus);
         }
 
         [Fact]
@@ -187,10 +194,7 @@ namespace SyncHelper.Tests
         void CloudPlans(IAccount account)
         {
             Settings settings = new Settings();
-            if (account is AmazonS3Account)
-                settings.Accounts.AmazonS3accounts.Add((AmazonS3Account)account);
-            else
-                settings.Accounts.AzureDevelopmentStorage = (AzureDevelopmentStorage)account;
+            settings.Accounts.Add(account);
             SettingsBase.SerializeToXML(settings);
             string bucket = "b" + Guid.NewGuid().ToString("N").Substring(0, 12);
             Func<string, SyncLocation> cloud = direction => new SyncLocation(bucket, direction) { CloudAccount = account.DisplayName };
@@ -212,6 +216,13 @@ namespace SyncHelper.Tests
             boxes.AddRange(Boxes(down.ProcessAll));
             Assert.Equal("Successfully copied 4 files.", down.LastStatus);
             Assert.Equal(new[] { "new", "A upd", "cloud same", "deep" }, new[] { "new.txt", "upd.txt", "same.txt", "sub/deep.txt" }.Select(f => Read(Path.Combine(c, f))));
+
+            // Both ways: the cloud's newer same.txt comes down, then the plan has settled.
+            SyncPlan sync = Plan(new SyncLocation(a, "Sync"), cloud("Sync"));
+            boxes.AddRange(Boxes(sync.ProcessAll));
+            Assert.Equal("Successfully copied 1 files.", sync.LastStatus);
+            boxes.AddRange(Boxes(sync.ProcessAll));
+            Assert.Equal("Finished successfully.", sync.LastStatus);
             Assert.DoesNotContain("Error", boxes);
         }
 
@@ -225,7 +236,8 @@ namespace SyncHelper.Tests
         [Fact]
         public void LocalAndAzure_CopyNewAndUpdatedFiles_WithSubFolders()
         {
-            CloudPlans(new AzureDevelopmentStorage());
+            // The README's account: Azurite as Azure addresses it, the account in the host name.
+            CloudPlans(new AzureAccount { DisplayName = "Test Azure", StorageAccountName = "devstoreaccount1", StorageAccountKey = "Eby8vdM02xNOcqFlqUwJPLlmEtlCDXJ1OUzFT50uSRZ6IFsuFq2UVErCz4I6tq/K1SZFPTOtr/KBHBeksoGMGw==;BlobEndpoint=http://devstoreaccount1.blob.localhost:10080" });
         }
     }
 }
