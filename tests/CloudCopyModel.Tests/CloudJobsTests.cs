@@ -253,6 +253,10 @@ namespace CloudCopyModel.Tests
             // Zero-byte keys ending in "/" are folder markers, not objects.
             Assert.Equal(new[] { "other.txt", "papers/a.txt", "papers/sub/c.txt" }, Keys(Bucket).Where(k => !k.EndsWith("/")).OrderBy(x => x, StringComparer.Ordinal));
             Assert.Equal("C", Get(Bucket, "papers/sub/c.txt"));
+            // A bucket is renamed with its objects.
+            Wrap().threadedRenameDirectory(Cloud(Bucket, true, Bucket + "r"));
+            Assert.Null(Keys(Bucket));
+            Assert.Equal("C", Get(Bucket + "r", "papers/sub/c.txt"));
         }
     }
 }

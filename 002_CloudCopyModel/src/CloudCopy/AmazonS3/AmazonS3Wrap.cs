@@ -366,8 +366,8 @@ namespace CloudCopy.AmazonS3
 
                 string cc = CloudCopyModel.CloudFileInfo.GetBucketNameFromPath(full_path);
                 // The bucket name and its separator are stripped to get the folder. For example,
-                // "bkt/docs" with bucket "bkt" gives "docs".
-                List<CloudCopyModel.IFileInfo> res = ListObjects(cc, full_path.Remove(0,cc.Length+1), true);
+                // "bkt/docs" with bucket "bkt" gives "docs", and the bucket "bkt" itself gives "".
+                List<CloudCopyModel.IFileInfo> res = ListObjects(cc, CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(full_path), true);
 
                 foreach (CloudCopyModel.IFileInfo iti in res)
                 {
@@ -384,12 +384,12 @@ namespace CloudCopy.AmazonS3
                         ind = s.LastIndexOf(oldName);
                         if (ind > -1)
                             s = s.Remove(ind, oldName.Length).Insert(ind, newName);
-                        m_transUtil.S3Client.PutBucket(new PutBucketRequest { BucketName = s.Replace(oldName,newName) });
+                        m_transUtil.S3Client.PutBucket(new PutBucketRequest { BucketName = s });
                     }
                 }
                 // The tree is listed again after the folder pass, so items created by that pass
                 // are included.
-                res = ListObjects(cc, full_path.Remove(0, cc.Length + 1), true);
+                res = ListObjects(cc, CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(full_path), true);
                 foreach (CloudCopyModel.IFileInfo iti in res)
                 {
                     CloudCopyModel.AS3FileInfo fi = (CloudCopyModel.AS3FileInfo)iti;
@@ -418,9 +418,9 @@ namespace CloudCopy.AmazonS3
                     }
                 }
                 // The old folder is removed only after the copies, so a copy that throws leaves
-                // the original in place.
+                // the original in place. A folder's marker is the key with its trailing "/".
                 foreach (CloudCopyModel.IFileInfo iti in res)
-                    deleteObject(iti.FullPath);
+                    deleteObject(iti.IsFolder ? CloudCopyModel.CloudFileInfo.EmulateDirName(iti.FullPath) : iti.FullPath);
                 deleteDirectory(full_path);
             }
             else
