@@ -48,7 +48,15 @@ namespace CloudCopy
 
         private void but_Test_Click(object sender, EventArgs e)
         {
-            new CloudCopy.AmazonS3.AmazonS3Wrap(FromFields(new AmazonS3Account()), null).TestAmazonS3Connection();
+            // The wrapper refuses an empty key when it is built: that is the test's result too.
+            try
+            {
+                new CloudCopy.AmazonS3.AmazonS3Wrap(FromFields(new AmazonS3Account()), null).TestAmazonS3Connection();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message);
+            }
         }
 
         private void but_OK_Click(object sender, EventArgs e)
