@@ -228,10 +228,15 @@ namespace WizardSync.Tests
 			Open();
 			SyncPlan plan = Select("Back");
 			UserControl status = Get<UserControl>(frm.obj_WizardSummary, "obj_SyncStatus");
+			// A large run's lines wait for the View Log pane, which must leave the window its clicks.
+			for (int i = 0; i < 2000; i++)
+				SyncLogging.Log("Copying '" + Path.Combine(plan.Locations[1].RootFolder, "file" + i) + "' to '" + Path.Combine(plan.Locations[0].RootFolder, "file" + i) + "'...", "DEBUG");
+			DateTime queued = DateTime.Now;
 
 			Menu("Pause");
 			Menu("Run Sync");
 			Pump(() => plan.LastStatus == "Paused Copying of files");
+			Assert.True(DateTime.Now < queued.AddSeconds(10), "the window waited for the View Log pane");
 			Pump(() => Get<Label>(status, "lbl_CurrentFolder").Text.EndsWith(" to " + plan.Locations[0].RootFolder));
 			Menu("Stop");
 			Idle(plan);

@@ -55,11 +55,21 @@ namespace WizardSync_v2.Utilities
 
       }
 
-      while (arr_PendingConsoleLogs.Count > 0)
+      // The View Log pane takes at most a tenth of a second a call, and the rest waits for the
+      // next one, so the window takes input while a run logs: Mono's RichTextBox measures the
+      // text again at each append, slower than a run logs. Lines of one level go in one append.
+      System.Diagnostics.Stopwatch sw_Console = System.Diagnostics.Stopwatch.StartNew();
+      while (arr_PendingConsoleLogs.Count > 0 && sw_Console.ElapsedMilliseconds < 100)
       {
         try
         {
           logItem = arr_PendingConsoleLogs[0];
+          int int_Lines = 1;
+          string str_Text = logItem.LogText + "\r\n";
+          while (int_Lines < arr_PendingConsoleLogs.Count && int_Lines < 20 && arr_PendingConsoleLogs[int_Lines].Level == logItem.Level)
+          {
+            str_Text += arr_PendingConsoleLogs[int_Lines++].LogText + "\r\n";
+          }
           // A null Level throws, which ends this pass with the entry still queued.
           if (logItem.Level.ToUpper() == "DEBUG")
           { Globals.frm_Main.obj_Navigator.obj_Log.txt_Log.SelectionColor = Color.Green; }
@@ -68,9 +78,9 @@ namespace WizardSync_v2.Utilities
           else
           { Globals.frm_Main.obj_Navigator.obj_Log.txt_Log.SelectionColor = Color.Blue; }
           Globals.frm_Main.obj_Navigator.obj_Log.txt_Log.SelectionStart = Globals.frm_Main.obj_Navigator.obj_Log.txt_Log.Text.Length;
-          Globals.frm_Main.obj_Navigator.obj_Log.txt_Log.SelectedText = logItem.LogText + "\r\n";
+          Globals.frm_Main.obj_Navigator.obj_Log.txt_Log.SelectedText = str_Text;
           Globals.frm_Main.obj_Navigator.obj_Log.txt_Log.ScrollToCaret();
-          arr_PendingConsoleLogs.Remove(logItem);
+          arr_PendingConsoleLogs.RemoveRange(0, int_Lines);
           logItem = null;
         }
         catch
