@@ -38,14 +38,13 @@ start_services() {
 # UseDevelopmentStorage=true names; installed into $SERVERS_DIR/azurite, data kept in memory.
 # A second one on 10080 serves an Azure account made in the UI as Azure addresses it, the account in the host
 # name (http://devstoreaccount1.blob.localhost:10080/container, the name put in /etc/hosts): the storage SDK
-# takes every address on port 10000 for one with the account in its path. Idle connections are kept 5 minutes
-# (Azurite's 5 s default closes them under Mono's client, whose next request on one then never returns).
+# takes every address on port 10000 for one with the account in its path.
 start_azurite() {
   local dir="$SERVERS_DIR/azurite" port
   [ -x "$dir/node_modules/.bin/azurite-blob" ] || npm install --prefix "$dir" --no-audit --no-fund azurite@3.37.0 >/dev/null
   grep -q ' devstoreaccount1\.blob\.localhost$' /etc/hosts || echo '127.0.0.1 devstoreaccount1.blob.localhost' >> /etc/hosts
   for port in 10000 10080; do
-    "$dir/node_modules/.bin/azurite-blob" --blobHost 127.0.0.1 --blobPort $port --blobKeepAliveTimeout 300 \
+    "$dir/node_modules/.bin/azurite-blob" --blobHost 127.0.0.1 --blobPort $port \
       --skipApiVersionCheck --inMemoryPersistence --silent > "$SERVERS_DIR/azurite-$port.log" 2>&1 &
     echo $! > "$SERVERS_DIR/azurite-$port.pid"
     wait_port $port azurite || return 1
