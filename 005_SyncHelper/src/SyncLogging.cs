@@ -34,9 +34,6 @@ namespace SyncHelper
             lock (PendingLogs) { PendingLogs.Add(new LogItem(Msg, Level)); }
         }
         public static List<LogItem> PendingLogs = new List<LogItem>();
-        // Held by a run's thread while its cloud folder call may show a box, and by the View Log pane while
-        // it appends: under Mono the pane's scroll waits for an X event that a box's thread can take.
-        public static readonly object PaneLock = new object();
         #endregion
     }
 }

@@ -278,7 +278,6 @@ namespace SyncHelper
         /// </summary>
         public void ProcessAll()
         {
-            System.Threading.SynchronizationContext obj_Context = System.Threading.SynchronizationContext.Current;
             bln_InProgress = true;
             try
             {
@@ -303,10 +302,6 @@ namespace SyncHelper
             {
                 bln_IsRunFunctionGetFileSnapshot = bln_IsRunFunctionAnzyle = false;
                 bln_InProgress = false;
-                // A box of the run leaves Mono's window context on this thread, a pool thread when the
-                // window starts the run: a request of the window's next scan that ran here would post
-                // its awaits to the window's thread, which waits for it.
-                System.Threading.SynchronizationContext.SetSynchronizationContext(obj_Context);
             }
             SyncLogging.Log("Plan '" + str_Name + "' finished: " + str_LastStatus, bln_Error ? "ERROR" : "INFO");
         }

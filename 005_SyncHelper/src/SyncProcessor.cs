@@ -329,8 +329,7 @@ namespace SyncHelper
                                     // A cloud connection is opened and disposed for each folder.
                                     // The cloud code makes the folder newName inside FullPath, so
                                     // "bucket/docs/old" is passed as "bucket/docs" and "old".
-                                    lock (SyncLogging.PaneLock)
-                                    using (CloudWrap cloud = CloudWrap.CreateCloudWrap(selectedCloudAccount, (Form)null))
+                                    using (CloudWrap cloud = CloudWrap.CreateCloudWrap(selectedCloudAccount, Globals.frm_Main))
                                     {
                                         string cloudDir = loc.RootFolder + "/" + sourceFile.Replace(@"\", "/").TrimStart('/');
                                         IFileInfo cloudDirInfo = obj_Plan.GetFileInfo(cloudDir.Substring(0, cloudDir.LastIndexOf('/')), loc.CloudAccount);

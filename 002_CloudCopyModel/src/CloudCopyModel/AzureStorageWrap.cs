@@ -180,13 +180,13 @@ namespace CloudCopyModel
                 }
                 else
                 {
-                    MessageBox.Show(
-                        "In Asure we can create a containers only at root level yet");
+                    displayMessageBox(
+                        "In Asure we can create a containers only at root level yet", "", MessageBoxButtons.OK, MessageBoxIcon.None);
                 }
             }
             catch (Exception ex)
             {
-                System.Windows.Forms.MessageBox.Show(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
+                displayMessageBox(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
         }
 

@@ -13,6 +13,8 @@ namespace SyncHelper.Utilities
         public static String ProjectLocation = ProjectDirectory + @"\current.wsp";
         public static String ProjectBackupLocation = ProjectDirectory + @"\backup.wsp";
         public static SyncProject obj_Project = new SyncProject();
+        // The program's window: a run's cloud folder calls show their boxes on its thread.
+        public static Form frm_Main = null;
 
         public static String Version
         {

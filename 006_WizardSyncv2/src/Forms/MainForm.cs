@@ -14,7 +14,7 @@ namespace WizardSync_v2.Forms
 	/// the plan list and log (WizardNavigator) below, and the menus. Built with true it starts
 	/// hidden in the notification area unless ShowAtStartup is set.
 	/// </summary>
-	public class MainForm : Form
+	public class MainForm : Form, CloudCopyModel.IOnActionReceiver
 	{
 		public delegate void RunJobDelegate();
 
@@ -45,6 +45,7 @@ namespace WizardSync_v2.Forms
 		{
 			bln_StartHidden = bln_Hidden;
 			Globals.frm_Main = this;
+			SyncHelper.Utilities.Globals.frm_Main = this;
 
 			SyncHelper.Objects.ProjectSerializer obj_Serializer = new SyncHelper.Objects.ProjectSerializer(
 				SyncHelper.Utilities.Globals.ProjectLocation, SyncHelper.Utilities.Globals.obj_Project);
@@ -171,6 +172,11 @@ namespace WizardSync_v2.Forms
 			obj_Tray.Visible = false;
 			base.OnFormClosed(e);
 		}
+
+		// A run's cloud folder calls show their boxes on this window's thread; the plan view shows
+		// the run's progress, so their start and end need nothing here.
+		public void OnActionStarted() { }
+		public void OnActionCompleted() { }
 
 		#region Plans
 

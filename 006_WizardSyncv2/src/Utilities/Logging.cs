@@ -59,8 +59,7 @@ namespace WizardSync_v2.Utilities
       // next one, so the window takes input while a run logs: Mono's RichTextBox measures the
       // text again at each append, slower than a run logs. Lines of one level go in one append.
       System.Diagnostics.Stopwatch sw_Console = System.Diagnostics.Stopwatch.StartNew();
-      // It waits while a run's thread holds SyncLogging.PaneLock.
-      while (arr_PendingConsoleLogs.Count > 0 && sw_Console.ElapsedMilliseconds < 100 && System.Threading.Monitor.TryEnter(SyncLogging.PaneLock))
+      while (arr_PendingConsoleLogs.Count > 0 && sw_Console.ElapsedMilliseconds < 100)
       {
         try
         {
@@ -88,10 +87,6 @@ namespace WizardSync_v2.Utilities
         {
           // Break, not continue: the failed entry stays first, so retrying now would loop forever.
           break;
-        }
-        finally
-        {
-          System.Threading.Monitor.Exit(SyncLogging.PaneLock);
         }
       }
 
