@@ -45,7 +45,11 @@ namespace WizardSync.Tests
 		{
 			StopAnswers();
 			if (frm != null)
+			{
+				// The schedule's timer outlives the window: it would run the next test's due plan.
+				Get<System.Windows.Forms.Timer>(frm, "tmr_Schedule").Stop();
 				frm.Dispose();
+			}
 			WizardSync_v2.Utilities.Globals.frm_Main = null;
 			foreach (string dir in Directory.GetDirectories(Data).Except(folders))
 				if (!dir.EndsWith("WizardSyncLogs"))
@@ -158,6 +162,39 @@ namespace WizardSync.Tests
 			Assert.Equal("one", File.ReadAllText(Path.Combine(b, "one.txt")));
 			Assert.NotEqual("Never", plan.GetLastRunText());
 			Assert.Equal("None", plan.GetNextRun());
+		}
+
+		[Fact]
+		public void ADueAzurePlanRunsInTheTrayAndItsFolderBoxShowsOnTheWindowsThread()
+		{
+			Settings s = AzuriteSettings("blobs");
+			SettingsBase.SerializeToXML(s);
+			CloudFileInfo top = CloudFileInfo.FromPath(s.Accounts.AzureAccounts.Single(), "", 0, "", true);
+			top.newName = "t" + Guid.NewGuid().ToString("N").Substring(0, 12);
+			CloudWrap.CreateCloudWrap(top.Account, null).threadedCreateDirectory(top);
+			string a = Dir("A");
+			Directory.CreateDirectory(Path.Combine(a, "sub"));
+			File.WriteAllText(Path.Combine(a, "sub", "two.txt"), "two");
+			SyncPlan plan = new SyncPlan { Name = "Blobs" };
+			plan.Locations.Add(new SyncLocation(a, "From"));
+			plan.Locations.Add(new SyncLocation(top.newName, "To") { CloudAccount = "blobs" });
+			plan.Schedule.Type = (int)ScheduleType.OneTime;
+			plan.Schedule.StartTime = DateTime.Now.AddSeconds(3);
+			Globals.obj_Project.Plans.Add(plan);
+			FileSystem.SaveProject();
+			// A start without "Show": the window stays hidden.
+			Globals.obj_Project = new SyncProject();
+			frm = new MainForm(true);
+			frm.Show();
+			Get<System.Windows.Forms.Timer>(frm, "tmr_Schedule").Interval = 200;
+			// Azure takes new folders only at the top level, so the run's folder sub raises its box.
+			List<bool> onWindow = new List<bool>();
+			Answer(f => f.GetType().Name == "MessageBoxForm", f => { onWindow.Add(!f.InvokeRequired); f.BeginInvoke(new Action(f.Close)); });
+
+			Pump(() => onWindow.Count > 0 && Globals.obj_Project.Plans.Single().GetLastRunText() != "Never" && WizardSync_v2.Utilities.Globals.RunningCopyList.Count == 0);
+			Assert.Equal(new[] { true }, onWindow);
+			Assert.False(frm.Visible);
+			Assert.Equal("Successfully copied 1 files.", Globals.obj_Project.Plans.Single().LastStatus);
 		}
 
 		[Theory]

@@ -145,6 +145,8 @@ namespace WizardSync_v2.Forms
 				bln_StartHidden = false;
 				obj_Tray.Visible = true;
 				value = false;
+				// Loaded unseen: Mono ticks the schedule's timer only once the main window has loaded.
+				OnCreateControl();
 			}
 			base.SetVisibleCore(value);
 		}
