@@ -594,12 +594,12 @@ namespace SyncHelper
                             }
                             obj.LastUpdated = dt;
                             obj.Size = item.Size;
-                            // For a root of "/", Replace would remove every slash, so the full
-                            // path is used as the relative key instead. For example, root "/data"
-                            // and file "/data/a/b.txt" give "/a/b.txt".
+                            // The root is cut off the front; for a root of "/" the full path, with
+                            // its leading slash, is the relative key instead. For example, root
+                            // "/data" and file "/data/a/b.txt" give "/a/b.txt".
                             if (str_Root != "/")
                             {
-                                obj.RelativeFolder = SourceFolder.Replace(str_Root, "") + "/" + item.Name;
+                                obj.RelativeFolder = SourceFolder.Substring(str_Root.Length) + "/" + item.Name;
                             }
                             else
                             {

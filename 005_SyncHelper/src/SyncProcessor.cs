@@ -46,6 +46,7 @@ namespace SyncHelper
         /// dropped at the end of Run.
         /// </summary>
         private Snapshot obj_VSSSnapshot;
+        private string str_VSSVolume;
         #region Properties
         /// <summary>
         /// Get/Set the Plan
@@ -143,11 +144,13 @@ namespace SyncHelper
             string Volume = SourceFile.Substring(0, 2);
             string Filename = SourceFile.Substring(2, SourceFile.Length - 2);
 
-            // Only one snapshot exists per run. It is taken of the volume of the first file that
-            // needed it, and later files reuse it.
-            if (obj_VSSSnapshot == null)
+            // One snapshot is kept at a time. It is taken of the volume of the first file that
+            // needed it, later files of that volume reuse it, and a file of another volume takes a
+            // new one.
+            if (obj_VSSSnapshot == null || str_VSSVolume != Volume)
             {
                 obj_VSSSnapshot = new Snapshot(Volume + "\\");
+                str_VSSVolume = Volume;
             }
 
             FileManagement fileManager = new FileManagement();
@@ -220,14 +223,14 @@ namespace SyncHelper
                     foreach (object O in loc.Folders.Keys)
                     {
                         SyncFolder f = (SyncFolder)loc.Folders[O];
-                        // FTP folder paths are plain strings, so the root text is cut out. This is
-                        // skipped when the root is "/", where the path is already relative.
+                        // FTP folder paths are plain strings, so the root text is cut off the front.
+                        // This is skipped when the root is "/", where the path is already relative.
                         if (loc.FTPAccount != null)
                         {
                             str_File = f.Path;
                             if (loc.RootFolder != "/")
                             {
-                                str_File = f.Path.Replace(loc.RootFolder, "");
+                                str_File = f.Path.Substring(loc.RootFolder.Length);
                             }
                         }
                         else
@@ -278,7 +281,7 @@ namespace SyncHelper
                         }
                         else if (loc.GetFolderType().ToLower().Contains("network"))
                         {
-                            str_Err = "Could not network location: " + loc.RootFolder;
+                            str_Err = "Could not find network location: " + loc.RootFolder;
                         }
                         else
                         {
@@ -482,14 +485,13 @@ namespace SyncHelper
                                     {
                                         if (File.Exists(targetFile))
                                         {//if the file already exists, is there a way we can get the correct file to process?
-                                            // File.Delete fails on a read-only file, so the
-                                            // attribute is cleared first.
+                                            // Each copy below overwrites the existing file, which is
+                                            // kept until then; a read-only file cannot be overwritten,
+                                            // so the attribute is cleared first.
                                             if ((File.GetAttributes(targetFile) & FileAttributes.ReadOnly) == FileAttributes.ReadOnly)
                                             {
                                                 File.SetAttributes(targetFile, FileAttributes.Normal);
                                             }
-
-                                            File.Delete(targetFile);
                                         }
                                     }
 									try
@@ -692,8 +694,8 @@ namespace SyncHelper
                     obj_VSSSnapshot = null;
                 }
 
-				// With no files copied, the status is success, even if bln_Stop was set, unless a
-				// stop was requested.
+				// With no files copied, the status is success, unless a stop was requested or
+				// bln_Stop was set.
 				if (MaxFiles > 0)
 				{
 					if (bln_Stop)
@@ -727,6 +729,10 @@ namespace SyncHelper
 				{
 					obj_Plan.StopSync = false;
 					obj_Plan.LastStatus = "Plan stopped before the sync was completed";
+				}
+				else if (bln_Stop)
+				{
+					obj_Plan.LastStatus = "Sync process was stopped for the following reason: " + str_Err;
 				}
 				else
 				{

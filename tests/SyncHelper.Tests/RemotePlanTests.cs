@@ -145,14 +145,16 @@ namespace SyncHelper.Tests
         [Fact]
         public void FtpToLocal_CopiesNewAndUpdatedFiles_AndCreatesSubFolders()
         {
-            FtpFolder("new.txt=new@5", "upd.txt=F upd@5", "same.txt=F same@60", "sub/deep.txt=deep@5");
+            // The sub-folder's name begins with the root's.
+            string sub = root.Substring(1) + "sub";
+            FtpFolder("new.txt=new@5", "upd.txt=F upd@5", "same.txt=F same@60", sub + "/deep.txt=deep@5");
             string b = Folder("B", "upd.txt=B upd@60", "same.txt=B same@60");
             SyncPlan plan = Plan(FtpLocation("From"), new SyncLocation(b, "To"));
 
             plan.ProcessAll();
 
             Assert.Equal("Successfully copied 3 files.", plan.LastStatus);
-            Assert.Equal(new[] { "new", "F upd", "B same", "deep" }, new[] { "new.txt", "upd.txt", "same.txt", "sub/deep.txt" }.Select(f => Read(Path.Combine(b, f))));
+            Assert.Equal(new[] { "new", "F upd", "B same", "deep" }, new[] { "new.txt", "upd.txt", "same.txt", sub + "/deep.txt" }.Select(f => Read(Path.Combine(b, f))));
             Assert.True(plan.GetFileSnapshot() && plan.Analyze());
             Assert.Equal(0, plan.Locations[1].NewFiles + plan.Locations[1].UpdateFiles);
         }

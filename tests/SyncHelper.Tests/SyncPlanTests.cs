@@ -146,6 +146,29 @@ namespace SyncHelper.Tests
         }
 
         [Fact]
+        public void FailedCopies_KeepTheOldFile_AndStopTheRun()
+        {
+            // The source goes after the scan: its copy fails, and the old copy stays.
+            string a = Folder("A", "upd.txt=new@5");
+            string b = Folder("B", "upd.txt=old@60");
+            SyncPlan plan = Plan(new SyncLocation(a, "From"), new SyncLocation(b, "To"));
+            Assert.True(plan.GetFileSnapshot() && plan.Analyze());
+            File.Delete(Path.Combine(a, "upd.txt"));
+            plan.IsRunFunctionGetFileSnapshot = plan.IsRunFunctionAnzyle = true;
+            plan.ProcessAll();
+            Assert.Equal("old", Read(b, "upd.txt"));
+            Assert.StartsWith("Sync process was stopped for the following reason: Error while processing shadow copy: ", plan.LastStatus);
+
+            // The target goes after the scan, as a USB drive pulled out: nothing is copied, and the run says why.
+            Put(a, "upd.txt", "new", 5);
+            Assert.True(plan.GetFileSnapshot() && plan.Analyze());
+            Directory.Delete(b, true);
+            plan.IsRunFunctionGetFileSnapshot = plan.IsRunFunctionAnzyle = true;
+            plan.ProcessAll();
+            Assert.Equal("Sync process was stopped for the following reason: Could not find directory: " + b, plan.LastStatus);
+        }
+
+        [Fact]
         public void TooLittleSpace_StopsTheRun()
         {
             string a = Folder("A", "small.txt=s@5");
@@ -221,6 +244,17 @@ namespace SyncHelper.Tests
             Assert.False(loaded.InProgress);
             string[] history = File.ReadAllLines(Path.Combine(planDir, "pdf.dat"));
             Assert.EndsWith(";3;2", history.Single());
+
+            // A project written to another file leaves the program's own, and is read from there.
+            string copy = Path.Combine(work, "copy.wsp");
+            new ProjectSerializer(copy, loader.Project).Serialize();
+            Assert.True(File.Exists(Globals.ProjectLocation));
+            File.Delete(Globals.ProjectLocation);
+            ProjectSerializer other = new ProjectSerializer(copy, null);
+            other.Deserialize();
+            Assert.Equal(plan.ID, other.Project.Plans.Single().ID);
+            // A file that can't be written is an error, not a save.
+            Assert.ThrowsAny<Exception>(() => new ProjectSerializer(work, loader.Project).Serialize());
         }
 
         static void WaitForSnapshot(string dir)
@@ -244,11 +278,13 @@ namespace SyncHelper.Tests
         [Fact]
         public void FolderList_ReportsEachLocationsStatuses()
         {
-            string a = Folder("A", "new.txt=n@5", "upd.txt=u@5", "same.txt=s@60", "skip.txt=x@5");
-            string b = Folder("B", "upd.txt=old@60", "same.txt=s@60");
+            string a = Folder("A", "new.txt=n@5", "upd.txt=u@5", "same.txt=s@60", "skip.txt=x@5", "sub/in.txt=i@5");
+            string b = Folder("B", "upd.txt=old@60", "same.txt=s@60", "sub/old.txt=o@60");
             SyncPlan plan = Plan(new SyncLocation(a, "From"), new SyncLocation(b, "To"));
             plan.ExcludedFiles.Add(Path.Combine(a, "skip.txt"));
             plan.FullScan();
+            // A scanned folder that has gone since still lets every file be listed.
+            Directory.Delete(Path.Combine(a, "sub"), true);
 
             FolderItem root = FolderHelper.ConvertToFolderList(plan)[""];
 

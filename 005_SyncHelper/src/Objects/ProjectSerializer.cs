@@ -29,11 +29,9 @@ namespace SyncHelper.Objects
         }
         public void Serialize()
         {
-            // The file checked and deleted here is Globals.ProjectLocation, but the write goes to
-            // str_File. The two are the same only when the caller passes that path.
-            if (File.Exists(Globals.ProjectLocation))
+            if (File.Exists(str_File))
             {
-                File.Delete(Globals.ProjectLocation);
+                File.Delete(str_File);
             }
             Serializer.SerializeObjectToFile(str_File, obj_Project);
         }
@@ -43,7 +41,7 @@ namespace SyncHelper.Objects
             obj_Project = new SyncProject();
             // When no project file exists, an empty project is kept and the completion event still
             // fires.
-            if (File.Exists(Globals.ProjectLocation))
+            if (File.Exists(str_File))
             {
                 try
                 {
@@ -96,7 +94,10 @@ namespace SyncHelper.Objects
                             }
                         }
                     }
-                    catch { }
+                    catch (Exception ex)
+                    {
+                        SyncLogging.Log("Error loading snapshot of plan '" + obj_Project.Plans[i].Name + "': " + ex.Message, "ERROR");
+                    }
                 }
             }
             // Raised only if someone has subscribed, on whichever thread called Deserialize.

@@ -25,7 +25,15 @@ namespace SyncHelper.Objects
 
         public void Serialize()
         {
-            Serializer.SerializeObjectToFile(str_File, obj_Plan);
+            // FileSystem.SaveSnapshot runs this on a thread of its own, so a failure is logged here.
+            try
+            {
+                Serializer.SerializeObjectToFile(str_File, obj_Plan);
+            }
+            catch (Exception ex)
+            {
+                SyncLogging.Log("Error saving snapshot of plan '" + obj_Plan.Name + "': " + ex.Message, "ERROR");
+            }
         }
 
         public void Deserialize()

@@ -261,7 +261,7 @@ namespace SyncHelper.Utilities
                 //folders of current plans are kept
                 foreach (SyncPlan plan in Globals.obj_Project.Plans)
                 {
-                    if (dir.Contains(plan.ID))
+                    if (System.IO.Path.GetFileName(dir) == plan.ID)
                     {
                         delete = false;
                     }
@@ -306,10 +306,11 @@ namespace SyncHelper.Utilities
                     // This replaces the global project with an empty one; the loaded project only
                     // reaches callers through the return value.
                     Globals.obj_Project = new SyncProject();
-                    FileStream fs = new FileStream(Path, FileMode.Open, FileAccess.Read, FileShare.Read);
-                    XmlSerializer ser = new XmlSerializer(Globals.obj_Project.GetType());
-                    obj_Project = (SyncProject)ser.Deserialize(fs);
-                    fs.Close();
+                    using (FileStream fs = new FileStream(Path, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    {
+                        XmlSerializer ser = new XmlSerializer(Globals.obj_Project.GetType());
+                        obj_Project = (SyncProject)ser.Deserialize(fs);
+                    }
                 }
             }
             catch (Exception ex)
@@ -340,10 +341,11 @@ namespace SyncHelper.Utilities
             {
                 if (File.Exists(Path))
                 {
-                    FileStream fs1 = new FileStream(Path, FileMode.Open, FileAccess.Read, FileShare.Read);
-                    XmlSerializer ser1 = new XmlSerializer(stdTypes.GetType());
-                    stdTypes = (SyncHelper.Objects.StandardFileTypes)ser1.Deserialize(fs1);
-                    fs1.Close();                    
+                    using (FileStream fs1 = new FileStream(Path, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    {
+                        XmlSerializer ser1 = new XmlSerializer(stdTypes.GetType());
+                        stdTypes = (SyncHelper.Objects.StandardFileTypes)ser1.Deserialize(fs1);
+                    }
                 }
             }
             catch (Exception ex)

@@ -82,6 +82,13 @@ namespace SyncHelper.Utilities
                         newItem.StatusList.Add(new StatusDetail("Up to Date", "From", DateTime.Now));
                     }
                 }
+                else
+                {
+                    for (int i = 0; i < 5; i++)
+                    {
+                        newItem.StatusList.Add(new StatusDetail("(No Preview)", "From", DateTime.Now));
+                    }
+                }
                 arr_Return.Add(str_RelativePath, newItem);
             }
             return arr_Return;
@@ -127,6 +134,8 @@ namespace SyncHelper.Utilities
                             String str_RelativePath = GetParentFolderString(obj_CopyFile.RelativeFile);
                             if (str_RelativePath == null)
                                 str_RelativePath = "";
+                            if (!arr_Return.ContainsKey(str_RelativePath))
+                                arr_Return = AddFolderItem(str_RelativePath, str_FullPath, arr_Return, obj_Plan);
                             FolderItem objFolder = arr_Return[str_RelativePath];
                             if (objFolder.StatusList[i].Status == "(No Preview)")
                                 objFolder.StatusList[i].Status = "Up to Date";

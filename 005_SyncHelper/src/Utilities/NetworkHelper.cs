@@ -18,7 +18,7 @@ namespace SyncHelper.Utilities
             public string lpUniversalName;
         }
 
-        [DllImport("mpr.dll")]
+        [DllImport("mpr.dll", CharSet = CharSet.Auto)]
         private static extern int WNetGetUniversalName(string lpLocalPath,
             int dwInfoLevel,
             ref UNIVERSAL_NAME_INFO lpBuffer,

@@ -15,16 +15,11 @@ namespace SyncHelper.Utilities
 
         public static void SerializeObjectToFile(String filename, object objectToSerialize)
         {
-            try
+            // A failure reaches the caller, and the file is closed either way.
+            using (Stream saveFile = File.Open(filename,FileMode.Create))
             {
-                Stream saveFile = File.Open(filename,FileMode.Create);
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bin = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
                 bin.Serialize(saveFile, objectToSerialize);
-                saveFile.Close();
-            }
-            catch (Exception obj_Err)
-            {
-                String str_Err = obj_Err.Message;
             }
         }
 
@@ -50,11 +45,11 @@ namespace SyncHelper.Utilities
         public static SyncProject DeSerializeProjectFromFile(String filename)
         {
             SyncProject savedProject;
+            using (Stream saveFile = File.Open(filename, FileMode.Open))
             { // Read -->
-                Stream saveFile = File.Open(filename, FileMode.Open);
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bin = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                bin.Binder = new ProgramTypesBinder();
                 savedProject = (SyncProject)bin.Deserialize(saveFile);
-                saveFile.Close();
             }
             return savedProject;
         }
@@ -62,13 +57,29 @@ namespace SyncHelper.Utilities
         public static SyncPlan DeSerializeSnapShotFromFile(String filename)
         {
             SyncPlan savedPlan;
+            using (Stream saveFile = File.Open(filename, FileMode.Open))
             { // Read -->
-                Stream saveFile = File.Open(filename, FileMode.Open);
                 System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bin = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
+                bin.Binder = new ProgramTypesBinder();
                 savedPlan = (SyncPlan)bin.Deserialize(saveFile);
-                saveFile.Close();
             }
             return savedPlan;
+        }
+
+        /// <summary>
+        /// Lets a project or snapshot file bring in only the types such files hold: this
+        /// assembly's own, and Hashtables, Lists and plain values. Any other type stops the read.
+        /// </summary>
+        private sealed class ProgramTypesBinder : System.Runtime.Serialization.SerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type type = Type.GetType(typeName + ", " + assemblyName, true);
+                Type item = type.IsGenericType && type.GetGenericTypeDefinition() == typeof(System.Collections.Generic.List<>) ? type.GetGenericArguments()[0] : type;
+                if (item.Assembly != typeof(ProgramTypesBinder).Assembly && item != typeof(System.Collections.Hashtable) && item != typeof(string) && !item.IsPrimitive)
+                    throw new System.Runtime.Serialization.SerializationException("Type not allowed in a project file: " + typeName);
+                return type;
+            }
         }
     }
 }
