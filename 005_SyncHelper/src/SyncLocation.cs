@@ -838,11 +838,11 @@ namespace SyncHelper
                             }
                             objSyncFile.LastUpdated = dt;
                             objSyncFile.RelativeFolder = "";
-                            // The key is the full path with the root text removed, and
+                            // The key is the full path with the root cut off the front, and
                             // RelativeFolder is left empty for these entries.
-                            if (arr_Files.Contains(obj.FullPath.Replace(str_Root, "")) == false)
+                            if (arr_Files.Contains(obj.FullPath.Substring(str_Root.Length)) == false)
                             {
-                                arr_Files.Add(obj.FullPath.Replace(str_Root, ""), objSyncFile);
+                                arr_Files.Add(obj.FullPath.Substring(str_Root.Length), objSyncFile);
                             }
                         }
                     }

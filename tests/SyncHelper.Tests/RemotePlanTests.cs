@@ -208,7 +208,8 @@ namespace SyncHelper.Tests
             // time of this run) and one newer.
             SyncPlan seed = Plan(new SyncLocation(Folder("S", "upd.txt=old@0", "same.txt=cloud same@0"), "From"), cloud("To"));
             boxes.AddRange(Boxes(seed.ProcessAll));
-            string a = Folder("A", "new.txt=new@5", "upd.txt=A upd@-10", "same.txt=A same@60", "sub/deep.txt=deep@5");
+            // The sub-folder's name begins with the bucket's.
+            string a = Folder("A", "new.txt=new@5", "upd.txt=A upd@-10", "same.txt=A same@60", bucket + "sub/deep.txt=deep@5");
             SyncPlan up = Plan(new SyncLocation(a, "From"), cloud("To"));
             boxes.AddRange(Boxes(up.ProcessAll));
             Assert.Equal("Successfully copied 3 files.", up.LastStatus);
@@ -217,7 +218,7 @@ namespace SyncHelper.Tests
             SyncPlan down = Plan(cloud("From"), new SyncLocation(c, "To"));
             boxes.AddRange(Boxes(down.ProcessAll));
             Assert.Equal("Successfully copied 4 files.", down.LastStatus);
-            Assert.Equal(new[] { "new", "A upd", "cloud same", "deep" }, new[] { "new.txt", "upd.txt", "same.txt", "sub/deep.txt" }.Select(f => Read(Path.Combine(c, f))));
+            Assert.Equal(new[] { "new", "A upd", "cloud same", "deep" }, new[] { "new.txt", "upd.txt", "same.txt", bucket + "sub/deep.txt" }.Select(f => Read(Path.Combine(c, f))));
 
             // Both ways: the cloud's newer same.txt comes down, then the plan has settled.
             SyncPlan sync = Plan(new SyncLocation(a, "Sync"), cloud("Sync"));
