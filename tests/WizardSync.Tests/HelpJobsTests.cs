@@ -75,7 +75,7 @@ namespace WizardSync.Tests
 		[Fact]
 		public void RegisterRefusesABadEmailStoresTheUserAndRefusesItsEmailAgain()
 		{
-			string email = "ann." + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.org";
+			string email = "Ann." + Guid.NewGuid().ToString("N").Substring(0, 8) + "@example.travel";
 			using (RegistrationForm form = new RegistrationForm())
 			{
 				form.Show();
@@ -130,8 +130,9 @@ namespace WizardSync.Tests
 				Assert.Equal("Please enter a valid email address.", Get<Label>(form, "lbl_Error_Email").Text);
 				Assert.Empty(lst_Boxes);
 
-				Get<TextBox>(form, "txt_Email").Text = "ann@nowhere.org";
+				Get<TextBox>(form, "txt_Email").Text = "ann.b.lee@nowhere.travel";
 				submit.PerformClick();
+				Get<TextBox>(form, "txt_Email").Text = "a@nowhere.org";
 				// What the open-file dialog sets when the user picks a file.
 				Get<OpenFileDialog>(form, "openFileDialog1").FileName = file;
 				Get<Label>(form, "lbl_FileName").Text = file;
@@ -141,7 +142,7 @@ namespace WizardSync.Tests
 			Assert.Equal(new[] { "A ticket has been created successfully", "A ticket has been created successfully" }, lst_Boxes);
 			JToken[] tickets = Tickets().Where(t => (string)t["subject"] == subject).ToArray();
 			Assert.Equal(2, tickets.Length);
-			Assert.Equal("ann@nowhere.org", (string)tickets[0]["email"]);
+			Assert.Equal(new[] { "ann.b.lee@nowhere.travel", "a@nowhere.org" }, tickets.Select(t => (string)t["email"]));
 			Assert.Empty(tickets[0]["attachments"]);
 			Assert.EndsWith("_" + Path.GetFileName(file), (string)tickets[1]["attachments"].Single());
 		}

@@ -281,6 +281,57 @@ namespace WizardSync.Tests
 		}
 
 		[Fact]
+		public void NetworkSharesAndSlotsLeftEmptyByGridDeleteAreTakenWithoutAnError()
+		{
+			string a = Dir("A"), b = Dir("B");
+			// The share's form of a: \\tmp\wizardjobs-...\A.
+			string share = @"\" + a.Replace('/', '\\');
+			SyncPlan plan = new SyncPlan();
+			plan.Locations.Add(new SyncLocation(a, "Sync"));
+			plan.Locations.Add(new SyncLocation(b, "Sync"));
+			using (WizardForm wizard = new WizardForm { obj_Job = plan })
+			{
+				wizard.Show();
+				Application.DoEvents();
+				List<SyncLocation> items = Get<WizardSelectFolders>(wizard, "obj_SelectFolders").arr_Items;
+				TextBox box1 = Named<TextBox>(wizard, "txt_Location1"), box2 = Named<TextBox>(wizard, "txt_Location2");
+				box2.Text = share;
+				Raise(box2, "OnLeave");
+				Assert.Equal(new[] { share, "Network" }, new[] { items[1].RootFolder, items[1].Type });
+
+				// Advanced tab: Delete one row, then the other; the Basic slots left without a
+				// location take a click or a typed path as the text box's alone.
+				TabControl tabs = Named<TabControl>(wizard, "tabControl1");
+				for (int left = 1; left >= 0; left--)
+				{
+					tabs.SelectedIndex = 1;
+					DataGridView grid = Named<DataGridView>(wizard, "dg_Locations");
+					grid.Rows[0].Selected = true;
+					Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(1, 0));
+					Named<Button>(wizard, "btn_Delete").PerformClick();
+					Assert.Equal(left, items.Count);
+					tabs.SelectedIndex = 0;
+					Answer(f => f is SelectFolderForm, f => Button(f, "Cancel").PerformClick());
+					Named<Button>(wizard, "btn_Select2").PerformClick();
+					Raise(box1, "OnLeave");
+					Raise(box2, "OnLeave");
+				}
+			}
+
+			// The picker offers the server of a network path as the domain, also for a path
+			// naming only the server.
+			using (SelectFolderForm picker = new SelectFolderForm { obj_Location = new SyncLocation() })
+			{
+				picker.Show();
+				picker.SelectFolder(@"\\server", "Network");
+				string domain = null;
+				Answer(c => c is CredentialsForm, c => { domain = ((CredentialsForm)c).txt_Domain.Text; Button(c, "Cancel").PerformClick(); });
+				Button(picker, "Edit Username/Password...").PerformClick();
+				Assert.Equal("server", domain);
+			}
+		}
+
+		[Fact]
 		public void PickerButtonsForSpecialFoldersGiveTheDriveTypeOfTheFolder()
 		{
 			using (SelectFolderForm picker = new SelectFolderForm())

@@ -122,7 +122,7 @@ namespace WizardSync_v2.Forms
 
         private bool IsValidEmail(string email)
         {
-            string strRegex = @"^[\f\n\r\t\v]*?[\w]+[.-]{0,1}[\w]+@((([\w-]+\.){1,3})([a-zA-Z0-9]{2,4})[\f\n\r\t\v]*?)$";
+            string strRegex = @"^[\f\n\r\t\v]*?[\w]+([.-][\w]+)*@((([\w-]+\.){1,3})([a-zA-Z0-9]{2,})[\f\n\r\t\v]*?)$";
 
             Regex reEmail = new Regex(strRegex);
 

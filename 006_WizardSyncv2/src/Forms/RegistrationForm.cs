@@ -15,7 +15,7 @@ namespace WizardSync_v2.Forms
 {
     public partial class RegistrationForm : Form
     {
-        private const string MatchEmailPattern = @"\A[a-z0-9]+([-._][a-z0-9]+)*@([a-z0-9]+(-[a-z0-9]+)*\.)+[a-z]{2,4}\z";
+        private const string MatchEmailPattern = @"(?i)\A[a-z0-9]+([-._][a-z0-9]+)*@([a-z0-9]+(-[a-z0-9]+)*\.)+[a-z]{2,}\z";
         private static string ApiCreateUserEnpoint { get { return Properties.Settings.Default.RegistrationServiceUrl; } }
 
         /// <summary>

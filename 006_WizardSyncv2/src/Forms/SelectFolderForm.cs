@@ -375,7 +375,7 @@ namespace WizardSync_v2.Forms
                 if (str_Path.Contains(@"\\"))
                 {
                     str_Path = str_Path.Substring(2, (str_Path.Length - 2));
-                    str_Path = str_Path.Substring(0, str_Path.IndexOf(@"\"));
+                    str_Path = str_Path.Split('\\')[0];
                     frm_Creds.txt_Domain.Text = str_Path;
                 }
             }
@@ -390,10 +390,9 @@ namespace WizardSync_v2.Forms
 
                 if (obj_Location.UseNetworkCredentials)
                 {
-                    // SelectedFolder still holds the path the caller passed in, not the one in the
-                    // path box. It changes only when OK is accepted.
+                    // The share browsed to is in the path box; SelectedFolder changes only on OK.
                     RemoteCredentials.Login(obj_Location.NetworkUsername, obj_Location.NetworkDomain,
-                                            obj_Location.NetworkPassword, SelectedFolder);
+                                            obj_Location.NetworkPassword, this.pathBox.Path);
                 }
             }
         }

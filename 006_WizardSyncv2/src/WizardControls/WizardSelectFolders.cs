@@ -253,14 +253,15 @@ namespace WizardSync_v2.WizardControls
 		{
 			Forms.SelectFolderForm frm = new Forms.SelectFolderForm();
 			// btn_Select2 is wired to this handler as well, and the button name decides which slot
-			// is edited. Slot 1 needs arr_Items[0], and slot 2 needs arr_Items[1].
+			// is edited. Slot 1 gets arr_Items[0], and slot 2 gets arr_Items[1]; a slot with no
+			// location (after Delete on the Advanced tab) gets a new one, as Add does.
 			Button obj_Button = (Button)sender;
 			if (obj_Button.Name == "btn_Select1") {
 				frm.SelectedFolder = txt_Location1.Text;
-				frm.obj_Location = arr_Items[0];
+				frm.obj_Location = arr_Items.Count > 0 ? arr_Items[0] : new SyncLocation();
 			} else {
 				frm.SelectedFolder = txt_Location2.Text;
-				frm.obj_Location = arr_Items[1];
+				frm.obj_Location = arr_Items.Count > 1 ? arr_Items[1] : new SyncLocation();
 			}
 
 			frm.StartPosition = FormStartPosition.CenterScreen;
@@ -422,15 +423,19 @@ namespace WizardSync_v2.WizardControls
 		private void txt_Location1_Leave(object sender, EventArgs e)
 		{
 			// Only existing directories are accepted. Other text clears RootFolder without calling
-			// FillItems, so the Next button keeps its previous state.
+			// FillItems, so the Next button keeps its previous state. With no location for the
+			// slot (after Delete on the Advanced tab), only the text box changes, as with Select.
+			if (arr_Items.Count < 1) {
+				return;
+			}
 			if (Directory.Exists(txt_Location1.Text)) {
 				arr_Items[0].RootFolder = txt_Location1.Text;
 
 				// DriveInfo uses the drive of the path, so its DriveType decides the location
-				// Type.
-				System.IO.DriveInfo obj_Drive = new System.IO.DriveInfo(txt_Location1.Text);
+				// Type. A network share (\\server\share) has no drive: it is a network location.
+				System.IO.DriveType obj_DriveType = txt_Location1.Text.StartsWith(@"\\") ? System.IO.DriveType.Network : new System.IO.DriveInfo(txt_Location1.Text).DriveType;
 
-				switch (obj_Drive.DriveType) {
+				switch (obj_DriveType) {
 					case System.IO.DriveType.Fixed:
 						arr_Items[0].Type = "Local Drive";
 						break;
@@ -456,11 +461,14 @@ namespace WizardSync_v2.WizardControls
 
 		private void txt_Location2_Leave(object sender, EventArgs e)
 		{
+			if (arr_Items.Count < 2) {
+				return;
+			}
 			if (Directory.Exists(txt_Location2.Text)) {
 				arr_Items[1].RootFolder = txt_Location2.Text;
-				System.IO.DriveInfo obj_Drive = new System.IO.DriveInfo(txt_Location2.Text);
+				System.IO.DriveType obj_DriveType = txt_Location2.Text.StartsWith(@"\\") ? System.IO.DriveType.Network : new System.IO.DriveInfo(txt_Location2.Text).DriveType;
 
-				switch (obj_Drive.DriveType) {
+				switch (obj_DriveType) {
 					case System.IO.DriveType.Fixed:
 						arr_Items[1].Type = "Local Drive";
 						break;
