@@ -299,12 +299,13 @@ namespace WizardSync.Tests
 				Raise(box2, "OnLeave");
 				Assert.Equal(new[] { share, "Network" }, new[] { items[1].RootFolder, items[1].Type });
 
-				// Advanced tab: Delete one row, then the other; the Basic slots left without a
-				// location take a click or a typed path as the text box's alone.
+				// Advanced tab, whose first cell is being edited: Delete one row, then the other; the
+				// Basic slots left without a location take a click or a typed path as the text box's alone.
 				TabControl tabs = Named<TabControl>(wizard, "tabControl1");
 				for (int left = 1; left >= 0; left--)
 				{
 					tabs.SelectedIndex = 1;
+					Application.DoEvents();
 					DataGridView grid = Named<DataGridView>(wizard, "dg_Locations");
 					grid.Rows[0].Selected = true;
 					Raise(grid, "OnCellClick", new DataGridViewCellEventArgs(1, 0));
@@ -313,9 +314,9 @@ namespace WizardSync.Tests
 					tabs.SelectedIndex = 0;
 					Answer(f => f is SelectFolderForm, f => Button(f, "Cancel").PerformClick());
 					Named<Button>(wizard, "btn_Select2").PerformClick();
-					Raise(box1, "OnLeave");
 					Raise(box2, "OnLeave");
 				}
+				Raise(box1, "OnLeave");
 			}
 
 			// The picker offers the server of a network path as the domain, also for a path

@@ -127,6 +127,9 @@ namespace WizardSync_v2.WizardControls
 					}
 				}
 			}
+			// A cell being edited (EditOnEnter) stays so on the new rows: its box takes the new
+			// value, or ending the edit writes the old box's text over the row's folder.
+			dg_Locations.RefreshEdit();
 
 			//	set basic view
 			if (arr_Items.Count > 0) {
