@@ -257,6 +257,7 @@ namespace CloudCopy
             {
                 var frm = new AddAmazonS3AccountForm(_accts);
                 frm.ShowDialog(this);
+                frm.Dispose();
                 UpdateListAmazon();
             }
             // Add Azure account
@@ -264,6 +265,7 @@ namespace CloudCopy
             {
                 AddAzureStorageAccount frm = new AddAzureStorageAccount(_accts);
                 frm.ShowDialog(this);
+                frm.Dispose();
                 UpdateListAzure();
             }
             ToggleButtonsStatus();
@@ -337,6 +339,7 @@ namespace CloudCopy
                     {
                         var frm = new AddAmazonS3AccountForm(_accts, acc.DisplayName);
                         frm.ShowDialog(this);
+                        frm.Dispose();
                         UpdateListAmazon();
                     }
                 }
@@ -352,6 +355,7 @@ namespace CloudCopy
                     {
                         AddAzureStorageAccount frm = new AddAzureStorageAccount(_accts, acc.DisplayName);
                         frm.ShowDialog(this);
+                        frm.Dispose();
                         UpdateListAzure();
                     }
                 }

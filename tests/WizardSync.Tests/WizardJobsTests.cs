@@ -137,7 +137,7 @@ namespace WizardSync.Tests
 			Assert.Equal(2, saved.Interval);
 			Assert.Single(All(frm).OfType<SyncSummaryViewRow>(), r => r.Plan == plan);
 			Assert.Equal(start.AddHours(2).ToString(), plan.GetNextRun());
-			Pump(() => plan.GetLastRunText() != "Never");
+			Pump(() => !frm.obj_WizardSummary.AskToRun);
 		}
 
 		[Fact]

@@ -30,6 +30,7 @@ namespace WizardSync_v2.Forms
         public string SelectedFolder = "";
         public string SelectedFolderType = "";
         private string str_LastName = "My Computer";
+        private string str_LastPath = Environment.GetFolderPath(Environment.SpecialFolder.MyComputer);
         private bool isProcessing;
 
         private Settings _settings = new Settings();
@@ -144,8 +145,9 @@ namespace WizardSync_v2.Forms
 
             fe.CreateTree(tv_Main, strPath, Name);
             SelectFolder(strPath, Name == "Network" ? Name : "eLocal");
-            // Remembered so that CreateNewFolder can rebuild the tree under the same root name.
+            // Remembered so that CreateNewFolder can rebuild the tree under the same root and name.
             str_LastName = Name;
+            str_LastPath = strPath;
         }
 
         /// <summary>
@@ -488,7 +490,7 @@ namespace WizardSync_v2.Forms
                 }
                 else
                 {
-                    File.Create(fi.FullPath);
+                    File.Create(fi.FullPath).Dispose();
                 }
             }
             finally
@@ -746,7 +748,7 @@ namespace WizardSync_v2.Forms
                             Directory.CreateDirectory(directoryInfo.FullName + "\\" + text);
                             // The whole tree is rebuilt and then expanded down to the new folder,
                             // which leaves it selected.
-                            this.fe.CreateTree(this.tv_Main, Environment.GetFolderPath(Environment.SpecialFolder.MyComputer), this.str_LastName);
+                            this.fe.CreateTree(this.tv_Main, this.str_LastPath, this.str_LastName);
                             foreach (TreeNode node_Parent in this.tv_Main.Nodes)
                             {
                                 ExpandToNode(node_Parent, Path.Combine(directoryInfo.FullName, text));

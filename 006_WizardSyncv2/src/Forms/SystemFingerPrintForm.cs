@@ -470,6 +470,7 @@ namespace WizardSync_v2.Forms
             Rectangle rBackGround = new Rectangle(0, 0, Width, Height);
             System.Drawing.Drawing2D.LinearGradientBrush myBrush = new System.Drawing.Drawing2D.LinearGradientBrush(rBackGround, Color.SteelBlue, Color.White, 45F);
             e.Graphics.FillRectangle(myBrush, rBackGround);
+            myBrush.Dispose();
         }
 
         private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
@@ -493,6 +494,7 @@ namespace WizardSync_v2.Forms
             CheckForUpdateForm frm = new CheckForUpdateForm();
             frm.StartPosition = FormStartPosition.CenterScreen;
             frm.ShowDialog();
+            frm.Dispose();
         }
 
         private void customPanel2_Paint(object sender, PaintEventArgs e)

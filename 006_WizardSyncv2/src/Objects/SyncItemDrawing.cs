@@ -63,6 +63,8 @@ namespace WizardSync_v2.Objects
                 gfx.DrawImage(Properties.Resources.cloud_folder_computer, rect_Bounds);
             else
                 gfx.DrawImage(Properties.Resources.local_drive, rect_Bounds);
+            ft.Dispose();
+            sf.Dispose();
         }
     }
 }

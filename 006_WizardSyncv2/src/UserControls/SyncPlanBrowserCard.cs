@@ -206,7 +206,7 @@ namespace WizardSync_v2.UserControls
                                          Height);
             e.Graphics.SmoothingMode = SmoothingMode.HighQuality;
             // The shadow is filled first so the card path covers all but its offset edge.
-            e.Graphics.FillPath(new SolidBrush(Color.FromArgb(50, 0, 0, 0)), shadowPath);
+            using (var shadowBrush = new SolidBrush(Color.FromArgb(50, 0, 0, 0))) e.Graphics.FillPath(shadowBrush, shadowPath);
             // Selected takes precedence over hover; both use the same layout but a different icon
             // and border.
             if (bln_Selected)
@@ -251,14 +251,20 @@ namespace WizardSync_v2.UserControls
                 e.Graphics.FillPath(br, cardPath);
                 e.Graphics.DrawPath(Pens.White, cardPath);
             }
-            e.Graphics.DrawString(text, fnt, (new SolidBrush(planTextColor)), textRect);
+            using (var textBrush = new SolidBrush(planTextColor)) e.Graphics.DrawString(text, fnt, textBrush, textRect);
+            br.Dispose();
+            fnt.Dispose();
+            cardPath.Dispose();
+            shadowPath.Dispose();
         }
 
         private void SyncPlanBrowserCard_MouseEnter(object sender, EventArgs e)
         {
             bln_MouseOver = true;
             Invalidate();
-            // A new ToolTip is built on every enter and disposed in MouseLeave.
+            // A new ToolTip is built on every enter and disposed in MouseLeave; the one before it is
+            // disposed here, since opening the menu enters again without a leave.
+            toolTip1.Dispose();
             toolTip1 = new ToolTip();
             // Any status containing "Error:" shows the error icon; everything else shows info.
             if (obj_Plan.LastStatus.Contains("Error:"))

@@ -63,7 +63,9 @@ namespace WizardSync_v2.UserControls
                     if (ts.Ticks != 0)
                     {
                         TimeSpan lastticks = DateTime.Now.Subtract(dt_LastCheck);
-                        string s = dt_TimeLeft.AddSeconds(-1 * lastticks.TotalSeconds).ToString("HH:mm:ss");
+                        // The countdown stops at 00:00:00 rather than wrapping to the day before.
+                        DateTime dt_Left = dt_TimeLeft.AddSeconds(-1 * lastticks.TotalSeconds);
+                        string s = (dt_Left < dt_TimeLeft.Date ? dt_TimeLeft.Date : dt_Left).ToString("HH:mm:ss");
                         return s;
                     }
                 }

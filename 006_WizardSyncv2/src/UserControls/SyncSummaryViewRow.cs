@@ -103,11 +103,12 @@ namespace WizardSync_v2.UserControls
             if (bln_Header == true)
             {
                 //Setup graphics for paint...
-                fnt_Text = new Font(fnt_Text.FontFamily, 8.25f, FontStyle.Bold);
+                using (Font fnt_Regular = fnt_Text) fnt_Text = new Font(fnt_Regular.FontFamily, 8.25f, FontStyle.Bold);
                 //Define rounded rectangle...
+                graphicsPath.Dispose();
                 graphicsPath = Utilities.Drawing.GetRoundedRectangle(rect,6);
                 //Set graphics color...
-                e.Graphics.FillPath(new SolidBrush(Color.SteelBlue), graphicsPath);
+                using (SolidBrush brsh_Fill = new SolidBrush(Color.SteelBlue)) e.Graphics.FillPath(brsh_Fill, graphicsPath);
                 //Set text...
                 clr_Text = Color.Black;
                 str_Name = "Plan Name";
@@ -144,7 +145,7 @@ namespace WizardSync_v2.UserControls
                         rect_Name = new Rectangle(rect_Name.X + 18, rect_Name.Y, rect_Name.Width - 18, rect_Name.Height);
                         //Define text color...
                         clr_Text = Color.Yellow;
-                        e.Graphics.FillPath(new SolidBrush(Color.FromArgb(150, 255, 255, 255)), graphicsPath);
+                        using (SolidBrush brsh_Fill = new SolidBrush(Color.FromArgb(150, 255, 255, 255))) e.Graphics.FillPath(brsh_Fill, graphicsPath);
                         e.Graphics.DrawImage(Resources.magic_wand2, rect_star_red);
                     }
 
@@ -168,13 +169,17 @@ namespace WizardSync_v2.UserControls
             //Clip drawing to the row's rounded path...
             e.Graphics.SetClip(graphicsPath);
             //Paint a series of text columns...
-            e.Graphics.DrawString(str_Name, fnt_Text, new SolidBrush(clr_Text), rect_Name);
-            e.Graphics.DrawString(str_Num, fnt_Text, new SolidBrush(clr_Text), rect_Num);
-            e.Graphics.DrawString(str_LastRun, fnt_Text, new SolidBrush(clr_Text), rect_LastRun);
-            e.Graphics.DrawString(str_NextRun, fnt_Text, new SolidBrush(clr_Text), rect_NextRun);
-            e.Graphics.DrawString(str_Status, fnt_Text, new SolidBrush(clr_Text), rect_Status);
+            SolidBrush brsh_Text = new SolidBrush(clr_Text);
+            e.Graphics.DrawString(str_Name, fnt_Text, brsh_Text, rect_Name);
+            e.Graphics.DrawString(str_Num, fnt_Text, brsh_Text, rect_Num);
+            e.Graphics.DrawString(str_LastRun, fnt_Text, brsh_Text, rect_LastRun);
+            e.Graphics.DrawString(str_NextRun, fnt_Text, brsh_Text, rect_NextRun);
+            e.Graphics.DrawString(str_Status, fnt_Text, brsh_Text, rect_Status);
             //Reset the clip...
             e.Graphics.ResetClip();
+            brsh_Text.Dispose();
+            fnt_Text.Dispose();
+            graphicsPath.Dispose();
             //-----------------------------------------------------------------------------------
         }
         private void SyncSummaryViewRow_MouseEnter(object sender, EventArgs e)

@@ -54,14 +54,20 @@ namespace WizardSync_v2.UserControls
                 // Font size is a fifth of the control height in points. The text box starts that
                 // far above the shape's middle, so at Height 50 (inset shape 41 high) 10pt text
                 // starts at y 16.
-                e.Graphics.DrawString("Test Button", new System.Drawing.Font("Arial", this.Height / 5, FontStyle.Regular, GraphicsUnit.Point), Brushes.Black, new Rectangle(rect.X, rect.Y + rect.Height / 2 - rect.Height / 5, rect.Width, rect.Height), f);
+                using (var fnt = new System.Drawing.Font("Arial", this.Height / 5, FontStyle.Regular, GraphicsUnit.Point))
+                    e.Graphics.DrawString("Test Button", fnt, Brushes.Black, new Rectangle(rect.X, rect.Y + rect.Height / 2 - rect.Height / 5, rect.Width, rect.Height), f);
 
                 // Filled after the label, so the translucent gradient shades the text as well as
                 // the yellow.
                 e.Graphics.FillPath(brshBorder, path);
                 e.Graphics.FillPath(brshShine, shinyPath);
                 if (bln_MouseOver)
-                    e.Graphics.FillPath(new SolidBrush(Color.FromArgb(20, 255, 255, 255)), path);
+                    using (var brshHover = new SolidBrush(Color.FromArgb(20, 255, 255, 255))) e.Graphics.FillPath(brshHover, path);
+                f.Dispose();
+                brshShine.Dispose();
+                shinyPath.Dispose();
+                brshBorder.Dispose();
+                path.Dispose();
             }
 
             private void WizardButton_MouseEnter(object sender, System.EventArgs e)

@@ -125,6 +125,7 @@ namespace WizardSync_v2.UserControls
         {
             ChartForm obj_Charting = new ChartForm(obj_CurrentPlan);
             obj_Charting.ShowDialog();
+            obj_Charting.Dispose();
         }
 
         public void EditPlan()
@@ -503,11 +504,6 @@ namespace WizardSync_v2.UserControls
                                     // false here, the completion after the run does not ask again.
                                     RunSync();
                                 }
-                                else
-                                {
-                                    // update status
-                                    obj_CurrentPlan.LastRun = DateTime.Now.ToString();
-                                }
                             }
 
                             obj_CurrentPlan.IsNew = false;
@@ -541,6 +537,8 @@ namespace WizardSync_v2.UserControls
             // matches the panel's Padding(10).
             region.FocusScales = new PointF((float)(bounds.Width - 20) / (float)bounds.Width, (float)(bounds.Height - 20) / (float)bounds.Height);
             e.Graphics.FillRectangle(region, bounds);
+            region.Dispose();
+            path.Dispose();
         }
 
         private void btn_CollapseAll_Click(object sender, EventArgs e)

@@ -25,59 +25,60 @@ namespace WizardSync_v2.Utilities
 			{
 				if (bBlack) { c = Color.Black; } else { c = Properties.Settings.Default.BackgroundColor; }
 
-				gfx.FillPath(new SolidBrush(c), gp);
+				using (SolidBrush sb = new SolidBrush(c)) gfx.FillPath(sb, gp);
 
 				if (!bMono)
 				{
 					// Gloss runs from white at alpha 150 at the top to transparent at the bottom,
 					// laid over the solid fill.
-					LinearGradientBrush lgb = new LinearGradientBrush(r, Color.FromArgb(150, 255, 255, 255), Color.FromArgb(0, 0, 0, 0), 90);
-					gfx.FillPath(lgb, gp);
+					using (LinearGradientBrush lgb = new LinearGradientBrush(r, Color.FromArgb(150, 255, 255, 255), Color.FromArgb(0, 0, 0, 0), 90))
+						gfx.FillPath(lgb, gp);
 				}
-				gfx.DrawPath(new Pen(Properties.Settings.Default.BorderColor, 2), gp);
+				using (Pen pen = new Pen(Properties.Settings.Default.BorderColor, 2)) gfx.DrawPath(pen, gp);
 			}
 			else
 			{
 				if (bBlack) { c = Color.Black; } else { c = Properties.Settings.Default.ThemeColor1; }
 
-				gfx.FillPath(new SolidBrush(c), gp);
+				using (SolidBrush sb = new SolidBrush(c)) gfx.FillPath(sb, gp);
 
 				if (!bMono)
 				{
-					LinearGradientBrush lgb = new LinearGradientBrush(r, Color.FromArgb(150, 255, 255, 255), Color.FromArgb(0, 0, 0, 0), 90);
-					gfx.FillPath(lgb, gp);
+					using (LinearGradientBrush lgb = new LinearGradientBrush(r, Color.FromArgb(150, 255, 255, 255), Color.FromArgb(0, 0, 0, 0), 90))
+						gfx.FillPath(lgb, gp);
 				}
-				gfx.DrawPath(new Pen(Properties.Settings.Default.BorderColor, 2), gp);
+				using (Pen pen = new Pen(Properties.Settings.Default.BorderColor, 2)) gfx.DrawPath(pen, gp);
 			}
-
+			gp.Dispose();
 		}
 
 		private static void DrawGrip(Graphics gfx, Rectangle bounds)
 		{
 			Color TopColour = Color.White;
 			Color BottomColour = Color.Black;
-			LinearGradientBrush lgb = new LinearGradientBrush(bounds, TopColour, BottomColour, 45f);
-			gfx.FillEllipse(lgb, bounds);
+			using (LinearGradientBrush lgb = new LinearGradientBrush(bounds, TopColour, BottomColour, 45f))
+				gfx.FillEllipse(lgb, bounds);
 		}
 
 		public static void DrawSplitter(Graphics gfx, Rectangle bounds, bool VerticalSplitter)
 		{
 			Rectangle r = new Rectangle(bounds.X, bounds.Y, bounds.Width - 2, bounds.Height - 2);
-			// The 30px band starts at r.Height / 2 - 15, so a height of 100 gives 35 to 65.
-			Rectangle SplitterRect = new Rectangle(r.X, r.Height / 2 - 15, r.Width, 30);
+			// The 30px band starts at r.Y + r.Height / 2 - 15, so a height of 100 at Y 0 gives 35 to 65.
+			Rectangle SplitterRect = new Rectangle(r.X, r.Y + r.Height / 2 - 15, r.Width, 30);
 
 			if (VerticalSplitter == true)
 			{
-				SplitterRect = new Rectangle(r.X, r.Height / 2 - 15, r.Width, 30);
+				SplitterRect = new Rectangle(r.X, r.Y + r.Height / 2 - 15, r.Width, 30);
 			}
 			else
 			{
-				SplitterRect = new Rectangle(r.Width / 2 - 15, r.Y, 30, r.Height);
+				SplitterRect = new Rectangle(r.X + r.Width / 2 - 15, r.Y, 30, r.Height);
 			}
 
 			gfx.SmoothingMode = SmoothingMode.HighQuality;
-			GraphicsPath gp = GetRoundedRectangle(SplitterRect, 5);
-			gfx.FillPath(new SolidBrush(Properties.Settings.Default.BorderColor), gp);
+			using (GraphicsPath gp = GetRoundedRectangle(SplitterRect, 5))
+			using (SolidBrush sb = new SolidBrush(Properties.Settings.Default.BorderColor))
+				gfx.FillPath(sb, gp);
 
 			if (VerticalSplitter == true)
 			{
