@@ -15,7 +15,7 @@ typedef struct {
     uint32_t attributes;
     FILETIME created, accessed, written;
     int32_t size_high, size_low, reserved0, reserved1;
-    char name[1024];
+    char name[260];
     char alternate[14];
 } FIND_DATA;
 typedef struct { DIR *dir; char path[4096]; } FIND_HANDLE;

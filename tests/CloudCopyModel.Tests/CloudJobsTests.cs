@@ -45,7 +45,7 @@ namespace CloudCopyModel.Tests
             Put(Bucket, "docs/sub/c.txt", "C");
             Put(Bucket, "other.txt", "O");
         }
-        static List<string> Sorted(IEnumerable<string> s) { return s.OrderBy(x => x, StringComparer.Ordinal).ToList(); }
+        protected static List<string> Sorted(IEnumerable<string> s) { return s.OrderBy(x => x, StringComparer.Ordinal).ToList(); }
 
         [Fact]
         public void ListContainers()
@@ -54,6 +54,8 @@ namespace CloudCopyModel.Tests
             var c = Wrap().GetFileListForPath("").Single(f => f.Name == Bucket);
             Assert.True(c.IsFolder);
             Assert.Equal(Bucket, c.FullPath);
+            // A listing that fails (no such bucket) is an error, not an empty folder.
+            Assert.ThrowsAny<Exception>(() => Wrap().GetFileListForPath(Bucket + "x/docs"));
         }
 
         [Fact]
@@ -87,7 +89,9 @@ namespace CloudCopyModel.Tests
             Put(Bucket, "other.txt", "O");
             string file = Path.Combine(Local, "up.txt");
             File.WriteAllText(file, "UP");
-            Wrap().threadedUploadFile(new FileTransferInfo(new LocalFileInfo(file, false), Cloud(Bucket + "/docs")));
+            // The file is open in another program meanwhile.
+            using (File.OpenRead(file))
+                CloseBoxes(() => Wrap().threadedUploadFile(new FileTransferInfo(new LocalFileInfo(file, false), Cloud(Bucket + "/docs"))));
             Assert.Equal("UP", Get(Bucket, "docs/up.txt"));
         }
 
@@ -126,8 +130,11 @@ namespace CloudCopyModel.Tests
         public void RenameObject()
         {
             PutDocs();
+            Put(Bucket, "docs/sub/sub", "S");
             Wrap().threadedRenameObject(Cloud(Bucket + "/docs/sub/c.txt", false, "z.txt"));
-            Assert.Equal(new[] { "docs/a.txt", "docs/sub/z.txt", "other.txt" }, Sorted(Keys(Bucket)));
+            // A file named like its folder: only the file's own name changes.
+            Wrap().threadedRenameObject(Cloud(Bucket + "/docs/sub/sub", false, "s.txt"));
+            Assert.Equal(new[] { "docs/a.txt", "docs/sub/s.txt", "docs/sub/z.txt", "other.txt" }, Sorted(Keys(Bucket)));
             Assert.Equal("C", Get(Bucket, "docs/sub/z.txt"));
         }
 
@@ -146,8 +153,9 @@ namespace CloudCopyModel.Tests
         public void DeleteFolder()
         {
             PutDocs();
+            Put(Bucket, "docs", "D"); // a file named like the folder stays
             Wrap().threadedDeleteDirectory(Cloud(Bucket + "/docs"));
-            Assert.Equal(new[] { "other.txt" }, Keys(Bucket));
+            Assert.Equal(new[] { "docs", "other.txt" }, Sorted(Keys(Bucket)));
         }
 
         [Fact]
@@ -214,6 +222,9 @@ namespace CloudCopyModel.Tests
             Assert.Null(Keys(Bucket));
             Assert.Equal(new[] { "docs/a.txt", "docs/sub/c.txt", "other.txt" }, Keys(renamed).OrderBy(x => x, StringComparer.Ordinal));
             Assert.Equal("C", Get(renamed, "docs/sub/c.txt"));
+            // A name Azure refuses leaves the container whole; the failure is reported, not thrown on the worker.
+            Wrap().threadedRenameDirectory(Cloud(renamed, true, "Bad Name"));
+            Assert.Equal(3, Keys(renamed).Count);
         }
     }
 
@@ -249,14 +260,29 @@ namespace CloudCopyModel.Tests
         public override void RenameFolder()
         {
             PutDocs();
+            // A folder made in a bucket is a zero-byte marker key ending in "/"; a file bears the folder's name.
+            Wrap().threadedCreateDirectory(Cloud(Bucket + "/docs", true, "sub"));
+            Put(Bucket, "docs/docs.txt", "D");
             Wrap().threadedRenameDirectory(Cloud(Bucket + "/docs", true, "papers"));
-            // Zero-byte keys ending in "/" are folder markers, not objects.
-            Assert.Equal(new[] { "other.txt", "papers/a.txt", "papers/sub/c.txt" }, Keys(Bucket).Where(k => !k.EndsWith("/")).OrderBy(x => x, StringComparer.Ordinal));
+            Assert.Equal(new[] { "other.txt", "papers/", "papers/a.txt", "papers/docs.txt", "papers/sub/", "papers/sub/c.txt" }, Sorted(Keys(Bucket)));
             Assert.Equal("C", Get(Bucket, "papers/sub/c.txt"));
             // A bucket is renamed with its objects.
             Wrap().threadedRenameDirectory(Cloud(Bucket, true, Bucket + "r"));
             Assert.Null(Keys(Bucket));
             Assert.Equal("C", Get(Bucket + "r", "papers/sub/c.txt"));
+            // Deleting the folder deletes its markers too.
+            Wrap().threadedDeleteDirectory(Cloud(Bucket + "r/papers"));
+            Assert.Equal(new[] { "other.txt" }, Keys(Bucket + "r"));
+        }
+
+        /// <summary>A download creates no bucket: here the bucket is in another region, where creating it fails.</summary>
+        [Fact]
+        public void DownloadFromOtherRegion()
+        {
+            _client.PutBucket(new PutBucketRequest { BucketName = Bucket, BucketRegion = S3Region.EUW1 });
+            _client.PutObject(new PutObjectRequest { BucketName = Bucket, Key = "a.txt", ContentBody = "A" });
+            Wrap().threadedDownloadFile(new FileTransferInfo(Cloud(Bucket + "/a.txt", false), new LocalFileInfo(Local, true)));
+            Assert.Equal("A", File.ReadAllText(Path.Combine(Local, "a.txt")));
         }
     }
 }

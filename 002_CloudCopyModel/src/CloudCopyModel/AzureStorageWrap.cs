@@ -133,16 +133,17 @@ namespace CloudCopyModel
                 }
                 else
                 {
-                    CloudBlockBlob blob = container.GetBlockBlobReference(delPath);
-                    blob.Delete();
+                    // A virtual folder has no blob of its own: the blobs under its prefix are
+                    // deleted, never a blob that only bears the folder's name.
+                    foreach (CloudBlob blob in container.GetDirectoryReference(delPath).ListBlobs(true).OfType<CloudBlob>())
+                        blob.Delete();
                 }
             
             }
             catch (Exception ex)
             {
-                // Failures here are only written to the console, and the caller gets no signal.
-                // deleteObject, by contrast, lets exceptions propagate.
-                Console.WriteLine("AzureStorage::deleteDirectory ERROR: " + ex.Message);
+                // Failures are shown to the user (on the console when there is no owner window).
+                displayMessageBox(ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Hand);
             }
 
         }
@@ -291,7 +292,7 @@ namespace CloudCopyModel
 
             try
             {
-                stream = File.Open(file, System.IO.FileMode.Open);
+                stream = File.Open(file, System.IO.FileMode.Open, FileAccess.Read, FileShare.ReadWrite);
                 long totalLength = stream.Length;
                 int bytesRead = 0;
                 int totalRead = 0;
@@ -336,6 +337,9 @@ namespace CloudCopyModel
             catch (Exception e)
             {
                 MessageBox.Show(e.Message);
+                // A nested call's failure stops uploadDirectory, so it is not reported as completed.
+                if (!bRecurse)
+                    throw;
             }
             finally
             {
@@ -471,9 +475,10 @@ namespace CloudCopyModel
                 {
                     if (!Directory.Exists(TrimmedSource))
                         Directory.CreateDirectory(TrimmedSource);
-                    CloudFileInfo cfiParent = new AzureFileInfo(rootCloudFileInfo.FullPath, TrimmedSource, -1, "", true);
-                    LocalFileInfo lfi = new LocalFileInfo(sourceDirName, true);
-                    this.downloadDirectory(new FileTransferInfo(lfi, cfiParent), false);
+                    // The cloud subfolder goes into this folder's local copy, <dest>\<sourceDirName>.
+                    CloudFileInfo cfiParent = new AzureFileInfo(rootCloudFileInfo.FullPath, fileinfo.Name, -1, "", true);
+                    LocalFileInfo lfi = new LocalFileInfo(Path.Combine(currentFileTransfer.Destinition.FullPath, sourceDirName), true);
+                    this.downloadDirectory(new FileTransferInfo(cfiParent, lfi), false);
                     
                 }
                 else

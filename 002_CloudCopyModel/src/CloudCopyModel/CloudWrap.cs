@@ -50,7 +50,7 @@ namespace CloudCopyModel
             public Int32 nFileSizeLow;
             public Int32 dwReserved0;
             public Int32 dwReserved1;
-            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 1024)]
+            [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 260)]
             public String cFileName;
             [MarshalAs(UnmanagedType.ByValTStr, SizeConst = 14)]
             public String cAlternate;
@@ -336,10 +336,10 @@ namespace CloudCopyModel
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
                 CloudFileInfo cfi = (CloudFileInfo)state;
                 // Every object listed recursively under the folder is deleted before the folder
-                // itself.
+                // itself; a subfolder's marker is its key with the trailing "/".
                 foreach (IFileInfo fi in GetFileListForPath(cfi.FullPath, true))
                 {
-                    deleteObject(fi.FullPath);
+                    deleteObject(fi.IsFolder ? CloudFileInfo.EmulateDirName(fi.FullPath) : fi.FullPath);
                 }
                 deleteDirectory(cfi.FullPath);
             }
@@ -359,6 +359,10 @@ namespace CloudCopyModel
                 CloudFileInfo cfi = (CloudFileInfo)state;
                 renameObject(cfi.FullPath, cfi.newName);
             }
+            catch (Exception ex)
+            {
+                displayMessageBox("Failed renaming!" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            }
             finally
             {
                 Dispose();
@@ -374,6 +378,10 @@ namespace CloudCopyModel
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("en-US");
                 CloudFileInfo cfi = (CloudFileInfo)state;
                 renameDirectory(cfi.FullPath, cfi.newName);
+            }
+            catch (Exception ex)
+            {
+                displayMessageBox("Failed renaming!" + ex.Message, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
             finally
             {

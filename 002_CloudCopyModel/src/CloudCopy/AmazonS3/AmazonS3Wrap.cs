@@ -150,9 +150,8 @@ namespace CloudCopy.AmazonS3
             }
             catch (AmazonS3Exception amazonS3Exception)
             {
-                // Failures here only go to the console, and the list gathered so far (possibly
-                // empty) is still returned. Callers cannot tell an empty folder from a failed
-                // listing.
+                // Failures go to the console and are thrown on, so callers never take a failed
+                // listing for an empty folder.
                 if (amazonS3Exception.ErrorCode != null &&
                     (amazonS3Exception.ErrorCode.Equals("InvalidAccessKeyId") ||
                     amazonS3Exception.ErrorCode.Equals("InvalidSecurity")))
@@ -164,6 +163,7 @@ namespace CloudCopy.AmazonS3
                 {
                     Console.WriteLine("An error occurred with the message '{0}' when listing objects", amazonS3Exception.Message);
                 }
+                throw;
             }
             return results;
         }
@@ -172,7 +172,13 @@ namespace CloudCopy.AmazonS3
         {
             try
             {
-                // The whole path is used as the bucket name, with nothing split off.
+                // A folder inside a bucket is its marker, the key with a trailing "/"; only a
+                // path that names the bucket alone deletes the bucket.
+                if (CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(full_path) != "")
+                {
+                    deleteObject(CloudCopyModel.CloudFileInfo.EmulateDirName(full_path));
+                    return;
+                }
                 string bucketName = full_path;
 
                 DeleteBucketRequest r = new DeleteBucketRequest()
@@ -250,11 +256,9 @@ namespace CloudCopy.AmazonS3
             {
                 DateTime Today = DateTime.Today;
 
-                // The new bucket name is the current path and the new name joined with one "/": the new name at the root.
+                // The new folder is the current path and the new name joined with one "/": a bucket at the root.
                 string fullpath = CloudCopyModel.CloudFileInfo.Combine(full_path, cfi.newName);
-                PutBucketRequest putBucket = new PutBucketRequest()
-                            { BucketName = fullpath };
-                m_transUtil.S3Client.PutBucket(putBucket);
+                putFolder(fullpath);
             }
             catch (AmazonS3Exception amazonS3Exception)
             {
@@ -319,6 +323,17 @@ namespace CloudCopy.AmazonS3
             }
         }
 
+        // A path that names only a bucket makes the bucket; a deeper path makes the folder's
+        // marker, a zero-byte key ending in "/".
+        private void putFolder(string path)
+        {
+            string key = CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(path);
+            if (key == "")
+                m_transUtil.S3Client.PutBucket(new PutBucketRequest { BucketName = path });
+            else
+                m_transUtil.S3Client.PutObject(new PutObjectRequest { BucketName = CloudCopyModel.CloudFileInfo.GetBucketNameFromPath(path), Key = CloudCopyModel.CloudFileInfo.EmulateDirName(key), ContentBody = "" });
+        }
+
         private void threadedDirectoryEmulate(CloudCopyModel.FileTransferInfo ti, string relative_path)
         {
 
@@ -360,9 +375,7 @@ namespace CloudCopy.AmazonS3
                 // This replaces the last occurrence of the old name. For example, "bkt/docs"
                 // renamed to "papers" gives "bkt/papers".
                 string fullpath = full_path.Remove(ind, oldName.Length).Insert(ind, newName);
-                PutBucketRequest putBucket = new PutBucketRequest()
-                            { BucketName = fullpath };
-                m_transUtil.S3Client.PutBucket(putBucket);
+                putFolder(fullpath);
 
                 string cc = CloudCopyModel.CloudFileInfo.GetBucketNameFromPath(full_path);
                 // The bucket name and its separator are stripped to get the folder. For example,
@@ -381,10 +394,12 @@ namespace CloudCopy.AmazonS3
                     {
                         string fullpath2_not_used = s;
 
-                        ind = s.LastIndexOf(oldName);
+                        // Each listed path begins with full_path, so the old name sits where it
+                        // does there, not at its last occurrence (a file "docs.txt" in "docs").
+                        ind = full_path.LastIndexOf(oldName);
                         if (ind > -1)
                             s = s.Remove(ind, oldName.Length).Insert(ind, newName);
-                        m_transUtil.S3Client.PutBucket(new PutBucketRequest { BucketName = s });
+                        putFolder(s);
                     }
                 }
                 // The tree is listed again after the folder pass, so items created by that pass
@@ -404,7 +419,7 @@ namespace CloudCopy.AmazonS3
 
                             string fullpath2_not_used = s;
 
-                            ind = s.LastIndexOf(oldName);
+                            ind = full_path.LastIndexOf(oldName);
                             if (ind > -1)
                                 s = s.Remove(ind, oldName.Length).Insert(ind, newName);
                         
@@ -447,7 +462,7 @@ namespace CloudCopy.AmazonS3
 
                 // The example continues: "bkt/a/old.txt" with the new name "new.txt" gives
                 // "bkt/a/new.txt".
-                string fullpath = full_path.Replace(oldName, newName);
+                string fullpath = full_path.Remove(full_path.Length - oldName.Length) + newName;
                 cpReq.DestinationBucket = CloudCopyModel.CloudFileInfo.GetBucketNameFromPath(fullpath);
                 cpReq.DestinationKey = CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(fullpath);
 
@@ -545,10 +560,6 @@ namespace CloudCopy.AmazonS3
         {
             try
             {                  
-                PutBucketRequest putBucket = new PutBucketRequest()
-                            { BucketName = bucket };
-                m_transUtil.S3Client.PutBucket(putBucket);
-
                 // Top-level calls use the file callback. Calls made while walking a folder use the
                 // directory callback and add one to the shared transferred-file count.
                 EventHandler<WriteObjectProgressArgs> handler = downloadDirProgressCallback;
@@ -587,13 +598,14 @@ namespace CloudCopy.AmazonS3
 
                 string srcPath = ti.Source.FullPath;
 
-                foreach (CloudCopyModel.IFileInfo iti in GetFileListForPath(source_entry.FullPath, true))
+                // One level is listed; each subfolder is fetched by the nested call below.
+                foreach (CloudCopyModel.IFileInfo iti in GetFileListForPath(source_entry.FullPath, false))
                 {
                     // This is the key relative to the source, turned into a local path. For
-                    // example, source "bkt/docs" and item "bkt/docs/a/b.txt" give "a\b.txt".
+                    // example, source "bkt/docs" and item "bkt/docs/b.txt" give "b.txt".
                     string tmpPath = iti.FullPath.Remove(0, srcPath.Length).TrimStart('/').Replace('/', '\\');
                     // The example continues: onlyDir is "docs", so the file goes to
-                    // <dest>\docs\a\b.txt.
+                    // <dest>\docs\b.txt.
                     string onlyDir = Path.GetFileName(srcPath.TrimEnd('/'));
                     string fullPath = Path.Combine(ti.Destinition.FullPath, Path.Combine(onlyDir, tmpPath));
                     // Keys that resolve outside the destination folder, e.g. through "..", are
@@ -607,8 +619,9 @@ namespace CloudCopy.AmazonS3
                     {
                         if (!Directory.Exists(fullPath))
                             Directory.CreateDirectory(fullPath);
-                        CloudCopyModel.AS3FileInfo src2 = new CloudCopyModel.AS3FileInfo(source_entry.FullPath, fullPath, -1, "", true);
-                        CloudCopyModel.LocalFileInfo dst2 = new CloudCopyModel.LocalFileInfo(onlyDir, true);
+                        // The subfolder "bkt/docs/sub" goes into <dest>\docs, as <dest>\docs\sub.
+                        CloudCopyModel.AS3FileInfo src2 = new CloudCopyModel.AS3FileInfo(source_entry.FullPath, iti.Name, -1, "", true);
+                        CloudCopyModel.LocalFileInfo dst2 = new CloudCopyModel.LocalFileInfo(Path.Combine(ti.Destinition.FullPath, onlyDir), true);
                         // Passing false suppresses the completion message for nested folders.
                         downloadDirectory(new CloudCopyModel.FileTransferInfo(src2, dst2), false);
 
