@@ -222,8 +222,11 @@ namespace CloudCopyModel.Tests
             Assert.Null(Keys(Bucket));
             Assert.Equal(new[] { "docs/a.txt", "docs/sub/c.txt", "other.txt" }, Keys(renamed).OrderBy(x => x, StringComparer.Ordinal));
             Assert.Equal("C", Get(renamed, "docs/sub/c.txt"));
-            // A name Azure refuses leaves the container whole; the failure is reported, not thrown on the worker.
+            // A name Azure refuses, or a folder inside the container (only containers are renamed),
+            // leaves all as it was; the failure is reported, not thrown on the worker.
             Wrap().threadedRenameDirectory(Cloud(renamed, true, "Bad Name"));
+            Wrap().threadedRenameDirectory(Cloud(renamed + "/docs", true, renamed + "x"));
+            Assert.Null(Keys(renamed + "x"));
             Assert.Equal(3, Keys(renamed).Count);
         }
     }

@@ -206,8 +206,9 @@ namespace CloudCopyModel
             }
 
             // A container rename is done as create, copy each blob, then delete the old container.
-            // A failure partway leaves both containers in place with a partial copy.
-            if (!string.IsNullOrEmpty(full_path))
+            // A failure partway leaves both containers in place with a partial copy. A virtual
+            // folder inside a container is not renamed.
+            if (!string.IsNullOrEmpty(full_path) && !full_path.Contains("/"))
             {
                 CloudBlobContainer newContainer = _cloudBlobClient.GetContainerReference(newName);
                 newContainer.CreateIfNotExists();
@@ -225,7 +226,7 @@ namespace CloudCopyModel
             }
             else
             {
-                MessageBox.Show("Only one level of folders can be yet");
+                displayMessageBox("Only one level of folders can be yet", "", MessageBoxButtons.OK, MessageBoxIcon.None);
                 return;
             }
         }
