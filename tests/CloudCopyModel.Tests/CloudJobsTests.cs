@@ -278,14 +278,20 @@ namespace CloudCopyModel.Tests
             Assert.Equal(new[] { "other.txt" }, Keys(Bucket + "r"));
         }
 
-        /// <summary>A download creates no bucket: here the bucket is in another region, where creating it fails.</summary>
+        /// <summary>
+        /// A download puts no bucket, an upload only a missing one: here the bucket is in another
+        /// region, where putting it again fails.
+        /// </summary>
         [Fact]
-        public void DownloadFromOtherRegion()
+        public void TransfersWithBucketOfOtherRegion()
         {
             _client.PutBucket(new PutBucketRequest { BucketName = Bucket, BucketRegion = S3Region.EUW1 });
             _client.PutObject(new PutObjectRequest { BucketName = Bucket, Key = "a.txt", ContentBody = "A" });
             Wrap().threadedDownloadFile(new FileTransferInfo(Cloud(Bucket + "/a.txt", false), new LocalFileInfo(Local, true)));
             Assert.Equal("A", File.ReadAllText(Path.Combine(Local, "a.txt")));
+            Wrap().threadedUploadFile(new FileTransferInfo(new LocalFileInfo(Path.Combine(Local, "a.txt"), false), Cloud(Bucket + "/up")));
+            Wrap().threadedUploadDirectory(new FileTransferInfo(new LocalFileInfo(Local, true), Cloud(Bucket)));
+            Assert.Equal(new[] { "a.txt", Path.GetFileName(Local) + "/a.txt", "up/a.txt" }, Sorted(Keys(Bucket)));
         }
     }
 }

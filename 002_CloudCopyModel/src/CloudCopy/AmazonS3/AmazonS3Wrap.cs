@@ -9,6 +9,7 @@ using Amazon.Runtime;
 using Amazon.S3;
 using Amazon.S3.Model;
 using Amazon.S3.Transfer;
+using Amazon.S3.Util;
 
 namespace CloudCopy.AmazonS3
 {
@@ -492,10 +493,13 @@ namespace CloudCopy.AmazonS3
         {
             try
             {                  
-                // The bucket is put first so the upload has an existing target.
+                // A missing bucket is put first so the upload has an existing target. An existing
+                // one is left alone: putting it again fails outside us-east-1 and, for another
+                // account's bucket, everywhere.
                 PutBucketRequest putBucket = new PutBucketRequest()
                             { BucketName = bucket };
-                m_transUtil.S3Client.PutBucket(putBucket);
+                if (!AmazonS3Util.DoesS3BucketExistV2(m_transUtil.S3Client, bucket))
+                    m_transUtil.S3Client.PutBucket(putBucket);
 
                 TransferUtilityUploadRequest ur = new TransferUtilityUploadRequest()
                                                     { BucketName = bucket,
@@ -534,7 +538,8 @@ namespace CloudCopy.AmazonS3
 
                 PutBucketRequest putBucket = new PutBucketRequest()
                             { BucketName = dest_bucket_name };
-                m_transUtil.S3Client.PutBucket(putBucket);
+                if (!AmazonS3Util.DoesS3BucketExistV2(m_transUtil.S3Client, dest_bucket_name))
+                    m_transUtil.S3Client.PutBucket(putBucket);
 
                 TransferUtilityUploadDirectoryRequest ur = new TransferUtilityUploadDirectoryRequest()
                     { BucketName = dest_bucket_name, KeyPrefix = CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(strKeyPrefix),
