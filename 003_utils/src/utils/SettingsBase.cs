@@ -19,8 +19,8 @@ namespace utils
 
             // Location of the executing assembly, not the process working directory, so the path
             // holds whatever the current directory is.
-            string app_dir = Assembly.GetExecutingAssembly().Location;
-           return  Path.GetDirectoryName(app_dir);
+            string assembly_path = Assembly.GetExecutingAssembly().Location;
+           return  Path.GetDirectoryName(assembly_path);
 
         }
 
