@@ -15,7 +15,7 @@ namespace CloudCopy
         private TabPage tabPage_Amazon;
         private ListView lvAccounts;
         private TabPage tabPage_Azure;
-        private Button button1;
+        private Button button_add;
         private ImageList imageList1;
         private Button button_delete_as3;
         private Button button_edit_as3;
@@ -51,7 +51,7 @@ namespace CloudCopy
             lstAzures = new ListView();
             button_delete_as3 = new Button();
             button_edit_as3 = new Button();
-            button1 = new Button();
+            button_add = new Button();
             but_OK = new Button();
             ((System.ComponentModel.ISupportInitialize)(splitContainer1)).BeginInit();
             splitContainer1.Panel1.SuspendLayout();
@@ -98,7 +98,7 @@ namespace CloudCopy
             // 
             splitContainer2.Panel2.Controls.Add(button_delete_as3);
             splitContainer2.Panel2.Controls.Add(button_edit_as3);
-            splitContainer2.Panel2.Controls.Add(button1);
+            splitContainer2.Panel2.Controls.Add(button_add);
             splitContainer2.Size = new Size(481, 252);
             splitContainer2.SplitterDistance = 381;
             splitContainer2.TabIndex = 0;
@@ -189,15 +189,15 @@ namespace CloudCopy
             button_edit_as3.UseVisualStyleBackColor = true;
             button_edit_as3.Click += button_edit_as3_Click;
             // 
-            // button1
+            // button_add
             // 
-            button1.Location = new Point(9, 25);
-            button1.Name = "button1";
-            button1.Size = new Size(75, 23);
-            button1.TabIndex = 0;
-            button1.Text = "Add";
-            button1.UseVisualStyleBackColor = true;
-            button1.Click += button1_Click;
+            button_add.Location = new Point(9, 25);
+            button_add.Name = "button_add";
+            button_add.Size = new Size(75, 23);
+            button_add.TabIndex = 0;
+            button_add.Text = "Add";
+            button_add.UseVisualStyleBackColor = true;
+            button_add.Click += button_add_Click;
             // 
             // but_OK
             // 
@@ -250,7 +250,7 @@ namespace CloudCopy
             lvAccounts.Items.Clear();
         }
 
-        private void button1_Click(object sender, System.EventArgs e)
+        private void button_add_Click(object sender, System.EventArgs e)
         {
             // Add AWS account
             if (tabControl_AmazonAccounts.SelectedIndex == 0)
