@@ -17,8 +17,8 @@ namespace CloudCopy
         private TabPage tabPage_Azure;
         private Button button_add;
         private ImageList imageList1;
-        private Button button_delete_as3;
-        private Button button_edit_as3;
+        private Button button_delete;
+        private Button button_edit;
         private ListView lstAzures;
         private Button but_OK;
         private Accounts _accts;
@@ -49,8 +49,8 @@ namespace CloudCopy
             imageList1 = new ImageList(components);
             tabPage_Azure = new TabPage();
             lstAzures = new ListView();
-            button_delete_as3 = new Button();
-            button_edit_as3 = new Button();
+            button_delete = new Button();
+            button_edit = new Button();
             button_add = new Button();
             but_OK = new Button();
             ((System.ComponentModel.ISupportInitialize)(splitContainer1)).BeginInit();
@@ -96,8 +96,8 @@ namespace CloudCopy
             // 
             // splitContainer2.Panel2
             // 
-            splitContainer2.Panel2.Controls.Add(button_delete_as3);
-            splitContainer2.Panel2.Controls.Add(button_edit_as3);
+            splitContainer2.Panel2.Controls.Add(button_delete);
+            splitContainer2.Panel2.Controls.Add(button_edit);
             splitContainer2.Panel2.Controls.Add(button_add);
             splitContainer2.Size = new Size(481, 252);
             splitContainer2.SplitterDistance = 381;
@@ -169,25 +169,25 @@ namespace CloudCopy
             lstAzures.UseCompatibleStateImageBehavior = false;
             lstAzures.ItemSelectionChanged += lstAzures_ItemSelectionChanged;
             // 
-            // button_delete_as3
+            // button_delete
             // 
-            button_delete_as3.Location = new Point(9, 85);
-            button_delete_as3.Name = "button_delete_as3";
-            button_delete_as3.Size = new Size(75, 23);
-            button_delete_as3.TabIndex = 2;
-            button_delete_as3.Text = "Delete";
-            button_delete_as3.UseVisualStyleBackColor = true;
-            button_delete_as3.Click += button_delete_as3_Click;
+            button_delete.Location = new Point(9, 85);
+            button_delete.Name = "button_delete";
+            button_delete.Size = new Size(75, 23);
+            button_delete.TabIndex = 2;
+            button_delete.Text = "Delete";
+            button_delete.UseVisualStyleBackColor = true;
+            button_delete.Click += button_delete_Click;
             // 
-            // button_edit_as3
+            // button_edit
             // 
-            button_edit_as3.Location = new Point(9, 55);
-            button_edit_as3.Name = "button_edit_as3";
-            button_edit_as3.Size = new Size(75, 23);
-            button_edit_as3.TabIndex = 1;
-            button_edit_as3.Text = "Edit";
-            button_edit_as3.UseVisualStyleBackColor = true;
-            button_edit_as3.Click += button_edit_as3_Click;
+            button_edit.Location = new Point(9, 55);
+            button_edit.Name = "button_edit";
+            button_edit.Size = new Size(75, 23);
+            button_edit.TabIndex = 1;
+            button_edit.Text = "Edit";
+            button_edit.UseVisualStyleBackColor = true;
+            button_edit.Click += button_edit_Click;
             // 
             // button_add
             // 
@@ -300,7 +300,7 @@ namespace CloudCopy
             Close();
         }
 
-        private void button_delete_as3_Click(object sender, System.EventArgs e)
+        private void button_delete_Click(object sender, System.EventArgs e)
         {
             // Delete button clicked with Amazon items selected
             if (tabControl_AmazonAccounts.SelectedIndex == 0)
@@ -326,7 +326,7 @@ namespace CloudCopy
             ToggleButtonsStatus();
         }
 
-        private void button_edit_as3_Click(object sender, System.EventArgs e)
+        private void button_edit_Click(object sender, System.EventArgs e)
         {
             // Edit button clicked with Amazon items selected
             if (tabControl_AmazonAccounts.SelectedIndex == 0)
@@ -378,12 +378,12 @@ namespace CloudCopy
             // For Amazon tab ...
             if (tabControl_AmazonAccounts.SelectedIndex == 0)
             {
-                button_edit_as3.Enabled = button_delete_as3.Enabled = lvAccounts.SelectedItems.Count > 0;
+                button_edit.Enabled = button_delete.Enabled = lvAccounts.SelectedItems.Count > 0;
             }
             // For Azure tab ...
             else
             {
-                button_edit_as3.Enabled = button_delete_as3.Enabled = lstAzures.SelectedItems.Count > 0;
+                button_edit.Enabled = button_delete.Enabled = lstAzures.SelectedItems.Count > 0;
             }
         }
 
