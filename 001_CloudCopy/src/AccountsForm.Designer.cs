@@ -11,7 +11,7 @@ namespace CloudCopy
         private IContainer components;
         private SplitContainer splitContainer1;
         private SplitContainer splitContainer2;
-        private TabControl tabControl_AmazonAccounts;
+        private TabControl tabControl_Accounts;
         private TabPage tabPage_Amazon;
         private ListView lvAccounts;
         private TabPage tabPage_Azure;
@@ -43,7 +43,7 @@ namespace CloudCopy
             components = new Container();
             splitContainer1 = new SplitContainer();
             splitContainer2 = new SplitContainer();
-            tabControl_AmazonAccounts = new TabControl();
+            tabControl_Accounts = new TabControl();
             tabPage_Amazon = new TabPage();
             lvAccounts = new ListView();
             imageList1 = new ImageList(components);
@@ -61,7 +61,7 @@ namespace CloudCopy
             splitContainer2.Panel1.SuspendLayout();
             splitContainer2.Panel2.SuspendLayout();
             splitContainer2.SuspendLayout();
-            tabControl_AmazonAccounts.SuspendLayout();
+            tabControl_Accounts.SuspendLayout();
             tabPage_Amazon.SuspendLayout();
             tabPage_Azure.SuspendLayout();
             SuspendLayout();
@@ -92,7 +92,7 @@ namespace CloudCopy
             // 
             // splitContainer2.Panel1
             // 
-            splitContainer2.Panel1.Controls.Add(tabControl_AmazonAccounts);
+            splitContainer2.Panel1.Controls.Add(tabControl_Accounts);
             // 
             // splitContainer2.Panel2
             // 
@@ -103,17 +103,17 @@ namespace CloudCopy
             splitContainer2.SplitterDistance = 381;
             splitContainer2.TabIndex = 0;
             // 
-            // tabControl_AmazonAccounts
+            // tabControl_Accounts
             // 
-            tabControl_AmazonAccounts.Controls.Add(tabPage_Amazon);
-            tabControl_AmazonAccounts.Controls.Add(tabPage_Azure);
-            tabControl_AmazonAccounts.Dock = DockStyle.Fill;
-            tabControl_AmazonAccounts.Location = new Point(0, 0);
-            tabControl_AmazonAccounts.Name = "tabControl_AmazonAccounts";
-            tabControl_AmazonAccounts.SelectedIndex = 0;
-            tabControl_AmazonAccounts.Size = new Size(381, 252);
-            tabControl_AmazonAccounts.TabIndex = 0;
-            tabControl_AmazonAccounts.SelectedIndexChanged += tabControl_AmazonAccounts_SelectedIndexChanged;
+            tabControl_Accounts.Controls.Add(tabPage_Amazon);
+            tabControl_Accounts.Controls.Add(tabPage_Azure);
+            tabControl_Accounts.Dock = DockStyle.Fill;
+            tabControl_Accounts.Location = new Point(0, 0);
+            tabControl_Accounts.Name = "tabControl_Accounts";
+            tabControl_Accounts.SelectedIndex = 0;
+            tabControl_Accounts.Size = new Size(381, 252);
+            tabControl_Accounts.TabIndex = 0;
+            tabControl_Accounts.SelectedIndexChanged += tabControl_Accounts_SelectedIndexChanged;
             // 
             // tabPage_Amazon
             // 
@@ -226,7 +226,7 @@ namespace CloudCopy
             splitContainer2.Panel2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(splitContainer2)).EndInit();
             splitContainer2.ResumeLayout(false);
-            tabControl_AmazonAccounts.ResumeLayout(false);
+            tabControl_Accounts.ResumeLayout(false);
             tabPage_Amazon.ResumeLayout(false);
             tabPage_Azure.ResumeLayout(false);
             ResumeLayout(false);
@@ -253,7 +253,7 @@ namespace CloudCopy
         private void button_add_Click(object sender, System.EventArgs e)
         {
             // Add AWS account
-            if (tabControl_AmazonAccounts.SelectedIndex == 0)
+            if (tabControl_Accounts.SelectedIndex == 0)
             {
                 var frm = new AddAmazonS3AccountForm(_accts);
                 frm.ShowDialog(this);
@@ -303,7 +303,7 @@ namespace CloudCopy
         private void button_delete_Click(object sender, System.EventArgs e)
         {
             // Delete button clicked with Amazon items selected
-            if (tabControl_AmazonAccounts.SelectedIndex == 0)
+            if (tabControl_Accounts.SelectedIndex == 0)
             {
                 if (lvAccounts.SelectedItems != null && lvAccounts.SelectedItems.Count > 0)
                 {
@@ -329,7 +329,7 @@ namespace CloudCopy
         private void button_edit_Click(object sender, System.EventArgs e)
         {
             // Edit button clicked with Amazon items selected
-            if (tabControl_AmazonAccounts.SelectedIndex == 0)
+            if (tabControl_Accounts.SelectedIndex == 0)
             {
                 if (lvAccounts.SelectedItems != null && lvAccounts.SelectedItems.Count > 0)
                 {
@@ -368,7 +368,7 @@ namespace CloudCopy
             Close();
         }
 
-        private void tabControl_AmazonAccounts_SelectedIndexChanged(object sender, System.EventArgs e)
+        private void tabControl_Accounts_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             ToggleButtonsStatus();
         }
@@ -376,7 +376,7 @@ namespace CloudCopy
         private void ToggleButtonsStatus()
         {
             // For Amazon tab ...
-            if (tabControl_AmazonAccounts.SelectedIndex == 0)
+            if (tabControl_Accounts.SelectedIndex == 0)
             {
                 button_edit.Enabled = button_delete.Enabled = lvAccounts.SelectedItems.Count > 0;
             }

@@ -395,7 +395,7 @@ namespace WizardSync.Tests
 
 				Answer(f => f is AccountsForm, f =>
 				{
-					Named<TabControl>(f, "tabControl_AmazonAccounts").SelectedIndex = 1;
+					Named<TabControl>(f, "tabControl_Accounts").SelectedIndex = 1;
 					Named<ListView>(f, "lstAzures").Items.Cast<ListViewItem>().Single(i => i.Text == "blobs").Selected = true;
 					Button(f, "Delete").PerformClick();
 					Button(f, "OK").PerformClick();
