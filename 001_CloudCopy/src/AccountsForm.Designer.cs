@@ -11,14 +11,14 @@ namespace CloudCopy
         private IContainer components;
         private SplitContainer splitContainer1;
         private SplitContainer splitContainer2;
-        private TabControl tabControl_AmazonAccounts;
+        private TabControl tabControl_Accounts;
         private TabPage tabPage_Amazon;
         private ListView lvAccounts;
         private TabPage tabPage_Azure;
-        private Button button1;
+        private Button button_add;
         private ImageList imageList1;
-        private Button button_delete_as3;
-        private Button button_edit_as3;
+        private Button button_delete;
+        private Button button_edit;
         private ListView lstAzures;
         private Button but_OK;
         private Accounts _accts;
@@ -43,15 +43,15 @@ namespace CloudCopy
             components = new Container();
             splitContainer1 = new SplitContainer();
             splitContainer2 = new SplitContainer();
-            tabControl_AmazonAccounts = new TabControl();
+            tabControl_Accounts = new TabControl();
             tabPage_Amazon = new TabPage();
             lvAccounts = new ListView();
             imageList1 = new ImageList(components);
             tabPage_Azure = new TabPage();
             lstAzures = new ListView();
-            button_delete_as3 = new Button();
-            button_edit_as3 = new Button();
-            button1 = new Button();
+            button_delete = new Button();
+            button_edit = new Button();
+            button_add = new Button();
             but_OK = new Button();
             ((System.ComponentModel.ISupportInitialize)(splitContainer1)).BeginInit();
             splitContainer1.Panel1.SuspendLayout();
@@ -61,7 +61,7 @@ namespace CloudCopy
             splitContainer2.Panel1.SuspendLayout();
             splitContainer2.Panel2.SuspendLayout();
             splitContainer2.SuspendLayout();
-            tabControl_AmazonAccounts.SuspendLayout();
+            tabControl_Accounts.SuspendLayout();
             tabPage_Amazon.SuspendLayout();
             tabPage_Azure.SuspendLayout();
             SuspendLayout();
@@ -92,28 +92,28 @@ namespace CloudCopy
             // 
             // splitContainer2.Panel1
             // 
-            splitContainer2.Panel1.Controls.Add(tabControl_AmazonAccounts);
+            splitContainer2.Panel1.Controls.Add(tabControl_Accounts);
             // 
             // splitContainer2.Panel2
             // 
-            splitContainer2.Panel2.Controls.Add(button_delete_as3);
-            splitContainer2.Panel2.Controls.Add(button_edit_as3);
-            splitContainer2.Panel2.Controls.Add(button1);
+            splitContainer2.Panel2.Controls.Add(button_delete);
+            splitContainer2.Panel2.Controls.Add(button_edit);
+            splitContainer2.Panel2.Controls.Add(button_add);
             splitContainer2.Size = new Size(481, 252);
             splitContainer2.SplitterDistance = 381;
             splitContainer2.TabIndex = 0;
             // 
-            // tabControl_AmazonAccounts
+            // tabControl_Accounts
             // 
-            tabControl_AmazonAccounts.Controls.Add(tabPage_Amazon);
-            tabControl_AmazonAccounts.Controls.Add(tabPage_Azure);
-            tabControl_AmazonAccounts.Dock = DockStyle.Fill;
-            tabControl_AmazonAccounts.Location = new Point(0, 0);
-            tabControl_AmazonAccounts.Name = "tabControl_AmazonAccounts";
-            tabControl_AmazonAccounts.SelectedIndex = 0;
-            tabControl_AmazonAccounts.Size = new Size(381, 252);
-            tabControl_AmazonAccounts.TabIndex = 0;
-            tabControl_AmazonAccounts.SelectedIndexChanged += tabControl_AmazonAccounts_SelectedIndexChanged;
+            tabControl_Accounts.Controls.Add(tabPage_Amazon);
+            tabControl_Accounts.Controls.Add(tabPage_Azure);
+            tabControl_Accounts.Dock = DockStyle.Fill;
+            tabControl_Accounts.Location = new Point(0, 0);
+            tabControl_Accounts.Name = "tabControl_Accounts";
+            tabControl_Accounts.SelectedIndex = 0;
+            tabControl_Accounts.Size = new Size(381, 252);
+            tabControl_Accounts.TabIndex = 0;
+            tabControl_Accounts.SelectedIndexChanged += tabControl_Accounts_SelectedIndexChanged;
             // 
             // tabPage_Amazon
             // 
@@ -169,35 +169,35 @@ namespace CloudCopy
             lstAzures.UseCompatibleStateImageBehavior = false;
             lstAzures.ItemSelectionChanged += lstAzures_ItemSelectionChanged;
             // 
-            // button_delete_as3
+            // button_delete
             // 
-            button_delete_as3.Location = new Point(9, 85);
-            button_delete_as3.Name = "button_delete_as3";
-            button_delete_as3.Size = new Size(75, 23);
-            button_delete_as3.TabIndex = 2;
-            button_delete_as3.Text = "Delete";
-            button_delete_as3.UseVisualStyleBackColor = true;
-            button_delete_as3.Click += button_delete_as3_Click;
+            button_delete.Location = new Point(9, 85);
+            button_delete.Name = "button_delete";
+            button_delete.Size = new Size(75, 23);
+            button_delete.TabIndex = 2;
+            button_delete.Text = "Delete";
+            button_delete.UseVisualStyleBackColor = true;
+            button_delete.Click += button_delete_Click;
             // 
-            // button_edit_as3
+            // button_edit
             // 
-            button_edit_as3.Location = new Point(9, 55);
-            button_edit_as3.Name = "button_edit_as3";
-            button_edit_as3.Size = new Size(75, 23);
-            button_edit_as3.TabIndex = 1;
-            button_edit_as3.Text = "Edit";
-            button_edit_as3.UseVisualStyleBackColor = true;
-            button_edit_as3.Click += button_edit_as3_Click;
+            button_edit.Location = new Point(9, 55);
+            button_edit.Name = "button_edit";
+            button_edit.Size = new Size(75, 23);
+            button_edit.TabIndex = 1;
+            button_edit.Text = "Edit";
+            button_edit.UseVisualStyleBackColor = true;
+            button_edit.Click += button_edit_Click;
             // 
-            // button1
+            // button_add
             // 
-            button1.Location = new Point(9, 25);
-            button1.Name = "button1";
-            button1.Size = new Size(75, 23);
-            button1.TabIndex = 0;
-            button1.Text = "Add";
-            button1.UseVisualStyleBackColor = true;
-            button1.Click += button1_Click;
+            button_add.Location = new Point(9, 25);
+            button_add.Name = "button_add";
+            button_add.Size = new Size(75, 23);
+            button_add.TabIndex = 0;
+            button_add.Text = "Add";
+            button_add.UseVisualStyleBackColor = true;
+            button_add.Click += button_add_Click;
             // 
             // but_OK
             // 
@@ -226,7 +226,7 @@ namespace CloudCopy
             splitContainer2.Panel2.ResumeLayout(false);
             ((System.ComponentModel.ISupportInitialize)(splitContainer2)).EndInit();
             splitContainer2.ResumeLayout(false);
-            tabControl_AmazonAccounts.ResumeLayout(false);
+            tabControl_Accounts.ResumeLayout(false);
             tabPage_Amazon.ResumeLayout(false);
             tabPage_Azure.ResumeLayout(false);
             ResumeLayout(false);
@@ -250,10 +250,10 @@ namespace CloudCopy
             lvAccounts.Items.Clear();
         }
 
-        private void button1_Click(object sender, System.EventArgs e)
+        private void button_add_Click(object sender, System.EventArgs e)
         {
             // Add AWS account
-            if (tabControl_AmazonAccounts.SelectedIndex == 0)
+            if (tabControl_Accounts.SelectedIndex == 0)
             {
                 var frm = new AddAmazonS3AccountForm(_accts);
                 frm.ShowDialog(this);
@@ -300,10 +300,10 @@ namespace CloudCopy
             Close();
         }
 
-        private void button_delete_as3_Click(object sender, System.EventArgs e)
+        private void button_delete_Click(object sender, System.EventArgs e)
         {
             // Delete button clicked with Amazon items selected
-            if (tabControl_AmazonAccounts.SelectedIndex == 0)
+            if (tabControl_Accounts.SelectedIndex == 0)
             {
                 if (lvAccounts.SelectedItems != null && lvAccounts.SelectedItems.Count > 0)
                 {
@@ -326,10 +326,10 @@ namespace CloudCopy
             ToggleButtonsStatus();
         }
 
-        private void button_edit_as3_Click(object sender, System.EventArgs e)
+        private void button_edit_Click(object sender, System.EventArgs e)
         {
             // Edit button clicked with Amazon items selected
-            if (tabControl_AmazonAccounts.SelectedIndex == 0)
+            if (tabControl_Accounts.SelectedIndex == 0)
             {
                 if (lvAccounts.SelectedItems != null && lvAccounts.SelectedItems.Count > 0)
                 {
@@ -368,7 +368,7 @@ namespace CloudCopy
             Close();
         }
 
-        private void tabControl_AmazonAccounts_SelectedIndexChanged(object sender, System.EventArgs e)
+        private void tabControl_Accounts_SelectedIndexChanged(object sender, System.EventArgs e)
         {
             ToggleButtonsStatus();
         }
@@ -376,14 +376,14 @@ namespace CloudCopy
         private void ToggleButtonsStatus()
         {
             // For Amazon tab ...
-            if (tabControl_AmazonAccounts.SelectedIndex == 0)
+            if (tabControl_Accounts.SelectedIndex == 0)
             {
-                button_edit_as3.Enabled = button_delete_as3.Enabled = lvAccounts.SelectedItems.Count > 0;
+                button_edit.Enabled = button_delete.Enabled = lvAccounts.SelectedItems.Count > 0;
             }
             // For Azure tab ...
             else
             {
-                button_edit_as3.Enabled = button_delete_as3.Enabled = lstAzures.SelectedItems.Count > 0;
+                button_edit.Enabled = button_delete.Enabled = lstAzures.SelectedItems.Count > 0;
             }
         }
 
