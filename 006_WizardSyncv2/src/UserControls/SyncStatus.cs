@@ -65,8 +65,7 @@ namespace WizardSync_v2.UserControls
                         TimeSpan lastticks = DateTime.Now.Subtract(dt_LastCheck);
                         // The countdown stops at 00:00:00 rather than wrapping to the day before.
                         DateTime dt_Left = dt_TimeLeft.AddSeconds(-1 * lastticks.TotalSeconds);
-                        string s = (dt_Left < dt_TimeLeft.Date ? dt_TimeLeft.Date : dt_Left).ToString("HH:mm:ss");
-                        return s;
+                        return (dt_Left < dt_TimeLeft.Date ? dt_TimeLeft.Date : dt_Left).ToString("HH:mm:ss");
                     }
                 }
 

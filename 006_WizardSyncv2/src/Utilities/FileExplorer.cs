@@ -178,9 +178,8 @@ namespace WizardSync_v2.Utilities
                     treeView.Nodes[0].Expand();
                 }
             }
-            catch(Exception ex)
+            catch(Exception)
             {
-                string s = ex.Message;
                 status = false;
             }
             return status;
@@ -190,7 +189,6 @@ namespace WizardSync_v2.Utilities
         {
             try
             {
-                string rootpath = parentNode.Tag.ToString();
                 // Tag must hold a full path; it is listed ending in one separator, so a root such as
                 // "/" is not doubled into a UNC-looking "//".
                 DirectoryInfo allDirs = new DirectoryInfo(parentNode.Tag.ToString().TrimEnd('\\', '/') + @"\");
@@ -220,12 +218,9 @@ namespace WizardSync_v2.Utilities
                     }
                     
                 }
-
-                FileInfo[] files = allDirs.GetFiles();
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                string s = ex.Message;
             }
             return parentNode;
         }
