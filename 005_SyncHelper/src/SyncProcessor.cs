@@ -201,7 +201,7 @@ namespace SyncHelper
 			string str_Err = "", str_PathName = "", str_File="";
             // Per-run count of copied files. It drives the free-version check, the collection
             // every 500 files and the final status text.
-            int MaxFiles = 0;
+            int filesCopied = 0;
             dt_Started = DateTime.Now;
             dbl_TotalSizeToCopy = 0;            
 			try
@@ -213,13 +213,11 @@ namespace SyncHelper
                 // root, so the same tree can be created in each target.
                 ArrayList arr_AllRelativeDirs = new ArrayList();
                 
-                string sourceFile = "";
+                string relativeDir = "";
                 string direction = "";
                 string cloudAccount = "";
                 foreach (SyncLocation loc in obj_Plan.Locations)
                 {
-                    Hashtable ht_files = loc.GetCopyPlan();
-
                     foreach (object O in loc.Folders.Keys)
                     {
                         SyncFolder f = (SyncFolder)loc.Folders[O];
@@ -242,13 +240,13 @@ namespace SyncHelper
                         // ExcludedFiles are not recreated.
                         if (str_File != "" && !Plan.ExcludedFiles.Contains(f.Path))
                         {
-                            bool add = false;
+                            bool alreadyListed = false;
                             foreach (object i in arr_AllRelativeDirs)
                             {
                                 if (i == ("\\" + str_File) || str_File == (@"\" + i))
-                                    add = true;
+                                    alreadyListed = true;
                             }
-                            if (!add)
+                            if (!alreadyListed)
                                 arr_AllRelativeDirs.Add(str_File);
                         }
                     }
@@ -298,14 +296,14 @@ namespace SyncHelper
                         //Create All relative directories
                         for (int i = 0; i < arr_AllRelativeDirs.Count; i++)
                         {
-                            sourceFile = arr_AllRelativeDirs[i].ToString();
-                            if (sourceFile != "")
+                            relativeDir = arr_AllRelativeDirs[i].ToString();
+                            if (relativeDir != "")
                             {                                
                                 if (loc.FTPAccount != null)
                                 {
                                     // FTP wants forward slashes and no leading slash, so
                                     // root "/backup" and "\docs\old" become "backup//docs/old".
-                                    string ftpDir = (loc.RootFolder + "/" + sourceFile).Replace(@"\", "/");
+                                    string ftpDir = (loc.RootFolder + "/" + relativeDir).Replace(@"\", "/");
                                     if (ftpDir.StartsWith("/"))
                                         ftpDir = ftpDir.Substring(1);
 
@@ -316,13 +314,13 @@ namespace SyncHelper
                                 }
                                 else if (loc.CloudAccount == "")
                                 {
-                                    if (sourceFile.StartsWith(@"//"))
-                                        sourceFile = sourceFile.Substring(2, sourceFile.Length - 2);
+                                    if (relativeDir.StartsWith(@"//"))
+                                        relativeDir = relativeDir.Substring(2, relativeDir.Length - 2);
 
-                                    if (!Directory.Exists(loc.RootFolder + @"\" + sourceFile))
+                                    if (!Directory.Exists(loc.RootFolder + @"\" + relativeDir))
                                     {
                                         //Make the directory
-                                        Directory.CreateDirectory(loc.RootFolder + @"\" + sourceFile);
+                                        Directory.CreateDirectory(loc.RootFolder + @"\" + relativeDir);
                                     }
                                 }
                                 else
@@ -334,7 +332,7 @@ namespace SyncHelper
                                     // "bucket/docs/old" is passed as "bucket/docs" and "old".
                                     using (CloudWrap cloud = CloudWrap.CreateCloudWrap(selectedCloudAccount, Globals.frm_Main))
                                     {
-                                        string cloudDir = loc.RootFolder + "/" + sourceFile.Replace(@"\", "/").TrimStart('/');
+                                        string cloudDir = loc.RootFolder + "/" + relativeDir.Replace(@"\", "/").TrimStart('/');
                                         IFileInfo cloudDirInfo = obj_Plan.GetFileInfo(cloudDir.Substring(0, cloudDir.LastIndexOf('/')), loc.CloudAccount);
                                         cloudDirInfo.newName = cloudDir.Substring(cloudDir.LastIndexOf('/') + 1);
                                         cloud.threadedCreateDirectory(cloudDirInfo);
@@ -350,24 +348,24 @@ namespace SyncHelper
                 ///////////////////////////////////////////////////////////////////////
                 // Copy All the files
                 bool ftpError = false;
-                bool shouldStopSync = false;
-                string shouldStopSyncReason = "";
+                bool isToFTP = false;
+                string ftpErrorMessage = "";
                 string targetFile = "";
                 SyncLocation ftpLoc = null;
                 // Second pass: copy the files of each location's copy plan.
                 foreach (SyncLocation loc in obj_Plan.Locations)
                 {
-                    shouldStopSync = false;
+                    isToFTP = false;
                     isFromFTP = false;
                     obj_CurrentLocation = loc;
                     int_LocationFilesCopied = 0;
 
-                    // shouldStopSync is true for a location that has an FTP account, and files are
+                    // isToFTP is true for a location that has an FTP account, and files are
                     // uploaded to it. Every other location in a plan with an FTP location
                     // downloads from that FTP location.
                     if (loc.FTPAccount != null)
                     {
-                        shouldStopSync = true;
+                        isToFTP = true;
                     }
                     else if (obj_Plan.Locations.Find(m => m.FTPAccount != null) != null)
                     {
@@ -422,7 +420,7 @@ namespace SyncHelper
                                     // A free run stops once it has copied 500 files. The
                                     // counter counts these stops over all runs and resets to 0 at
                                     // every 10th, which shows the upgrade message.
-                                    if (MaxFiles >= MaxFreeFiles && bln_FreeVersion)
+                                    if (filesCopied >= MaxFreeFiles && bln_FreeVersion)
                                     {//when we stop, we want to show the upgrade message the next start but only on the 10th time
                                         if (++UpgradeShowTimes == 10)
                                         {
@@ -440,7 +438,7 @@ namespace SyncHelper
 									// relative path before it is joined to the root.
 									char[] charsToTrim = {' ', '/'};
 
-                                    if (shouldStopSync)
+                                    if (isToFTP)
                                     {
                                         // Example: root "/backup" and "docs\a.txt" give
                                         // "/backup/docs\a.txt", then "/backup/docs/a.txt", then
@@ -469,7 +467,7 @@ namespace SyncHelper
                                     else
                                         obj_Plan.strFromFolder = Path.GetDirectoryName(f.SourceFile);
 
-                                    if (shouldStopSync)
+                                    if (isToFTP)
                                     {
                                         try
                                         {
@@ -509,7 +507,7 @@ namespace SyncHelper
                                                 case "Sync":
                                                     {
                                                         IAccount selectedCloudAccount = obj_Plan.GetCloudAccount(cloudAccount);
-                                                        using (CloudWrap cloud = CloudWrap.CreateCloudWrap(selectedCloudAccount, (Form)null))
+                                                        using (CloudWrap cloud = CloudWrap.CreateCloudWrap(selectedCloudAccount, null))
                                                         {
                                                             // A non-cloud current location receives a download.
                                                             // Each parent folder of targetFile is created first,
@@ -560,7 +558,7 @@ namespace SyncHelper
                                                     break;
                                             }
                                         }
-                                        else if (isFromFTP || shouldStopSync)
+                                        else if (isFromFTP || isToFTP)
                                         {
                                             // FTP errors are recorded, not thrown. The file is
                                             // still counted and its size added, and only the last
@@ -575,13 +573,13 @@ namespace SyncHelper
                                                     if (isFromFTP)
                                                     {
                                                         //if sourceFile starts with "//" fix it
-                                                        string sourceFile1 = f.SourceFile;
-                                                        if (sourceFile1.StartsWith(@"//"))
-                                                            sourceFile1 = sourceFile1.Substring(2, sourceFile1.Length - 2);
-                                                        else if (sourceFile1.StartsWith(@"/"))
-                                                            sourceFile1 = sourceFile1.Substring(1, sourceFile1.Length - 1);
+                                                        string ftpSourceFile = f.SourceFile;
+                                                        if (ftpSourceFile.StartsWith(@"//"))
+                                                            ftpSourceFile = ftpSourceFile.Substring(2, ftpSourceFile.Length - 2);
+                                                        else if (ftpSourceFile.StartsWith(@"/"))
+                                                            ftpSourceFile = ftpSourceFile.Substring(1, ftpSourceFile.Length - 1);
 
-                                                        ftpLoc.FTPAccount.DownloadFile(sourceFile1, targetFile);
+                                                        ftpLoc.FTPAccount.DownloadFile(ftpSourceFile, targetFile);
                                                         // The copy keeps the server's time, and an upload's source takes it.
                                                         File.SetLastWriteTime(targetFile, f.LastUpdate);
                                                     }
@@ -594,12 +592,12 @@ namespace SyncHelper
                                                 catch (Exception exFTP)
                                                 {
                                                     ftpError = true;
-                                                    shouldStopSyncReason = exFTP.Message;
+                                                    ftpErrorMessage = exFTP.Message;
                                                 }
 
                                                 // Progress is shown as complete whether or not the
                                                 // transfer succeeded.
-                                                currentFileProgressValue = Convert.ToDouble(1);
+                                                currentFileProgressValue = 1;
                                                 dbl_SizeCopied += f.Size;
                                             }
                                             catch (PathTooLongException)
@@ -632,15 +630,15 @@ namespace SyncHelper
                                             System.Threading.Thread.Sleep(5); //little break so the system does not freeze
                                         }
 
-                                        MaxFiles++;
+                                        filesCopied++;
                                         int_TotalFilesCopied++;
                                         int_LocationFilesCopied++;
 
                                         // Every 500 files, for example at 500 and 1000, the count
                                         // is logged and a full collection is forced.
-                                        if (MaxFiles % 500 == 0)
+                                        if (filesCopied % 500 == 0)
                                         {
-                                            SyncLogging.Log("Files copied : " + MaxFiles, "DEBUG");
+                                            SyncLogging.Log("Files copied : " + filesCopied, "DEBUG");
                                             CallGC();
                                         }
 									}
@@ -654,7 +652,7 @@ namespace SyncHelper
 
                                             //Begin ShadowCopy
                                             ShadowCopy(f.SourceFile, targetFile);
-                                            MaxFiles++;
+                                            filesCopied++;
                                             int_TotalFilesCopied++;
                                             int_LocationFilesCopied++;
                                             //we need to increment the size copied because to calculate a %
@@ -682,7 +680,7 @@ namespace SyncHelper
                 if (ftpError)
                 {
                     SyncLogging.Log("Error while processing ", "DEBUG");
-                    str_Err = "Error while transferring over FTP: " + shouldStopSyncReason;
+                    str_Err = "Error while transferring over FTP: " + ftpErrorMessage;
                     bln_Stop = true;
                 }
 
@@ -696,13 +694,13 @@ namespace SyncHelper
 
 				// With no files copied, the status is success, unless a stop was requested or
 				// bln_Stop was set.
-				if (MaxFiles > 0)
+				if (filesCopied > 0)
 				{
 					if (bln_Stop)
 					{
                         if (str_Err == "Free Version")
                         {
-                            obj_Plan.LastStatus = "Successfully copied " + MaxFiles.ToString() + " files but did not copy all due to free version limitation.";
+                            obj_Plan.LastStatus = "Successfully copied " + filesCopied + " files but did not copy all due to free version limitation.";
                         }
                         else
                         {
@@ -720,7 +718,7 @@ namespace SyncHelper
 						}
 						else
 						{
-							obj_Plan.LastStatus = "Successfully copied " + MaxFiles.ToString() + " files.";
+							obj_Plan.LastStatus = "Successfully copied " + filesCopied + " files.";
 						}
 					}
                     SyncLogging.Log(obj_Plan.LastStatus, "INFO");
@@ -742,7 +740,7 @@ namespace SyncHelper
 			catch (Exception e)
 			{
                 SyncLogging.Log("Copy process encountered an error: " + e.Message + "/r/n" + e.StackTrace, "ERROR");
-                obj_Plan.LastStatus = "Finished with an error after copying " + MaxFiles.ToString() + ": " + e.Message;
+                obj_Plan.LastStatus = "Finished with an error after copying " + filesCopied + ": " + e.Message;
 			}
             // Result always matches the final LastStatus.
             str_Result = obj_Plan.LastStatus;
@@ -754,8 +752,8 @@ namespace SyncHelper
         {
             // totalBytesTransferred is cumulative for the file, so only the increase is added.
             // Callbacks at 4096 and 8192 add 4096 each.
-            dbl_SizeCopied += ((double)totalBytesTransferred - lastBytesTransfered);
-            lastBytesTransfered = (double)totalBytesTransferred;
+            dbl_SizeCopied += (totalBytesTransferred - lastBytesTransfered);
+            lastBytesTransfered = totalBytesTransferred;
             // Fraction of the current file done, from 0 to 1.
             currentFileProgressValue = Convert.ToDouble(totalBytesTransferred) / totalFileSize;
 
