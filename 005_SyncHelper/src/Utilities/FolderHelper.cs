@@ -10,13 +10,11 @@ namespace SyncHelper.Utilities
     {
         private static string GetParentFolderString(String str_Path)
         {
-            string temp1 = null;
             if (str_Path != null)
             {
                 if (str_Path.IndexOfAny(new char[] { '\\', '/' }) >= 0)
                 {
-                    temp1 = str_Path.Substring(0, str_Path.LastIndexOfAny(new char[] { '\\', '/' }));
-                    return temp1;
+                    return str_Path.Substring(0, str_Path.LastIndexOfAny(new char[] { '\\', '/' }));
                 }
                 else
                     return null;
@@ -27,14 +25,14 @@ namespace SyncHelper.Utilities
 
         private static SortedDictionary<string, FolderItem> AddFolderItem(String str_RelativePath, String str_FullPath, SortedDictionary<String, FolderItem> arr_Return, SyncPlan plan)
         {
-            String temp_Path = GetParentFolderString(str_RelativePath);
-            String fullpath_temp_Path = GetParentFolderString(str_FullPath);
+            String str_ParentPath = GetParentFolderString(str_RelativePath);
+            String str_ParentFullPath = GetParentFolderString(str_FullPath);
             FolderItem parent = null;
-            if (temp_Path != null)
+            if (str_ParentPath != null)
             {
-                if (!arr_Return.ContainsKey(temp_Path))
-                    arr_Return = AddFolderItem(temp_Path, fullpath_temp_Path, arr_Return, plan);
-                parent = arr_Return[temp_Path];
+                if (!arr_Return.ContainsKey(str_ParentPath))
+                    arr_Return = AddFolderItem(str_ParentPath, str_ParentFullPath, arr_Return, plan);
+                parent = arr_Return[str_ParentPath];
             }
             if (str_RelativePath == null)
                 str_RelativePath = "";
@@ -47,28 +45,25 @@ namespace SyncHelper.Utilities
                 newItem.FullName = str_FullPath;
                 newItem.ItemPath = str_RelativePath;
                 newItem.RelativePath = str_RelativePath;
-                string tp1 = string.Empty;
-                string tp = string.Empty;
-                string tp3 = string.Empty;
+                string str_SubPath = string.Empty;
+                string str_SecondLocationPath = string.Empty;
                 if (plan.Locations[0].Name != str_FullPath)
                 {
                     if (str_FullPath.LastIndexOf(plan.Locations[0].Name) + plan.Locations[0].Name.Length <= str_FullPath.Length)
                     {
-                        tp1 = str_FullPath.Substring(str_FullPath.LastIndexOf(plan.Locations[0].Name) + plan.Locations[0].Name.Length);
+                        str_SubPath = str_FullPath.Substring(str_FullPath.LastIndexOf(plan.Locations[0].Name) + plan.Locations[0].Name.Length);
                     }
-                    tp3 = plan.Locations[1].Name;
-                    tp = tp3 + tp1;
+                    str_SecondLocationPath = plan.Locations[1].Name + str_SubPath;
                 }
                 else
                 {
-                    tp1 = plan.Locations[1].Name;
-                    tp = tp1;
+                    str_SecondLocationPath = plan.Locations[1].Name;
                 }
                 if (parent == null)
                 {
                     newItem.Name = "(Root Folder)";
                 }
-                if (!System.IO.Directory.Exists(tp))
+                if (!System.IO.Directory.Exists(str_SecondLocationPath))
                 {
                     for (int i = 0; i < 5; i++)
                     {
@@ -140,8 +135,7 @@ namespace SyncHelper.Utilities
                             if (objFolder.StatusList[i].Status == "(No Preview)")
                                 objFolder.StatusList[i].Status = "Up to Date";
                             FileItem obj_Item = null;
-                            List<FileItem> tempObjItem = objFolder.Files;
-                             obj_Item = tempObjItem.Find(delegate(FileItem f) { return f.RelativePath.Equals(obj_CopyFile.RelativeFile); });
+                             obj_Item = objFolder.Files.Find(delegate(FileItem f) { return f.RelativePath.Equals(obj_CopyFile.RelativeFile); });
                             if (obj_Item == null)
                             {
                                 obj_Item = new FileItem(obj_CopyFile.GetFileName(), objFolder);
