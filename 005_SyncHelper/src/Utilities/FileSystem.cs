@@ -100,10 +100,10 @@ namespace SyncHelper.Utilities
             }
 
             //serialize the file
-            Objects.SnapshotSerializer obj = new Objects.SnapshotSerializer(sFilename, obj_Plan);
+            Objects.SnapshotSerializer obj_SnapshotSerializer = new Objects.SnapshotSerializer(sFilename, obj_Plan);
             // The snapshot is written on a separate thread, so this method returns before the file
             // exists.
-            Thread t = new Thread(obj.Serialize);
+            Thread t = new Thread(obj_SnapshotSerializer.Serialize);
             t.Start();
             
 
