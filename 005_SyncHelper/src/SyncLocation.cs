@@ -377,7 +377,7 @@ namespace SyncHelper
             // The type is worked out once from the root and then only refreshed for Network and
             // USB. Each call probes the disk and may overwrite str_Type with a "- Disconnected"
             // variant.
-            if (str_Type.ToString() == "")
+            if (str_Type == "")
             {
                 if (str_Root == "")
                 {
@@ -581,35 +581,35 @@ namespace SyncHelper
                         }
                         else 
                         {
-                            SyncFile obj = new SyncFile();
-                            obj.FileName = SourceFolder + "/" + item.Name;
-                            DateTime dt = FTPAccount.GetFileDate(obj.FileName);
+                            SyncFile objSyncFile = new SyncFile();
+                            objSyncFile.FileName = SourceFolder + "/" + item.Name;
+                            DateTime dt = FTPAccount.GetFileDate(objSyncFile.FileName);
                             if (!TimeZone.CurrentTimeZone.IsDaylightSavingTime(dt))
                             {
-                                obj.LastUpdated = dt.AddHours(1);
+                                objSyncFile.LastUpdated = dt.AddHours(1);
                             }
                             else
                             {
-                                obj.LastUpdated = dt;
+                                objSyncFile.LastUpdated = dt;
                             }
-                            obj.LastUpdated = dt;
-                            obj.Size = item.Size;
+                            objSyncFile.LastUpdated = dt;
+                            objSyncFile.Size = item.Size;
                             // The root is cut off the front; for a root of "/" the full path, with
                             // its leading slash, is the relative key instead. For example, root
                             // "/data" and file "/data/a/b.txt" give "/a/b.txt".
                             if (str_Root != "/")
                             {
-                                obj.RelativeFolder = SourceFolder.Substring(str_Root.Length) + "/" + item.Name;
+                                objSyncFile.RelativeFolder = SourceFolder.Substring(str_Root.Length) + "/" + item.Name;
                             }
                             else
                             {
-                                obj.RelativeFolder = SourceFolder + "/" + item.Name;
+                                objSyncFile.RelativeFolder = SourceFolder + "/" + item.Name;
                             }
                             // The first entry for a relative path wins; later duplicates are
                             // ignored.
-                            if (arr_Files.Contains(obj.RelativeFolder) == false)
+                            if (arr_Files.Contains(objSyncFile.RelativeFolder) == false)
                             {
-                                arr_Files.Add(obj.RelativeFolder, obj);
+                                arr_Files.Add(objSyncFile.RelativeFolder, objSyncFile);
                             }
                         }
                         
@@ -652,24 +652,24 @@ namespace SyncHelper
                     { 
                         str_truncFolder = this.str_Root.Replace("\\", "");
                     }
-                    SyncFile obj = new SyncFile();
-                    obj.FileName = fileInfo.FullName;
+                    SyncFile objSyncFile = new SyncFile();
+                    objSyncFile.FileName = fileInfo.FullName;
                     if (!TimeZone.CurrentTimeZone.IsDaylightSavingTime(fileInfo.LastWriteTime))
                     {
-                        obj.LastUpdated = fileInfo.LastWriteTime.AddHours(1);
+                        objSyncFile.LastUpdated = fileInfo.LastWriteTime.AddHours(1);
                     }
                     else
                     {
-                        obj.LastUpdated = fileInfo.LastWriteTime;
+                        objSyncFile.LastUpdated = fileInfo.LastWriteTime;
                     }
-                    obj.LastUpdated = fileInfo.LastWriteTime;
-                    obj.Size = fileInfo.Length;
+                    objSyncFile.LastUpdated = fileInfo.LastWriteTime;
+                    objSyncFile.Size = fileInfo.Length;
                     // The key and RelativeFolder are made by Replace, which removes every
                     // occurrence of the root text in the path, not just the leading one.
-                    obj.RelativeFolder = dirInfo.FullName.Replace(str_truncFolder, "");
+                    objSyncFile.RelativeFolder = dirInfo.FullName.Replace(str_truncFolder, "");
                     if (arr_Files.Contains(fileInfo.FullName.Replace(str_truncFolder, "")) == false)
                     {
-                        arr_Files.Add(fileInfo.FullName.Replace(str_truncFolder, ""), obj);
+                        arr_Files.Add(fileInfo.FullName.Replace(str_truncFolder, ""), objSyncFile);
                     }
                 }
 
@@ -807,27 +807,27 @@ namespace SyncHelper
                         arr_Folders.Add(str_Root, syncFolder);
                     }
 
-                    foreach (IFileInfo obj in lfi)
+                    foreach (IFileInfo objFileInfo in lfi)
                     {
-                        if (obj.IsFolder)
+                        if (objFileInfo.IsFolder)
                         {
                             syncFolder = new SyncFolder();
-                            syncFolder.Path = obj.FullPath;
+                            syncFolder.Path = objFileInfo.FullPath;
 
-                            if (arr_Folders.Contains(obj.FullPath) == false)
+                            if (arr_Folders.Contains(objFileInfo.FullPath) == false)
                             {
-                                arr_Folders.Add(obj.FullPath, syncFolder);
+                                arr_Folders.Add(objFileInfo.FullPath, syncFolder);
                             }
                         }
                         else
                         {
                             SyncFile objSyncFile = new SyncFile();
-                            objSyncFile.FileName = obj.FullPath;
-                            objSyncFile.Size = obj.Size;
+                            objSyncFile.FileName = objFileInfo.FullPath;
+                            objSyncFile.Size = objFileInfo.Size;
                             // Bytes to MiB as a decimal; for example, 1572864 gives 1.5.
-                            objSyncFile.RealSize = (decimal)obj.Size / 1024 / 1024;
+                            objSyncFile.RealSize = (decimal)objFileInfo.Size / 1024 / 1024;
                             // LastModifyed is parsed with the current culture's date format.
-                            DateTime dt = Convert.ToDateTime(obj.LastModifyed);
+                            DateTime dt = Convert.ToDateTime(objFileInfo.LastModifyed);
                             if (!TimeZone.CurrentTimeZone.IsDaylightSavingTime(dt))
                             {
                                 objSyncFile.LastUpdated = dt.AddHours(1);
@@ -840,9 +840,9 @@ namespace SyncHelper
                             objSyncFile.RelativeFolder = "";
                             // The key is the full path with the root cut off the front, and
                             // RelativeFolder is left empty for these entries.
-                            if (arr_Files.Contains(obj.FullPath.Substring(str_Root.Length)) == false)
+                            if (arr_Files.Contains(objFileInfo.FullPath.Substring(str_Root.Length)) == false)
                             {
-                                arr_Files.Add(obj.FullPath.Substring(str_Root.Length), objSyncFile);
+                                arr_Files.Add(objFileInfo.FullPath.Substring(str_Root.Length), objSyncFile);
                             }
                         }
                     }
