@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
-using System.Windows.Forms;
 using SyncHelper.Utilities;
 using CloudCopyModel;
 using utils;
@@ -83,7 +82,7 @@ namespace SyncHelper
                 {
                     if (!string.IsNullOrEmpty(loc.CloudAccount))
                     {
-                        using (CloudWrap cloud = CloudWrap.CreateCloudWrap(GetCloudAccount(loc.CloudAccount), (Form)null))
+                        using (CloudWrap cloud = CloudWrap.CreateCloudWrap(GetCloudAccount(loc.CloudAccount), null))
                         {
                             loc.GetSnapshot(cloud.GetFileListForPath(loc.RootFolder, true));
                         }
