@@ -59,10 +59,10 @@ namespace CloudCopyModel
         /// <summary>
         /// Parameterless delegate types so anonymous methods can be passed to Control.BeginInvoke.
         /// </summary>
-        protected delegate void ActionCompleted1();
-        protected delegate void ActionStarted1();
+        protected delegate void ActionCompletedInvoker();
+        protected delegate void ActionStartedInvoker();
 
-        protected delegate void md(Form owner, String message1, string caption1, MessageBoxButtons button1, MessageBoxIcon image1);
+        protected delegate void MessageBoxInvoker(Form owner, String message1, string caption1, MessageBoxButtons button1, MessageBoxIcon image1);
 
         #region Instance methods
 
@@ -157,7 +157,7 @@ namespace CloudCopyModel
             {
                 // Message boxes run on the owner's UI thread; BeginInvoke lets the worker continue
                 // without waiting for the user.
-                md d = new md(delegate(Form owner, String message1, string caption1, MessageBoxButtons button1, MessageBoxIcon image1)
+                MessageBoxInvoker d = new MessageBoxInvoker(delegate(Form owner, String message1, string caption1, MessageBoxButtons button1, MessageBoxIcon image1)
                 {
                     MessageBox.Show(null, message1, caption1, button1, image1);
                 });
@@ -172,7 +172,7 @@ namespace CloudCopyModel
         protected void ActionStartedRaise()
         {
             // The event is checked on the UI thread when the delegate runs, not when it is queued.
-            ActionStarted1 d = delegate
+            ActionStartedInvoker d = delegate
                 {
                     if(ActionStarted != null)
                         ActionStarted();
@@ -191,7 +191,7 @@ namespace CloudCopyModel
 
         protected void ActionCompletedRaise()
         {
-            ActionCompleted1 d = delegate
+            ActionCompletedInvoker d = delegate
                 {
                     if (ActionCompleted != null)
                         ActionCompleted();
