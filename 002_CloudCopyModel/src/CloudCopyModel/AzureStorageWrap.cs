@@ -86,13 +86,13 @@ namespace CloudCopyModel
             if (CloudFileInfo.IsBucket(folder))
             {
                 IEnumerable<IListBlobItem> blobs = container.ListBlobs(null, useFlatBlobListing);
-                return ListObjects1(bucketName,blobs,ref ret,recursive);
+                return AddListedItems(bucketName,blobs,ref ret,recursive);
             }
             else
             {
                 CloudBlobDirectory directory = container.GetDirectoryReference(folder);
                 IEnumerable<IListBlobItem> blobs = directory.ListBlobs(useFlatBlobListing);
-                ListObjects1(bucketName, blobs, ref ret, recursive);
+                AddListedItems(bucketName, blobs, ref ret, recursive);
                 return ret;
             }
         }
@@ -100,7 +100,7 @@ namespace CloudCopyModel
         /// Virtual directories are added before blobs, so folders come first in the result. The
         /// path is the URI's LocalPath, which starts with the container name.
         /// </summary>
-        private List<IFileInfo> ListObjects1(string bucketName, System.Collections.IEnumerable items, ref List<IFileInfo> res, bool recursive = false)
+        private List<IFileInfo> AddListedItems(string bucketName, System.Collections.IEnumerable items, ref List<IFileInfo> res, bool recursive = false)
         {
             Uri tmpUri;
             foreach (CloudBlobDirectory blob in items.OfType<CloudBlobDirectory>())
@@ -174,7 +174,6 @@ namespace CloudCopyModel
                 // name. CreateIfNotExist makes an existing name a no-op instead of an error.
                 if (string.IsNullOrEmpty(parentDir))
                 {
-                    DateTime date = DateTime.Today;
                     string folderName = cfi.newName;
                     CloudBlobContainer container = _cloudBlobClient.GetContainerReference(folderName);
                     container.CreateIfNotExists();
@@ -213,14 +212,14 @@ namespace CloudCopyModel
                 CloudBlobContainer newContainer = _cloudBlobClient.GetContainerReference(newName);
                 newContainer.CreateIfNotExists();
                 CloudBlobContainer oldContainer = _cloudBlobClient.GetContainerReference(full_path);
-                foreach (var tmp in oldContainer.ListBlobs(null, true))
+                foreach (var item in oldContainer.ListBlobs(null, true))
                 {
-                    var blob = (CloudBlob)tmp;
+                    var blob = (CloudBlob)item;
                     // A flat listing yields every blob, and each keeps its name, virtual-directory
                     // prefix included, in the new container.
                     string name = blob.Name;
-                    CloudBlob Blob = newContainer.GetBlobReference(name);
-                    Blob.StartCopy(blob.Uri);
+                    CloudBlob copy = newContainer.GetBlobReference(name);
+                    copy.StartCopy(blob.Uri);
                 }
                 oldContainer.Delete();
             }
@@ -270,10 +269,10 @@ namespace CloudCopyModel
             // 8-character Base64 length, which matters because all block IDs of one blob must
             // share a length.
             char[] id = new char[6];
-            string str_i = i.ToString();
-            for (int j = id.Length - 1; j > id.Length - str_i.Length - 1; j--)
+            string digits = i.ToString();
+            for (int j = id.Length - 1; j > id.Length - digits.Length - 1; j--)
             {
-                id[j] = str_i[id.Length - j - 1];
+                id[j] = digits[id.Length - j - 1];
             }
 
             byte[] bID = Encoding.UTF8.GetBytes(id);
@@ -358,10 +357,8 @@ namespace CloudCopyModel
                 (CloudFileInfo)currentFileTransfer.Destinition;
             string bucket = CloudFileInfo.GetBucketNameFromPath(rootCloudFileInfo.FullPath);
             string source = currentFileTransfer.Source.FullPath;
-            // Both counts cover every file in all subdirectories of the source, which matches the
+            // The count covers every file in all subdirectories of the source, which matches the
             // set that EnumerateFiles walks below.
-            int totalFilesCount = CloudWrap.GetNumOfFiles(source, true);
-
             m_nTotalFilesForTransfer = CloudWrap.GetNumOfFiles(source, true);
             m_nCurNumTransferFile = 0;
 
@@ -371,8 +368,7 @@ namespace CloudCopyModel
                 // The key is the path relative to the source with forward slashes. With source
                 // C:\data and file C:\data\a\b.txt this gives "a/b.txt".
                 string tempkey = file.Remove(0, source.Length).TrimStart(new[] { '\\' }).Replace('\\', '/');
-                string TrimmedSource = source;
-                string sourceDirName = Path.GetFileName(TrimmedSource.TrimEnd(new char[] {'\\'}));
+                string sourceDirName = Path.GetFileName(source.TrimEnd(new char[] {'\\'}));
                 // The source folder's own name is kept under the destination path, so
                 // C:\data\a\b.txt lands at <dest>/data/a/b.txt.
                 string combinedKey = CloudFileInfo.Combine(CloudFileInfo.RemoveBucketNameFromPath(rootCloudFileInfo.FullPath),
@@ -471,19 +467,19 @@ namespace CloudCopyModel
                 // written.
                 TouchDirectories(currentFileTransfer.Destinition.FullPath,
                     Path.Combine(sourceDirName,trimmed));
-                string TrimmedSource = Path.Combine(currentFileTransfer.Destinition.FullPath, Path.Combine(sourceDirName,trimmed));
+                string localPath = Path.Combine(currentFileTransfer.Destinition.FullPath, Path.Combine(sourceDirName,trimmed));
                 if (fileinfo.IsFolder)
                 {
-                    if (!Directory.Exists(TrimmedSource))
-                        Directory.CreateDirectory(TrimmedSource);
+                    if (!Directory.Exists(localPath))
+                        Directory.CreateDirectory(localPath);
                     // The cloud subfolder goes into this folder's local copy, <dest>\<sourceDirName>.
-                    CloudFileInfo cfiParent = new AzureFileInfo(rootCloudFileInfo.FullPath, fileinfo.Name, -1, "", true);
+                    CloudFileInfo subFolder = new AzureFileInfo(rootCloudFileInfo.FullPath, fileinfo.Name, -1, "", true);
                     LocalFileInfo lfi = new LocalFileInfo(Path.Combine(currentFileTransfer.Destinition.FullPath, sourceDirName), true);
-                    this.downloadDirectory(new FileTransferInfo(cfiParent, lfi), false);
+                    this.downloadDirectory(new FileTransferInfo(subFolder, lfi), false);
                     
                 }
                 else
-                    downloadFile(TrimmedSource, bucket, CloudFileInfo.RemoveBucketNameFromPath(fileinfo.FullPath), false);
+                    downloadFile(localPath, bucket, CloudFileInfo.RemoveBucketNameFromPath(fileinfo.FullPath), false);
             }
             // Only the top-level call reports completion, so one directory download shows a single
             // message.
