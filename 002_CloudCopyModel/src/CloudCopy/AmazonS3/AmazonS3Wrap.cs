@@ -185,9 +185,7 @@ namespace CloudCopy.AmazonS3
                 DeleteBucketRequest r = new DeleteBucketRequest()
                                      { BucketName = bucketName };
 
-                DeleteBucketResponse response = m_transUtil.S3Client.DeleteBucket(r);
-                {
-                }
+                m_transUtil.S3Client.DeleteBucket(r);
             }
             catch (AmazonS3Exception amazonS3Exception)
             {
@@ -221,9 +219,7 @@ namespace CloudCopy.AmazonS3
                                         { BucketName = bucketName,
                                         Key = key }
                                         ;
-                DeleteObjectResponse response = m_transUtil.S3Client.DeleteObject(r);
-                {
-                }
+                m_transUtil.S3Client.DeleteObject(r);
             }
             catch (AmazonS3Exception amazonS3Exception)
             {
@@ -255,11 +251,9 @@ namespace CloudCopy.AmazonS3
             string full_path = cfi.FullPath;
             try
             {
-                DateTime Today = DateTime.Today;
-
                 // The new folder is the current path and the new name joined with one "/": a bucket at the root.
-                string fullpath = CloudCopyModel.CloudFileInfo.Combine(full_path, cfi.newName);
-                putFolder(fullpath);
+                string newPath = CloudCopyModel.CloudFileInfo.Combine(full_path, cfi.newName);
+                putFolder(newPath);
             }
             catch (AmazonS3Exception amazonS3Exception)
             {
@@ -375,26 +369,23 @@ namespace CloudCopy.AmazonS3
                 int ind = full_path.LastIndexOf(oldName);
                 // This replaces the last occurrence of the old name. For example, "bkt/docs"
                 // renamed to "papers" gives "bkt/papers".
-                string fullpath = full_path.Remove(ind, oldName.Length).Insert(ind, newName);
-                putFolder(fullpath);
+                string newPath = full_path.Remove(ind, oldName.Length).Insert(ind, newName);
+                putFolder(newPath);
 
-                string cc = CloudCopyModel.CloudFileInfo.GetBucketNameFromPath(full_path);
+                string bucketName = CloudCopyModel.CloudFileInfo.GetBucketNameFromPath(full_path);
                 // The bucket name and its separator are stripped to get the folder. For example,
                 // "bkt/docs" with bucket "bkt" gives "docs", and the bucket "bkt" itself gives "".
-                List<CloudCopyModel.IFileInfo> res = ListObjects(cc, CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(full_path), true);
+                List<CloudCopyModel.IFileInfo> res = ListObjects(bucketName, CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(full_path), true);
 
-                foreach (CloudCopyModel.IFileInfo iti in res)
+                foreach (CloudCopyModel.IFileInfo fi in res)
                 {
-                    CloudCopyModel.AS3FileInfo fi = (CloudCopyModel.AS3FileInfo)iti;
                     string s = fi.FullPath;
                     // The source folder and the new target are skipped so they are not processed
                     // as children.
-                    if (s == full_path || s == fullpath)
+                    if (s == full_path || s == newPath)
                         continue;
                     if (fi.IsFolder)
                     {
-                        string fullpath2_not_used = s;
-
                         // Each listed path begins with full_path, so the old name sits where it
                         // does there, not at its last occurrence (a file "docs.txt" in "docs").
                         ind = full_path.LastIndexOf(oldName);
@@ -405,10 +396,9 @@ namespace CloudCopy.AmazonS3
                 }
                 // The tree is listed again after the folder pass, so items created by that pass
                 // are included.
-                res = ListObjects(cc, CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(full_path), true);
-                foreach (CloudCopyModel.IFileInfo iti in res)
+                res = ListObjects(bucketName, CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(full_path), true);
+                foreach (CloudCopyModel.IFileInfo fi in res)
                 {
-                    CloudCopyModel.AS3FileInfo fi = (CloudCopyModel.AS3FileInfo)iti;
                     string s = fi.FullPath;
                     if (!fi.IsFolder)
                     {
@@ -418,8 +408,6 @@ namespace CloudCopy.AmazonS3
                             cpReq.SourceBucket = CloudCopyModel.CloudFileInfo.GetBucketNameFromPath(s);
                             cpReq.SourceKey = CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(s);
 
-                            string fullpath2_not_used = s;
-
                             ind = full_path.LastIndexOf(oldName);
                             if (ind > -1)
                                 s = s.Remove(ind, oldName.Length).Insert(ind, newName);
@@ -428,9 +416,7 @@ namespace CloudCopy.AmazonS3
                             cpReq.DestinationKey = CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(s);
 
                             //Create object with new name
-                            CopyObjectResponse cpRes = m_transUtil.S3Client.CopyObject(cpReq);
-                            {
-                            }
+                            m_transUtil.S3Client.CopyObject(cpReq);
                     }
                 }
                 // The old folder is removed only after the copies, so a copy that throws leaves
@@ -463,14 +449,12 @@ namespace CloudCopy.AmazonS3
 
                 // The example continues: "bkt/a/old.txt" with the new name "new.txt" gives
                 // "bkt/a/new.txt".
-                string fullpath = full_path.Remove(full_path.Length - oldName.Length) + newName;
-                cpReq.DestinationBucket = CloudCopyModel.CloudFileInfo.GetBucketNameFromPath(fullpath);
-                cpReq.DestinationKey = CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(fullpath);
+                string newPath = full_path.Remove(full_path.Length - oldName.Length) + newName;
+                cpReq.DestinationBucket = CloudCopyModel.CloudFileInfo.GetBucketNameFromPath(newPath);
+                cpReq.DestinationKey = CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(newPath);
 
                 //Create object with new name
-                CopyObjectResponse cpRes = m_transUtil.S3Client.CopyObject(cpReq);
-                {
-                }
+                m_transUtil.S3Client.CopyObject(cpReq);
                 //Remove old object with old name
                 deleteObject(full_path);
                 
@@ -625,10 +609,10 @@ namespace CloudCopy.AmazonS3
                         if (!Directory.Exists(fullPath))
                             Directory.CreateDirectory(fullPath);
                         // The subfolder "bkt/docs/sub" goes into <dest>\docs, as <dest>\docs\sub.
-                        CloudCopyModel.AS3FileInfo src2 = new CloudCopyModel.AS3FileInfo(source_entry.FullPath, iti.Name, -1, "", true);
-                        CloudCopyModel.LocalFileInfo dst2 = new CloudCopyModel.LocalFileInfo(Path.Combine(ti.Destinition.FullPath, onlyDir), true);
+                        CloudCopyModel.AS3FileInfo subFolder = new CloudCopyModel.AS3FileInfo(source_entry.FullPath, iti.Name, -1, "", true);
+                        CloudCopyModel.LocalFileInfo localFolder = new CloudCopyModel.LocalFileInfo(Path.Combine(ti.Destinition.FullPath, onlyDir), true);
                         // Passing false suppresses the completion message for nested folders.
-                        downloadDirectory(new CloudCopyModel.FileTransferInfo(src2, dst2), false);
+                        downloadDirectory(new CloudCopyModel.FileTransferInfo(subFolder, localFolder), false);
 
                     }
                     else
