@@ -19,8 +19,8 @@ namespace CloudCopyModel
             string pbRange = "0 / 0";
             if (null != val)
             {
-                string[] ss = string.Format("{0}.{0}", ((System.Double)val).ToString()).Split(new char[] { ',', '.' });
-                pbRange = ss[0] + " / " + ss[1];
+                string[] parts = string.Format("{0}.{0}", ((System.Double)val).ToString()).Split(new char[] { ',', '.' });
+                pbRange = parts[0] + " / " + parts[1];
             }
             // parameter must be non-null, since ToString is called on it. Its text is appended as
             // the unit.
