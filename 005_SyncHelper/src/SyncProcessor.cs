@@ -201,7 +201,7 @@ namespace SyncHelper
 			string str_Err = "", str_PathName = "", str_File="";
             // Per-run count of copied files. It drives the free-version check, the collection
             // every 500 files and the final status text.
-            int filesCopied = 0;
+            int MaxFiles = 0;
             dt_Started = DateTime.Now;
             dbl_TotalSizeToCopy = 0;            
 			try
@@ -420,7 +420,7 @@ namespace SyncHelper
                                     // A free run stops once it has copied 500 files. The
                                     // counter counts these stops over all runs and resets to 0 at
                                     // every 10th, which shows the upgrade message.
-                                    if (filesCopied >= MaxFreeFiles && bln_FreeVersion)
+                                    if (MaxFiles >= MaxFreeFiles && bln_FreeVersion)
                                     {//when we stop, we want to show the upgrade message the next start but only on the 10th time
                                         if (++UpgradeShowTimes == 10)
                                         {
@@ -630,15 +630,15 @@ namespace SyncHelper
                                             System.Threading.Thread.Sleep(5); //little break so the system does not freeze
                                         }
 
-                                        filesCopied++;
+                                        MaxFiles++;
                                         int_TotalFilesCopied++;
                                         int_LocationFilesCopied++;
 
                                         // Every 500 files, for example at 500 and 1000, the count
                                         // is logged and a full collection is forced.
-                                        if (filesCopied % 500 == 0)
+                                        if (MaxFiles % 500 == 0)
                                         {
-                                            SyncLogging.Log("Files copied : " + filesCopied, "DEBUG");
+                                            SyncLogging.Log("Files copied : " + MaxFiles, "DEBUG");
                                             CallGC();
                                         }
 									}
@@ -652,7 +652,7 @@ namespace SyncHelper
 
                                             //Begin ShadowCopy
                                             ShadowCopy(f.SourceFile, targetFile);
-                                            filesCopied++;
+                                            MaxFiles++;
                                             int_TotalFilesCopied++;
                                             int_LocationFilesCopied++;
                                             //we need to increment the size copied because to calculate a %
@@ -694,13 +694,13 @@ namespace SyncHelper
 
 				// With no files copied, the status is success, unless a stop was requested or
 				// bln_Stop was set.
-				if (filesCopied > 0)
+				if (MaxFiles > 0)
 				{
 					if (bln_Stop)
 					{
                         if (str_Err == "Free Version")
                         {
-                            obj_Plan.LastStatus = "Successfully copied " + filesCopied + " files but did not copy all due to free version limitation.";
+                            obj_Plan.LastStatus = "Successfully copied " + MaxFiles.ToString() + " files but did not copy all due to free version limitation.";
                         }
                         else
                         {
@@ -718,7 +718,7 @@ namespace SyncHelper
 						}
 						else
 						{
-							obj_Plan.LastStatus = "Successfully copied " + filesCopied + " files.";
+							obj_Plan.LastStatus = "Successfully copied " + MaxFiles.ToString() + " files.";
 						}
 					}
                     SyncLogging.Log(obj_Plan.LastStatus, "INFO");
@@ -740,7 +740,7 @@ namespace SyncHelper
 			catch (Exception e)
 			{
                 SyncLogging.Log("Copy process encountered an error: " + e.Message + "/r/n" + e.StackTrace, "ERROR");
-                obj_Plan.LastStatus = "Finished with an error after copying " + filesCopied + ": " + e.Message;
+                obj_Plan.LastStatus = "Finished with an error after copying " + MaxFiles.ToString() + ": " + e.Message;
 			}
             // Result always matches the final LastStatus.
             str_Result = obj_Plan.LastStatus;
