@@ -28,11 +28,11 @@ namespace WizardSync_v2
 
 		public static void ShowToFront(string windowName)
 		{
-			IntPtr WINDOW = Program.FindWindow(null, windowName);
+			IntPtr hWnd = Program.FindWindow(null, windowName);
 			// 1 shows the window at its normal size and position, so a minimised window is
 			// restored. FindWindow matches on the title only, since the class name is null.
-			Program.ShowWindow(WINDOW, 1);
-			Program.SetForegroundWindow(WINDOW);
+			Program.ShowWindow(hWnd, 1);
+			Program.SetForegroundWindow(hWnd);
 		}
 
 		/// <summary>
@@ -193,13 +193,13 @@ namespace WizardSync_v2
 				}
 			}
 
-			DialogResult dr2 = MessageBox.Show(
+			DialogResult restartAnswer = MessageBox.Show(
 				"WizardSync will now exit. Would you like to restart WizardSync?",
 				"Error",
 				MessageBoxButtons.YesNo,
 				MessageBoxIcon.Warning);
 
-			if (dr2 == System.Windows.Forms.DialogResult.Yes)
+			if (restartAnswer == System.Windows.Forms.DialogResult.Yes)
 			{
 				// The lock is released before the new copy starts.
 				Utilities.SingleInstance.Stop();
@@ -261,13 +261,13 @@ namespace WizardSync_v2
 				}
 			}
 
-			DialogResult dr2 = MessageBox.Show(
+			DialogResult restartAnswer = MessageBox.Show(
 				"WizardSync will now exit. Would you like to restart WizardSync?",
 				"Error",
 				MessageBoxButtons.YesNo,
 				MessageBoxIcon.Warning);
 
-			if (dr2 == DialogResult.Yes)
+			if (restartAnswer == DialogResult.Yes)
 			{
 				Utilities.SingleInstance.Stop();
 				RelaunchWrapper();
