@@ -108,7 +108,7 @@ namespace WizardSync_v2.Forms
                                 int iFilesBackedUp = System.Convert.ToInt32(lineArray[2]);
                                 double dTotalSize = System.Convert.ToDouble(lineArray[1]);
 
-                                lineArray[1] = lineArray[1].ToString().Replace('.', ',');
+                                lineArray[1] = lineArray[1].Replace('.', ',');
                                 DateTime dt = DateTime.ParseExact(lineArray[0], "dd/MM/yyyy HH:mm:ss", null);
                                 PlanData pd = new PlanData(dt, dTotalSize, iFilesBackedUp);
                                 obj_PlanList.Add(pd);
@@ -450,10 +450,10 @@ namespace WizardSync_v2.Forms
             public XDate dateTime;
             public double dSize;
             public double filesCopied;
-            public PlanData(DateTime dateTime, double p, int files)
+            public PlanData(DateTime dateTime, double size, int files)
             {
                 this.dateTime = new XDate(dateTime);
-                this.dSize = p;
+                this.dSize = size;
                 this.filesCopied = files;
             }
         }
