@@ -263,7 +263,7 @@ namespace WizardSync_v2.Forms
             this.customButton6.Name = "customButton6";
             this.customButton6.Size = new System.Drawing.Size(81, 63);
             this.customButton6.TabIndex = 5;
-            this.customButton6.MouseClick += new System.Windows.Forms.MouseEventHandler(this.customButton6_MouseClick);
+            this.customButton6.MouseClick += new System.Windows.Forms.MouseEventHandler(this.LocationButton_MouseClick);
             // 
             // customButton1
             // 
@@ -276,7 +276,7 @@ namespace WizardSync_v2.Forms
             this.customButton1.Name = "customButton1";
             this.customButton1.Size = new System.Drawing.Size(81, 63);
             this.customButton1.TabIndex = 0;
-            this.customButton1.MouseClick += new System.Windows.Forms.MouseEventHandler(this.customButton6_MouseClick);
+            this.customButton1.MouseClick += new System.Windows.Forms.MouseEventHandler(this.LocationButton_MouseClick);
             // 
             // customButton5
             // 
@@ -289,7 +289,7 @@ namespace WizardSync_v2.Forms
             this.customButton5.Name = "customButton5";
             this.customButton5.Size = new System.Drawing.Size(81, 63);
             this.customButton5.TabIndex = 4;
-            this.customButton5.MouseClick += new System.Windows.Forms.MouseEventHandler(this.customButton6_MouseClick);
+            this.customButton5.MouseClick += new System.Windows.Forms.MouseEventHandler(this.LocationButton_MouseClick);
             // 
             // btn_MyDocuments
             // 
@@ -303,7 +303,7 @@ namespace WizardSync_v2.Forms
             this.btn_MyDocuments.Size = new System.Drawing.Size(81, 63);
             this.btn_MyDocuments.TabIndex = 1;
             this.btn_MyDocuments.Load += new System.EventHandler(this.btn_MyDocuments_Load);
-            this.btn_MyDocuments.MouseClick += new System.Windows.Forms.MouseEventHandler(this.customButton6_MouseClick);
+            this.btn_MyDocuments.MouseClick += new System.Windows.Forms.MouseEventHandler(this.LocationButton_MouseClick);
             // 
             // customButton4
             // 
@@ -316,7 +316,7 @@ namespace WizardSync_v2.Forms
             this.customButton4.Name = "customButton4";
             this.customButton4.Size = new System.Drawing.Size(81, 63);
             this.customButton4.TabIndex = 3;
-            this.customButton4.MouseClick += new System.Windows.Forms.MouseEventHandler(this.customButton6_MouseClick);
+            this.customButton4.MouseClick += new System.Windows.Forms.MouseEventHandler(this.LocationButton_MouseClick);
             // 
             // customButton3
             // 
@@ -329,7 +329,7 @@ namespace WizardSync_v2.Forms
             this.customButton3.Name = "customButton3";
             this.customButton3.Size = new System.Drawing.Size(81, 63);
             this.customButton3.TabIndex = 2;
-            this.customButton3.MouseClick += new System.Windows.Forms.MouseEventHandler(this.customButton6_MouseClick);
+            this.customButton3.MouseClick += new System.Windows.Forms.MouseEventHandler(this.LocationButton_MouseClick);
             // 
             // customPanel3
             // 

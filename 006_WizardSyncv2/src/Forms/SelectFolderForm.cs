@@ -153,7 +153,7 @@ namespace WizardSync_v2.Forms
         /// <summary>
         /// Shared by all the location buttons. The caption decides which tree is built.
         /// </summary>
-        private void customButton6_MouseClick(object sender, MouseEventArgs e)
+        private void LocationButton_MouseClick(object sender, MouseEventArgs e)
         {
             CustomButton btn = (CustomButton) sender;
             IsNewFolderButtonVisible = true;
@@ -181,7 +181,6 @@ namespace WizardSync_v2.Forms
 
         private void SelectFolderForm_Paint(object sender, PaintEventArgs e)
         {
-            Rectangle rc = new Rectangle(0, 0, this.Width, this.Height);
         }
 
         #endregion
@@ -351,7 +350,7 @@ namespace WizardSync_v2.Forms
         /// Set this before the credentials button is used. EditCredentials reads the location
         /// without checking it.
         /// </summary>
-        public void GetLocation(SyncLocation obj_Location)
+        public void SetLocation(SyncLocation obj_Location)
         {
             this.obj_Location = obj_Location;
         }
