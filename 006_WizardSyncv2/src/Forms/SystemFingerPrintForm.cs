@@ -133,7 +133,7 @@ namespace WizardSync_v2.Forms
             this.lnk_Main.TabStop = true;
             this.lnk_Main.Text = "www.syncproduct.example";
             this.lnk_Main.TextAlign = ContentAlignment.MiddleCenter;
-            this.lnk_Main.LinkClicked += new LinkLabelLinkClickedEventHandler(this.linkLabel1_LinkClicked);
+            this.lnk_Main.LinkClicked += new LinkLabelLinkClickedEventHandler(this.lnk_Main_LinkClicked);
             // 
             // TrialDaysRemainingLabel
             // 
@@ -473,7 +473,7 @@ namespace WizardSync_v2.Forms
             myBrush.Dispose();
         }
 
-        private void linkLabel1_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
+        private void lnk_Main_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
         {
             Process.Start(Globals.MainPage);
         }
