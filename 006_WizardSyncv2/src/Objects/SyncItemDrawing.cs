@@ -36,16 +36,11 @@ namespace WizardSync_v2.Objects
         /// </summary>
         public Region GetRegion()
         {
-            Region rgn = new Region(rect_Bounds);
-            return rgn;
+            return new Region(rect_Bounds);
         }
 
         public void Draw(Graphics gfx, int Width)
         {
-            StringFormat sf = new StringFormat();
-            Font ft = new Font("Arial", 10, FontStyle.Regular, GraphicsUnit.Pixel);
-            sf.Alignment = StringAlignment.Center;
-
             // Bounds are recomputed on every draw, so hit-testing always uses the last drawn
             // position; Width sets both sides of a square icon.
             rect_Bounds = new Rectangle(pt_Focus.X, pt_Focus.Y, Width, Width);
@@ -63,8 +58,6 @@ namespace WizardSync_v2.Objects
                 gfx.DrawImage(Properties.Resources.cloud_folder_computer, rect_Bounds);
             else
                 gfx.DrawImage(Properties.Resources.local_drive, rect_Bounds);
-            ft.Dispose();
-            sf.Dispose();
         }
     }
 }
