@@ -5,12 +5,12 @@ using System.Windows.Forms;
 namespace WizardSync_v2.Forms
 {
 	/// <summary>
-	/// Sets or changes a plan password. op holds the password: the current one on entry, the new
+	/// Sets or changes a plan password, held in password: the current one on entry, the new
 	/// one (empty to remove it) after OK.
 	/// </summary>
 	public class SetPasForm : Form
 	{
-		public string op;
+		public string password;
 		private TextBox txt_Password = new TextBox();
 		private TextBox txt_Confirm = new TextBox();
 
@@ -44,7 +44,7 @@ namespace WizardSync_v2.Forms
 				MessageBox.Show("The passwords do not match.", "Set Plan Password", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 				return;
 			}
-			op = txt_Password.Text;
+			password = txt_Password.Text;
 			DialogResult = DialogResult.OK;
 		}
 	}

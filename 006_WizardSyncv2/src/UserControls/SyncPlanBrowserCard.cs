@@ -351,12 +351,12 @@ namespace WizardSync_v2.UserControls
             if (Globals.frm_Main.obj_WizardSummary.obj_CurrentPlan != null)
             {
                 var setpaswd = new SetPasForm();
-                setpaswd.op = Globals.frm_Main.obj_WizardSummary.obj_CurrentPlan.PlanPassword;
+                setpaswd.password = Globals.frm_Main.obj_WizardSummary.obj_CurrentPlan.PlanPassword;
                 if (
                     (setpaswd.ShowDialog() == DialogResult.OK) &&
-                    (setpaswd.op != Globals.frm_Main.obj_WizardSummary.obj_CurrentPlan.PlanPassword))
+                    (setpaswd.password != Globals.frm_Main.obj_WizardSummary.obj_CurrentPlan.PlanPassword))
                 {
-                    Globals.frm_Main.obj_WizardSummary.obj_CurrentPlan.PlanPassword = setpaswd.op;
+                    Globals.frm_Main.obj_WizardSummary.obj_CurrentPlan.PlanPassword = setpaswd.password;
                     Globals.frm_Main.obj_WizardSummary.obj_CurrentPlan.IsNew = true;
                 }
             }
