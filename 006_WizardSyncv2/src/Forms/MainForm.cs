@@ -405,7 +405,7 @@ namespace WizardSync_v2.Forms
 		/// The cards take the flag for their Preview and Run Sync when they load, so they load
 		/// again when it changes.
 		/// </summary>
-		public void DisableRunButtons(bool bln_Enable)
+		public void EnableRunButtons(bool bln_Enable)
 		{
 			if (isControlEnabled != bln_Enable)
 			{

@@ -400,14 +400,14 @@ namespace WizardSync_v2.UserControls
         private void tmr_Refresh_Tick(object sender, EventArgs e)
         {
 
-            bool bln_DisableControls = true;
+            bool bln_EnableControls = true;
 
 
             // False is passed when there is at most one location row or any location reports a
             // folder type containing "Disconnected". Otherwise true is passed.
             if (this.pnl_LocationList.Controls.Count <= 1)
             {
-                bln_DisableControls = false;
+                bln_EnableControls = false;
             }
 
             foreach (Control ctrl in pnl_LocationList.Controls)
@@ -419,7 +419,7 @@ namespace WizardSync_v2.UserControls
 
                 if (row.SyncLocation.GetFolderType().Contains("Disconnected"))
                 {
-                    bln_DisableControls = false;
+                    bln_EnableControls = false;
 
                 }
 
@@ -429,7 +429,7 @@ namespace WizardSync_v2.UserControls
 
             if (Globals.frm_Main != null)
             { 
-                Globals.frm_Main.DisableRunButtons(bln_DisableControls);
+                Globals.frm_Main.EnableRunButtons(bln_EnableControls);
             }
             
             if (obj_CurrentPlan != null)
