@@ -282,7 +282,7 @@ namespace CloudCopyModel
             return output;
         }
 
-        protected override void uploadFile(string file, string bucket, string key, bool bRecurse = true)
+        protected override void uploadFile(string file, string bucket, string key, bool bTopLevel = true)
         {
             CloudBlobContainer container = _cloudBlobClient.GetContainerReference(bucket);
 
@@ -317,9 +317,9 @@ namespace CloudCopyModel
 
                     totalRead += bytesRead;
                     Console.WriteLine("Total Uploaded: {0}  Total Remaining {1}", totalRead, stream.Length - totalRead);
-                    // bRecurse is true for a standalone upload and false when uploadDirectory
+                    // bTopLevel is true for a standalone upload and false when uploadDirectory
                     // calls this per file. Only the standalone case shows a completion box.
-                    if(bRecurse)
+                    if(bTopLevel)
                         updateFileProgressBar(totalLength, totalRead);
                     else
                         updateDirProgressBar(m_nTotalFilesForTransfer,
@@ -330,7 +330,7 @@ namespace CloudCopyModel
                 // Nothing is visible in the blob until the block list is committed. If an
                 // exception is thrown before this line, the uploaded blocks stay uncommitted.
                 blob.PutBlockList(blockIDs);
-                if(bRecurse)
+                if(bTopLevel)
                     displayMessageBox("Completed file upload!",
                         "Success",MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
                 }
@@ -338,7 +338,7 @@ namespace CloudCopyModel
             {
                 MessageBox.Show(e.Message);
                 // A nested call's failure stops uploadDirectory, so it is not reported as completed.
-                if (!bRecurse)
+                if (!bTopLevel)
                     throw;
             }
             finally
@@ -350,7 +350,7 @@ namespace CloudCopyModel
             }
         }
 
-        protected override void uploadDirectory(object state, bool bRecurse = true)
+        protected override void uploadDirectory(object state, bool bTopLevel = true)
         {
             FileTransferInfo currentFileTransfer = (FileTransferInfo)state;
             CloudFileInfo rootCloudFileInfo = 
@@ -383,7 +383,7 @@ namespace CloudCopyModel
             m_nCurNumTransferFile = 0;
         }
 
-        protected override void downloadFile(string file, string bucket, string key, bool bRecurse = true)
+        protected override void downloadFile(string file, string bucket, string key, bool bTopLevel = true)
         {
             CloudBlobContainer container = _cloudBlobClient.GetContainerReference(bucket);
      
@@ -417,13 +417,13 @@ namespace CloudCopyModel
                     bytesRead = blobStream.Read(buffer, 0, size);
                     // Progress is reported after the next read, so the count shown already covers
                     // every chunk written so far.
-                    if(bRecurse)
+                    if(bTopLevel)
                         updateFileProgressBar(totalLength, totalRead);
                     else
                         updateDirProgressBar(m_nTotalFilesForTransfer,
                             ++m_nCurNumTransferFile, totalLength, totalRead, "");
                 }
-                if(bRecurse)
+                if(bTopLevel)
                     displayMessageBox("Completed file download!",
                       "Success", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
 
@@ -440,7 +440,7 @@ namespace CloudCopyModel
             }
         }
 
-        protected override void downloadDirectory(object state, bool bRecurse = true)
+        protected override void downloadDirectory(object state, bool bTopLevel = true)
         {
             FileTransferInfo currentFileTransfer = (FileTransferInfo)state;
             CloudFileInfo rootCloudFileInfo =
@@ -448,9 +448,9 @@ namespace CloudCopyModel
             string bucket = CloudFileInfo.GetBucketNameFromPath(rootCloudFileInfo.FullPath);
             string source = currentFileTransfer.Source.FullPath;
             List<IFileInfo> listfileinfoWithItems;
-            // The file totals are set only by the outermost call. Nested calls made with bRecurse
+            // The file totals are set only by the outermost call. Nested calls made with bTopLevel
             // false keep adding to the same counters.
-            if (bRecurse)
+            if (bTopLevel)
             {
                 listfileinfoWithItems = GetFileListForPath(rootCloudFileInfo.FullPath,true);
                 m_nTotalFilesForTransfer = listfileinfoWithItems.Count;
@@ -483,7 +483,7 @@ namespace CloudCopyModel
             }
             // Only the top-level call reports completion, so one directory download shows a single
             // message.
-            if(bRecurse)
+            if(bTopLevel)
                 displayMessageBox("Completed directory download!",
                     "Success", MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
         }

@@ -241,13 +241,13 @@ namespace CloudCopyModel
         
         protected abstract void renameDirectory(string full_path, string newName);
 
-        protected abstract void uploadFile(string file, string bucket, string key, bool bRecurse = true);
+        protected abstract void uploadFile(string file, string bucket, string key, bool bTopLevel = true);
 
-        protected abstract void uploadDirectory(object state, bool bRecurse = true);
+        protected abstract void uploadDirectory(object state, bool bTopLevel = true);
 
-        protected abstract void downloadFile(string file, string bucket, string key, bool bRecurse = true);
+        protected abstract void downloadFile(string file, string bucket, string key, bool bTopLevel = true);
 
-        protected abstract void downloadDirectory(object state, bool bRecurse = true);
+        protected abstract void downloadDirectory(object state, bool bTopLevel = true);
 
         /// <summary>
         /// An empty or whitespace path lists containers; otherwise the first segment is the bucket

@@ -473,7 +473,7 @@ namespace CloudCopy.AmazonS3
         {
         }
 
-        protected override void uploadFile(string file, string bucket, string key, bool bRecurse = true)
+        protected override void uploadFile(string file, string bucket, string key, bool bTopLevel = true)
         {
             try
             {                  
@@ -490,7 +490,7 @@ namespace CloudCopy.AmazonS3
                                                     FilePath = file,
                                                     Key = key };
                 // Nested calls pass false and get no progress subscriber.
-                if (bRecurse)
+                if (bTopLevel)
                     ur.UploadProgressEvent += uploadFileProgressCallback;
 
                 m_transUtil.Upload(ur);
@@ -506,7 +506,7 @@ namespace CloudCopy.AmazonS3
             {
             }
         }
-        protected override void uploadDirectory(object state, bool bRecurse = true)
+        protected override void uploadDirectory(object state, bool bTopLevel = true)
         {
             try
             {
@@ -530,7 +530,7 @@ namespace CloudCopy.AmazonS3
                     Directory = strSourceDirectory,
                     SearchOption = SearchOption.AllDirectories,
                     SearchPattern = "*.*" };
-                if (bRecurse)
+                if (bTopLevel)
                     ur.UploadDirectoryProgressEvent += uploadDirectoryProgressCallback;
 
                 m_transUtil.UploadDirectory(ur);
@@ -545,14 +545,14 @@ namespace CloudCopy.AmazonS3
             }
         }
 
-        protected override void downloadFile(string file, string bucket, string key, bool bRecurse = true)
+        protected override void downloadFile(string file, string bucket, string key, bool bTopLevel = true)
         {
             try
             {                  
                 // Top-level calls use the file callback. Calls made while walking a folder use the
                 // directory callback and add one to the shared transferred-file count.
                 EventHandler<WriteObjectProgressArgs> handler = downloadDirProgressCallback;
-                if (bRecurse)
+                if (bTopLevel)
                     handler = downloadFileProgressCallback;
                 else
                     m_nCurNumTransferFile++;
@@ -565,7 +565,7 @@ namespace CloudCopy.AmazonS3
                 m_transUtil.Download(dr);
                 // Only the top-level call reports completion, so a folder download shows a single
                 // message.
-                if (bRecurse)
+                if (bTopLevel)
                     displayMessageBox("Completed file download!", "Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
             catch (Exception e)
@@ -577,7 +577,7 @@ namespace CloudCopy.AmazonS3
             }
         }
 
-        protected override void downloadDirectory(object state, bool bRecurse = true)
+        protected override void downloadDirectory(object state, bool bTopLevel = true)
         {
             try
             {
@@ -622,7 +622,7 @@ namespace CloudCopy.AmazonS3
                     }
                 }
                 
-                if (bRecurse)
+                if (bTopLevel)
                     displayMessageBox("Completed directory download!","Success", MessageBoxButtons.OK, MessageBoxIcon.Information);
 
             }
