@@ -434,9 +434,8 @@ namespace WizardSync_v2.WizardControls
 			if (Directory.Exists(txt_Location1.Text)) {
 				arr_Items[0].RootFolder = txt_Location1.Text;
 
-				// DriveInfo uses the drive of the path, so its DriveType decides the location
-				// Type. A network share (\\server\share) has no drive: it is a network location.
-				System.IO.DriveType obj_DriveType = txt_Location1.Text.StartsWith(@"\\") ? System.IO.DriveType.Network : new System.IO.DriveInfo(txt_Location1.Text).DriveType;
+				// The drive type of the path decides the location Type.
+				System.IO.DriveType obj_DriveType = GetDriveType(txt_Location1.Text);
 
 				switch (obj_DriveType) {
 					case System.IO.DriveType.Fixed:
@@ -469,7 +468,7 @@ namespace WizardSync_v2.WizardControls
 			}
 			if (Directory.Exists(txt_Location2.Text)) {
 				arr_Items[1].RootFolder = txt_Location2.Text;
-				System.IO.DriveType obj_DriveType = txt_Location2.Text.StartsWith(@"\\") ? System.IO.DriveType.Network : new System.IO.DriveInfo(txt_Location2.Text).DriveType;
+				System.IO.DriveType obj_DriveType = GetDriveType(txt_Location2.Text);
 
 				switch (obj_DriveType) {
 					case System.IO.DriveType.Fixed:
@@ -493,6 +492,15 @@ namespace WizardSync_v2.WizardControls
 			} else {
 				arr_Items[1].RootFolder = string.Empty;
 			}
+		}
+
+		/// <summary>
+		/// DriveInfo uses the drive of the path. A network share (\\server\share) has no drive: it
+		/// is a network location.
+		/// </summary>
+		private static System.IO.DriveType GetDriveType(string str_Path)
+		{
+			return str_Path.StartsWith(@"\\") ? System.IO.DriveType.Network : new System.IO.DriveInfo(str_Path).DriveType;
 		}
 
 		#endregion

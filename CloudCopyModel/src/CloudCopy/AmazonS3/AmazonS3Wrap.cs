@@ -480,10 +480,8 @@ namespace CloudCopy.AmazonS3
                 // A missing bucket is put first so the upload has an existing target. An existing
                 // one is left alone: putting it again fails outside us-east-1 and, for another
                 // account's bucket, everywhere.
-                PutBucketRequest putBucket = new PutBucketRequest()
-                            { BucketName = bucket };
                 if (!AmazonS3Util.DoesS3BucketExistV2(m_transUtil.S3Client, bucket))
-                    m_transUtil.S3Client.PutBucket(putBucket);
+                    putFolder(bucket);
 
                 TransferUtilityUploadRequest ur = new TransferUtilityUploadRequest()
                                                     { BucketName = bucket,
@@ -520,10 +518,8 @@ namespace CloudCopy.AmazonS3
 
                 string dest_bucket_name = CloudCopyModel.CloudFileInfo.GetBucketNameFromPath(strKeyPrefix);
 
-                PutBucketRequest putBucket = new PutBucketRequest()
-                            { BucketName = dest_bucket_name };
                 if (!AmazonS3Util.DoesS3BucketExistV2(m_transUtil.S3Client, dest_bucket_name))
-                    m_transUtil.S3Client.PutBucket(putBucket);
+                    putFolder(dest_bucket_name);
 
                 TransferUtilityUploadDirectoryRequest ur = new TransferUtilityUploadDirectoryRequest()
                     { BucketName = dest_bucket_name, KeyPrefix = CloudCopyModel.CloudFileInfo.RemoveBucketNameFromPath(strKeyPrefix),
